@@ -1,0 +1,52 @@
+/*
+ * Event types, mostly in before/after pairs, followed by single events for resume, teardown, ready
+ * state and path queries. Values are numbered from zero in declaration order, with Undefined first
+ * and End last, so inserting a member shifts every later value.
+ */
+using System;
+
+namespace ValroTro.Aom.Events
+{
+	public enum Action
+	{
+		//
+		// Map to IAomEvents.eventType
+		//
+		Undefined,
+		OnBeforePropertyChanged,
+		OnAfterPropertyChanged,
+		OnBeforeInsert,
+		OnAfterInsert,
+		OnBeforeRemove,
+		OnAfterRemove,
+		OnBeforePutItem,
+		OnAfterPutItem,
+		OnBeforeSwap,
+		OnAfterSwap,
+		OnBeforeClear,
+		OnAfterClear,
+		OnBeforeRemoveMultiple,
+		OnAfterRemoveMultiple,
+		OnBeforeInsertMultiple,
+		OnAfterInsertMultiple,
+		OnBeforeReorder,
+		OnAfterReorder,
+		OnBeforeUnreorder,
+		OnAfterUnreorder,
+		OnBeforeInsertCollection,
+		OnAfterInsertCollection,
+		OnBeforeRemoveCollection,
+		OnAfterRemoveCollection,
+		OnBeforeReset,
+		OnAfterReset,
+		OnBeforeInvokeMethod,
+		OnAfterInvokeMethod,
+		OnBeforeParseXml,
+		OnAfterParseXml,
+		OnAfterResumeUpdate,
+		OnTearDown,
+		OnReadyStateChanged,
+		OnQueryPath,
+		End
+	}
+}

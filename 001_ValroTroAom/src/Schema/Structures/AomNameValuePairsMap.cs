@@ -1,0 +1,9 @@
+/*
+ * Maps name strings to value strings with the default case-sensitive comparer.
+ */
+using System.Collections.Generic;
+
+namespace ValroTro.Aom.Schema.Structures
+{
+	public class AomNameValuePairsMap:System.Collections.Generic.Dictionary<string, string> {}
+}

@@ -1,0 +1,13 @@
+/*
+ * A plain list of strings with no members of its own.
+ */
+using System.Collections.Generic;
+using ValroTro.Aom.Conformance;
+
+namespace ValroTro.Aom.Schema.Structures
+{
+    public class AomParameterList : List<string>
+    {
+        
+    }
+}

@@ -1,0 +1,17 @@
+/*
+ * Generator lifecycle: Idle, Running, Cancelling after Stop, then Cancelled or Completed.
+ */
+namespace ElteTro.ConfigGenerator
+{
+    /// <summary>
+    /// Controls the various states that the generator can have.
+    /// </summary>
+    public enum GeneratorState
+    {
+        Idle,
+        Running,
+        Cancelling,
+        Cancelled,
+        Completed
+    }
+}
