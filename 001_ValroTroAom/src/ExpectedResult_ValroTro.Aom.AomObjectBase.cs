@@ -299,7 +299,7 @@ namespace ValroTro.Aom
                 if (throwOnError == true) { throw ex; }
 
                 validator.Context.ContextResult.ErrorDescriptionList.Add(ex.ToString());
-                validator.Context.ContextResult.Errors.Add(new AomSchemaParserErrorGeneric(ValroTro.Aom.Events.Source.Parser, ex));
+                validator.Context.ContextResult.Errors.Add(new AomSchemaParserErrorGeneric(ValroTro.Aom.Source.Parser, ex));
 
                 return validator.Context.ContextResult;
             }
@@ -702,7 +702,7 @@ namespace ValroTro.Aom
                 {
                     // The time helper reads "*" and returns a DateTime, which is stored as the
                     // attribute value; no change event fires.
-                    DateTime time = Schema.Types.AomDateTime.ReadTime("*");
+                    DateTime time = AomDateTime.ReadTime("*");
                     m_attributes[kvp.Key] = time;
                 }
             }

@@ -136,11 +136,11 @@ namespace ElteTro.Utility
         /// </summary>
         private string GetSpecialFolderPath(int folderCSIDL)
         {
-            // Buffer the shell fills in; whatever it holds after the call becomes the result, and
-            // callers treat an empty string as 'no path for this folder'.
-            var sb = new StringBuilder(255);
-            SHGetSpecialFolderPath(IntPtr.Zero, sb, folderCSIDL, 0);
-            return sb.ToString();
+            // The CSIDL ids are Environment.SpecialFolder values; an id that enum lacks has no path
+            // here, and callers treat an empty string as 'no path for this folder'.
+            if (!Enum.IsDefined(typeof(Environment.SpecialFolder), folderCSIDL))
+                return "";
+            return Environment.GetFolderPath((Environment.SpecialFolder)folderCSIDL);
         }
 
         /// <summary>

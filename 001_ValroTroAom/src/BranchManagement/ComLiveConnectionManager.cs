@@ -15,7 +15,6 @@ using System.Reflection;
 using ValroTro.Aom.Schema;
 using ValroTro.Aom.Tasks;
 using ValroTro.Aom.Events;
-using ValroTro.Aom.Utilities;
 using ValroTro.Aom.Transactions;
 using System.Xml;
 using System.ComponentModel;

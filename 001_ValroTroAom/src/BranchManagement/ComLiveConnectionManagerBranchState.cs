@@ -1,7 +1,6 @@
 /*
  * Holds the state of one branch: its object, a cookie, its name on the agent and its BranchType.
  */
-using ValroTro.Aom.Xml.Schema;
 
 namespace ValroTro.Aom.BranchManagement
 {

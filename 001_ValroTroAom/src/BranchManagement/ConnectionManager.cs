@@ -48,7 +48,8 @@ namespace ValroTro.Aom.BranchManagement
 	{
 		None,
 		Automatic,
-		Manual
+		Manual,
+		Unknown
 	}
 
 	public interface ILiveConnectionManager

@@ -7,7 +7,6 @@
  */
 using System;
 
-using ValroTro.Aom.BranchManagement.Exceptions;
 using System.Runtime.CompilerServices;
 
 namespace ValroTro.Aom.BranchManagement {

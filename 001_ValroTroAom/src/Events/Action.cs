@@ -47,6 +47,11 @@ namespace ValroTro.Aom.Events
 		OnTearDown,
 		OnReadyStateChanged,
 		OnQueryPath,
-		End
+		End,
+		// Names that generated property setters and method invokers give their after-events; they
+		// take the values of the events the transaction manager records, and shift nothing above.
+		New = OnAfterPropertyChanged, Set = OnAfterPropertyChanged, Change = OnAfterPropertyChanged, Changed = OnAfterPropertyChanged,
+		Modified = OnAfterPropertyChanged, Modify = OnAfterPropertyChanged, Update = OnAfterPropertyChanged, UpdateModify = OnAfterPropertyChanged,
+		Write = OnAfterPropertyChanged, ChangeWithPermissionsReQuery = OnAfterPropertyChanged, Invoke = OnAfterInvokeMethod
 	}
 }

@@ -3,7 +3,6 @@
  * constructor is used.
  */
 using System;
-using ValroTro.Aom.ComponentModel;
 
 namespace ValroTro.Aom.Events
 {

@@ -6,6 +6,8 @@
  * NullifyObject uses the same map to clear a child by setting the property of that name to null
  * through reflection.
  */
+using ValroTro.Aom.Events;
+
 namespace ValroTro.Aom.Generic
 {
     /// <summary>

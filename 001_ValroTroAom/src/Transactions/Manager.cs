@@ -18,12 +18,12 @@ namespace ValroTro.Aom.Transactions
 	using System.Reflection;
 	using ValroTro.Aom.Generic;
 	using ValroTro.Aom.Serialization;
-	using ValroTro.Aom.Serialization.Xml;
 	using ValroTro.Aom.Events;
 	using ValroTro.Aom.Schema;
 	using ValroTro.Aom.Schema.Structures;
 	using ValroTro.Aom.Xml;
 	using Action = ValroTro.Aom.Events.Action;
+	using AomObject = ValroTro.Aom.Generic.AomObject;
 
 	/// <summary>
 	/// Derives from AomObject so that events raised anywhere in the subscribed tree reach the two

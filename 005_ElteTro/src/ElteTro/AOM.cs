@@ -583,9 +583,9 @@ namespace ElteTro
 		{
 			get
 			{
-				// Defaults for this class come from ElteTro.WAVE.ElteTroSchema, and
+				// Defaults for this class come from ElteTro.Schema.ElteTroSchema, and
 				// LastResetTimeStamp consults that same definition.
-				return ElteTro.WAVE.ElteTroSchema.Definition;
+				return ElteTro.Schema.ElteTroSchema.Definition;
 			}
 		}
 		
@@ -608,13 +608,13 @@ namespace ElteTro
 				{
 					ValroTro.Aom.Schema.Structures.AomAttribute attribute;
 
-					if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStats.LastResetTimeStamp", out attribute))
+					if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStats.LastResetTimeStamp", out attribute))
 					{
 						return Convert.ToUInt64(attribute.Default);
 					}		
 
 					
-					throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStats.LastResetTimeStamp' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+					throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStats.LastResetTimeStamp' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
 				}
 			}
 			set
@@ -625,7 +625,7 @@ namespace ElteTro
 				{
 					ValroTro.Aom.Schema.Structures.AomAttribute attribute;
 
-					if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStats.LastResetTimeStamp", out attribute))
+					if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStats.LastResetTimeStamp", out attribute))
 					{
 						oldValue = Convert.ToUInt64(attribute.Default);
 					}

@@ -18,6 +18,7 @@ using ValroTro.Aom.Generic;
 using ValroTro.Aom.Schema.Structures;
 using ValroTro.Aom.Serialization.Attributes;
 using Action = ValroTro.Aom.Events.Action;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 namespace ElteTro
 {

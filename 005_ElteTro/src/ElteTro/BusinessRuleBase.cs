@@ -94,7 +94,7 @@ namespace ElteTro
         /// Constructor 
         /// </summary>
         public ElteTroBusinessRuleViolation(RuleViolationKind kind)
-            : base(Severity.Error, kind)
+            : base(Severity.Warning, kind)
         {
         }
 

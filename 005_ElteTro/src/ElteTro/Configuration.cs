@@ -22,6 +22,7 @@ using ValroTro.Aom.Events;
 using ValroTro.Aom.Serialization;
 using ValroTro.Aom.Serialization.Attributes;
 using ValroTro.Aom.Transactions;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 // Namespace: ElteTro
 namespace ElteTro

@@ -12,7 +12,6 @@ using System.ComponentModel;
 using System.Reflection;
 using ValroTro.Aom;
 using ValroTro.Aom.Events;
-using ValroTro.Aom.Forests;
 using ValroTro.Aom.Schema.Structures;
 using ValroTro.Aom.Serialization;
 using ValroTro.Aom.Serialization.Attributes;
@@ -24,6 +23,7 @@ using System.Xml;
 
 using ElteTro.Schema;
 using ValroTro.Aom.Generic;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 #endregion
 

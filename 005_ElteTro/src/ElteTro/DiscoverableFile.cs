@@ -21,6 +21,7 @@ using System.Reflection;
 using System.Xml;
 using System.Xml.XPath;
 using Action = ValroTro.Aom.Events.Action;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 namespace ElteTro {
     [AomXmlClassAttribute ( FullyQualifiedName="ElteTro.DiscoverableFile" )]

@@ -26,17 +26,10 @@ using ValroTro.Aom;
 using ValroTro.Aom.Xml;
 using ValroTro.Aom.Generic;
 using ValroTro.Aom.Serialization.Attributes;
-using ValroTro.Aom.Serialization.Formatters;
 using ValroTro.Aom.Events;
-using ValroTro.Aom.Templates;
 using ValroTro.Aom.Transactions;
-using ValroTro.Aom.Visitors;
-using ValroTro.Aom.Localization;
 using ValroTro.Aom.Schema;
-using ValroTro.Aom.Schema.Standard;
 
-using ValroTro.Aom.Schema.Generators;
-using ValroTro.Aom.ComponentModels;
 
 using ElteTro.Schema;
 namespace ElteTro

@@ -19,6 +19,7 @@ using System.Xml;
 using System.Reflection;
 using System.ComponentModel;
 using Action = ValroTro.Aom.Events.Action;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 namespace ElteTro
 {

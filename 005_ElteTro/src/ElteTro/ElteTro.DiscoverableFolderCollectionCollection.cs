@@ -1,6 +1,5 @@
 using ValroTro.Aom;
 using ValroTro.Aom.Generic;
-using ValroTro.Aom.Serialization.Xom;
 using ValroTro.Aom.Events;
 using ValroTro.Aom.Schema;
 using ValroTro.Aom.Schema.Structures;

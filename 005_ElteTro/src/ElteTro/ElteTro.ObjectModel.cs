@@ -15,10 +15,10 @@ namespace ElteTro {
     using ValroTro.Aom.Events;
     using ValroTro.Aom.Generic;
     using ValroTro.Aom.Schema.Structures;
-    using ValroTro.Aom.Serialization.XML;
     using ValroTro.Aom.Serialization.Attributes;
     using ValroTro.Aom.Transactions;
     using ElteTro.Schema;
+    using AomObject = ValroTro.Aom.Generic.AomObject;
     
     
     [AomXmlClassAttribute(FullyQualifiedName = "ElteTro.ApplicationSettings")]

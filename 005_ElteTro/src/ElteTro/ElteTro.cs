@@ -13,7 +13,6 @@ using System;
 using System.ComponentModel;
 using System.Reflection;
 using ValroTro.Aom.Events;
-using ValroTro.Aom.Forests;
 using ValroTro.Aom.Schema.Structures;
 using ValroTro.Aom.Serialization;
 using ValroTro.Aom.Serialization.Attributes;
@@ -23,9 +22,10 @@ using System.Security.Principal;
 using System.Xml;
 
 using ValroTro.Aom.Generic;
-using ElteTro.WAVE;
+using ElteTro.Schema;
 using ElteTro;
 using Scheduling;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 #endregion
 
@@ -141,7 +141,7 @@ namespace ElteTro
 
 				// Reached only when neither the instance nor the schema has the attribute, which
 				// means the literal key above no longer matches the schema.
-				throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsProcesses.Running' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+				throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsProcesses.Running' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
 			}
 			set
 			{
@@ -213,7 +213,7 @@ namespace ElteTro
 				AomAttribute aomAttribute;
 				if (ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsProcesses.OpenHandles", out aomAttribute)) return Convert.ToUInt64(aomAttribute.Default);
 
-				throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsProcesses.OpenHandles' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+				throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsProcesses.OpenHandles' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
 			}
 			set
 			{
@@ -364,7 +364,7 @@ namespace ElteTro
 				AomAttribute aomAttribute;
 				if (ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsKeyLoggers.KeysAllowed", out aomAttribute)) return Convert.ToUInt64(aomAttribute.Default);
 
-				throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsKeyLoggers.KeysAllowed' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+				throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsKeyLoggers.KeysAllowed' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
 			}
 			set
 			{
@@ -418,7 +418,7 @@ namespace ElteTro
 				AomAttribute aomAttribute;
 				if (ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsKeyLoggers.KeysBlocked", out aomAttribute)) return Convert.ToUInt64(aomAttribute.Default);
 
-				throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsKeyLoggers.KeysBlocked' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+				throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsKeyLoggers.KeysBlocked' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
 			}
 			set
 			{

@@ -22,16 +22,15 @@ using ValroTro.Aom.Events;
 using ValroTro.Aom.Serialization.Attributes;
 using ValroTro.Aom.Schema;
 using ValroTro.Aom.Schema.Structures;
-using ValroTro.Aom.Ide;
 using ValroTro.Aom.Serialization;
-using ValroTro.Aom.Verbs;
 using ValroTro.Aom.Transactions;
 using Microsoft.Win32;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 namespace ElteTro
 {
     #region WaveStatsIPC Class
     /// <summary>
-    /// Auto Generated Class file with structure defined by schema .\gen_cs_dev01\ElteTro.WAVE.ElteTroSchema.Definition
+    /// Auto Generated Class file with structure defined by schema .\gen_cs_dev01\ElteTro.Schema.ElteTroSchema.Definition
     /// </summary>
     [AomXmlClass ( FullyQualifiedName = "ElteTro.WaveStatsIPC" )]
     public class WaveStatsIPC : AomObject
@@ -99,7 +98,7 @@ namespace ElteTro
         {
             // This is the schema whose Static attribute table supplies every counter default
             // below; the map class further down returns a different Definition.
-            get { return ElteTro.WAVE.ElteTroSchema.Definition; }
+            get { return ElteTro.Schema.ElteTroSchema.Definition; }
         }
         #endregion
 
@@ -126,14 +125,14 @@ namespace ElteTro
                 // Nothing is stored yet, so the schema default is used. The lookup key here is the
                 // fully qualified name, while m_attributes uses the bare name, so renaming an
                 // attribute means changing both strings.
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Pipes", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Pipes", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
                 // Reached only when neither the instance nor the static schema knows the
                 // attribute, so reading an unset counter depends on the schema table holding this
                 // exact key.
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Pipes' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Pipes' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
@@ -142,7 +141,7 @@ namespace ElteTro
                 // Works out the old value for the event arguments. It is the stored object as is
                 // when one exists, otherwise the schema default converted to ulong; if neither
                 // exists, oCurrentValue stays null.
-                if ( !this.m_attributes.TryGetValue(@"Pipes", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Pipes", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"Pipes", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Pipes", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }
@@ -211,17 +210,17 @@ namespace ElteTro
                     return System.Convert.ToUInt64(oReturnValue);
                 }
                 AomAttribute oAomAttribute;
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.NamedPipes", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.NamedPipes", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.NamedPipes' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.NamedPipes' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
                 object oCurrentValue;
                 AomAttribute oAomAttribute;
-                if ( !this.m_attributes.TryGetValue(@"NamedPipes", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.NamedPipes", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"NamedPipes", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.NamedPipes", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }
@@ -271,17 +270,17 @@ namespace ElteTro
                     return System.Convert.ToUInt64(oReturnValue);
                 }
                 AomAttribute oAomAttribute;
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Ports", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Ports", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Ports' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Ports' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
                 object oCurrentValue;
                 AomAttribute oAomAttribute;
-                if ( !this.m_attributes.TryGetValue(@"Ports", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Ports", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"Ports", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Ports", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }
@@ -331,17 +330,17 @@ namespace ElteTro
                     return System.Convert.ToUInt64(oReturnValue);
                 }
                 AomAttribute oAomAttribute;
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.SecurePorts", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.SecurePorts", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.SecurePorts' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.SecurePorts' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
                 object oCurrentValue;
                 AomAttribute oAomAttribute;
-                if ( !this.m_attributes.TryGetValue(@"SecurePorts", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.SecurePorts", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"SecurePorts", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.SecurePorts", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }
@@ -391,17 +390,17 @@ namespace ElteTro
                     return System.Convert.ToUInt64(oReturnValue);
                 }
                 AomAttribute oAomAttribute;
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.MailSlots", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.MailSlots", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.MailSlots' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.MailSlots' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
                 object oCurrentValue;
                 AomAttribute oAomAttribute;
-                if ( !this.m_attributes.TryGetValue(@"MailSlots", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.MailSlots", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"MailSlots", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.MailSlots", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }
@@ -450,17 +449,17 @@ namespace ElteTro
                     return System.Convert.ToUInt64(oReturnValue);
                 }
                 AomAttribute oAomAttribute;
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Events", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Events", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Events' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Events' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
                 object oCurrentValue;
                 AomAttribute oAomAttribute;
-                if ( !this.m_attributes.TryGetValue(@"Events", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Events", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"Events", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Events", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }
@@ -512,17 +511,17 @@ namespace ElteTro
                     return System.Convert.ToUInt64(oReturnValue);
                 }
                 AomAttribute oAomAttribute;
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Sections", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Sections", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Sections' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Sections' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
                 object oCurrentValue;
                 AomAttribute oAomAttribute;
-                if ( !this.m_attributes.TryGetValue(@"Sections", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Sections", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"Sections", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Sections", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }
@@ -571,17 +570,17 @@ namespace ElteTro
                     return System.Convert.ToUInt64(oReturnValue);
                 }
                 AomAttribute oAomAttribute;
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Mutants", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Mutants", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Mutants' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Mutants' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
                 object oCurrentValue;
                 AomAttribute oAomAttribute;
-                if ( !this.m_attributes.TryGetValue(@"Mutants", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Mutants", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"Mutants", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Mutants", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }
@@ -630,17 +629,17 @@ namespace ElteTro
                     return System.Convert.ToUInt64(oReturnValue);
                 }
                 AomAttribute oAomAttribute;
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Atoms", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Atoms", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Atoms' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Atoms' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
                 object oCurrentValue;
                 AomAttribute oAomAttribute;
-                if ( !this.m_attributes.TryGetValue(@"Atoms", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Atoms", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"Atoms", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Atoms", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }
@@ -688,17 +687,17 @@ namespace ElteTro
                     return System.Convert.ToUInt64(oReturnValue);
                 }
                 AomAttribute oAomAttribute;
-                if ( ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Semaphores", out oAomAttribute))
+                if ( ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Semaphores", out oAomAttribute))
                 {
                     return System.Convert.ToUInt64(oAomAttribute.Default);
                 }
-                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Semaphores' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
+                throw new ApplicationException(@"ERROR: The attribute 'ElteTro.WaveStatsIPC.Semaphores' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ") ;
             }
             set
             {
                 object oCurrentValue;
                 AomAttribute oAomAttribute;
-                if ( !this.m_attributes.TryGetValue(@"Semaphores", out oCurrentValue) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Semaphores", out oAomAttribute))
+                if ( !this.m_attributes.TryGetValue(@"Semaphores", out oCurrentValue) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue(@"ElteTro.WaveStatsIPC.Semaphores", out oAomAttribute))
                 {
                     oCurrentValue = System.Convert.ToUInt64(oAomAttribute.Default);
                 }

@@ -32,7 +32,7 @@ namespace ElteTro
 	{
 
 	    // Each instance starts with its own empty List as the backing store for the base array.
-	    m_collection = (IList<GlobalExclusion>) new List<GlobalExclusion>();
+	    m_collection = new List<GlobalExclusion>();
 	}
 	public static  GlobalExclusionCollection ManufactureInstance()      
 	{

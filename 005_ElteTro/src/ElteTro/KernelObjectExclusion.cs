@@ -12,7 +12,6 @@ using ValroTro.Aom.Serialization;
 using ValroTro.Aom.Serialization.Attributes;
 using ValroTro.Aom.Generic;
 using ValroTro.Aom.Events;
-using ValroTro.Aom.Marshalers;
 
 namespace ElteTro
 {

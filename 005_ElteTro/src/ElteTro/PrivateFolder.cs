@@ -25,6 +25,7 @@ using System.Reflection;
 
 
 using ElteTro.Schema;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 namespace ElteTro 
 {

@@ -16,6 +16,7 @@ namespace ElteTro
     using System;
     using System.ComponentModel;
     using System.Reflection;
+    using AomObject = ValroTro.Aom.Generic.AomObject;
 
     [AomXmlClass(FullyQualifiedName="ElteTro.RunningProcess")]
     public class RunningProcess : AomObject
@@ -64,7 +65,7 @@ namespace ElteTro
             get
             {
                 // Like WaveStatsRegistryDetails, this type reports the WAVE schema definition.
-                return ElteTro.WAVE.ElteTroSchema.Definition;
+                return ElteTro.Schema.ElteTroSchema.Definition;
             }
         }
 
@@ -81,14 +82,14 @@ namespace ElteTro
                     return Convert.ToUInt32(stored);
                 }
                 AomAttribute attribute = null;
-                if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.RunningProcess.PID", out attribute))
+                if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.RunningProcess.PID", out attribute))
                 {
                     // With nothing stored, a schema default of "100" makes an unset PID read as
                     // 100.
                     return Convert.ToUInt32(attribute.Default);
                 }
                 // Thrown only when the attribute is in neither the store nor the static schema.
-                throw new ApplicationException("ERROR: The attribute 'ElteTro.RunningProcess.PID' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+                throw new ApplicationException("ERROR: The attribute 'ElteTro.RunningProcess.PID' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
             }
             set
             {
@@ -96,7 +97,7 @@ namespace ElteTro
                 AomAttribute attribute;
                 // The old value for the event is the stored value, else the schema default, else
                 // null; a missing schema entry does not make the setter throw.
-                if (!this.m_attributes.TryGetValue("PID", out stored) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.RunningProcess.PID", out attribute))
+                if (!this.m_attributes.TryGetValue("PID", out stored) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.RunningProcess.PID", out attribute))
                 {
                     stored = Convert.ToUInt32(attribute.Default);
                 }
@@ -152,17 +153,17 @@ namespace ElteTro
                     return Convert.ToString(stored);
                 }
                 AomAttribute attribute = null;
-                if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.RunningProcess.ImageFilename", out attribute))
+                if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.RunningProcess.ImageFilename", out attribute))
                 {
                     return Convert.ToString(attribute.Default);
                 }
-                throw new ApplicationException("ERROR: The attribute 'ElteTro.RunningProcess.ImageFilename' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+                throw new ApplicationException("ERROR: The attribute 'ElteTro.RunningProcess.ImageFilename' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
             }
             set
             {
                 object stored;
                 AomAttribute attribute;
-                if (!this.m_attributes.TryGetValue("ImageFilename", out stored) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.RunningProcess.ImageFilename", out attribute))
+                if (!this.m_attributes.TryGetValue("ImageFilename", out stored) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.RunningProcess.ImageFilename", out attribute))
                 {
                     // The default is converted to a string before it goes into args as the old
                     // value.

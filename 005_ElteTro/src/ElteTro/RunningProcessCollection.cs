@@ -2,7 +2,7 @@
  * Holds ElteTro.RunningProcess items in an AomArray, with factories that build either an
  * ordinary array or a view array. Both factories can substitute a configured sub type found by
  * reflection. Every instance gets its own empty List as its backing store, and both factories call
- * Reset before returning. The schema it reports is ElteTro.WAVE.ElteTroSchema.Definition, not
+ * Reset before returning. The schema it reports is ElteTro.Schema.ElteTroSchema.Definition, not
  * the ElteTro.Schema definition that the task classes use.
  */
 using System;
@@ -124,7 +124,7 @@ namespace ElteTro
 			// The definition comes from the WAVE namespace, which differs from the one the task
 			// classes return, so lookups against this collection's schema use that separate
 			// definition.
-			get { return ElteTro.WAVE.ElteTroSchema.Definition; }
+			get { return ElteTro.Schema.ElteTroSchema.Definition; }
 		}
 		#endregion
 

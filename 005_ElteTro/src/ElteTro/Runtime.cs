@@ -17,11 +17,11 @@ using ValroTro.Aom.Serialization;
 using ValroTro.Aom.Serialization.Attributes;
 using ValroTro.Aom.Generic;
 using ValroTro.Aom.Events;
-using ValroTro.Aom.Marshalers;
 using ValroTro.Aom.Tasks;
 using ValroTro.Aom.Transactions;
 using ValroTro.Aom.Attributes; 
 using Action = ValroTro.Aom.Events.Action;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 namespace ElteTro
 {
@@ -93,7 +93,7 @@ namespace ElteTro
 		{
 		    get
 		    {
-			return ElteTro.WAVE.ElteTroSchema.Definition;
+			return ElteTro.Schema.ElteTroSchema.Definition;
 		    }
 		}
         	/// <summary>
@@ -113,7 +113,7 @@ namespace ElteTro
 	    	        {
 		
 			    AomAttribute aomattrib = null;
-			    if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.Runtime.VirtualizationEnabledStatus", out aomattrib))
+			    if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.Runtime.VirtualizationEnabledStatus", out aomattrib))
 			    {
                 	        return (Boolean)Convert.ToBoolean(aomattrib.Default);
 	        	    }
@@ -121,7 +121,7 @@ namespace ElteTro
 	        	    {
 			        // The getter throws only when there is neither a stored value nor a schema
 			        // entry; the setter tolerates that case.
-			        throw new System.ApplicationException("ERROR: The attribute 'ElteTro.Runtime.VirtualizationEnabledStatus' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+			        throw new System.ApplicationException("ERROR: The attribute 'ElteTro.Runtime.VirtualizationEnabledStatus' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
 	        	    }
         	        }
         	        return (Boolean)Convert.ToBoolean (_rval);
@@ -135,7 +135,7 @@ namespace ElteTro
 	    	        if(!m_attributes.TryGetValue("VirtualizationEnabledStatus", out _oldvalue))
 	    	        {
 			    AomAttribute aomattrib = null;
-			    if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.Runtime.VirtualizationEnabledStatus", out aomattrib))
+			    if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.Runtime.VirtualizationEnabledStatus", out aomattrib))
 			    {
                 	        _oldvalue = (Boolean)Convert.ToBoolean(aomattrib.Default);
 	        	    }

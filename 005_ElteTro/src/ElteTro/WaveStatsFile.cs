@@ -19,10 +19,10 @@ using ValroTro.Aom.Generic;
 using ValroTro.Aom.Schema;
 using ValroTro.Aom.Schema.Structures;
 using ValroTro.Aom.Serialization.Attributes;
-using ValroTro.Aom.Serialization.Xom;
 
 using ElteTro;
 using ElteTro.Schema;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 namespace ElteTro
 {
@@ -100,7 +100,7 @@ namespace ElteTro
 			{
 				// The Static.Attributes table of this definition supplies the default for any
 				// counter that is read, or overwritten, before it was ever set on this instance.
-				return WAVE.ElteTroSchema.Definition;
+				return Schema.ElteTroSchema.Definition;
 			}
 		}
 
@@ -124,7 +124,7 @@ namespace ElteTro
 					// The schema lookup uses the fully qualified name, while m_attributes uses the
 					// short name "Created"; both strings must be changed together if the attribute
 					// is renamed.
-					if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Created", out attributeInfo ) )
+					if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Created", out attributeInfo ) )
 						lastKnownValue = Convert.ToUInt64( attributeInfo.Default );
 				}
 
@@ -179,12 +179,12 @@ namespace ElteTro
 
 				AomAttribute attributeInfo;
 
-				if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Created", out attributeInfo ) )
+				if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Created", out attributeInfo ) )
 					return Convert.ToUInt64( attributeInfo.Default );
 
 				// This is reached only when neither the instance nor the static schema has the
 				// attribute.
-				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.Created' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
+				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.Created' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
 			}
 		}
 		
@@ -203,7 +203,7 @@ namespace ElteTro
 				{
 					AomAttribute attributeInfo;
 
-					if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Deleted", out attributeInfo ) )
+					if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Deleted", out attributeInfo ) )
 						lastKnownValue = Convert.ToUInt64( attributeInfo.Default );
 				}
 
@@ -245,10 +245,10 @@ namespace ElteTro
 
 				AomAttribute attributeInfo;
 
-				if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Deleted", out attributeInfo ) )
+				if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Deleted", out attributeInfo ) )
 					return Convert.ToUInt64( attributeInfo.Default );
 
-				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.Deleted' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
+				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.Deleted' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
 			}
 		}
 		
@@ -267,7 +267,7 @@ namespace ElteTro
 				{
 					AomAttribute attributeInfo;
 
-					if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Renamed", out attributeInfo ) )
+					if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Renamed", out attributeInfo ) )
 						lastKnownValue = Convert.ToUInt64( attributeInfo.Default );
 				}
 
@@ -309,10 +309,10 @@ namespace ElteTro
 
 				AomAttribute attributeInfo;
 
-				if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Renamed", out attributeInfo ) )
+				if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Renamed", out attributeInfo ) )
 					return Convert.ToUInt64( attributeInfo.Default );
 
-				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.Renamed' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
+				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.Renamed' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
 			}
 		}
 		
@@ -331,7 +331,7 @@ namespace ElteTro
 				{
 					AomAttribute attributeInfo;
 
-					if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.PermissionsChanged", out attributeInfo ) )
+					if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.PermissionsChanged", out attributeInfo ) )
 						lastKnownValue = Convert.ToUInt64( attributeInfo.Default );
 				}
 
@@ -373,10 +373,10 @@ namespace ElteTro
 
 				AomAttribute attributeInfo;
 
-				if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.PermissionsChanged", out attributeInfo ) )
+				if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.PermissionsChanged", out attributeInfo ) )
 					return Convert.ToUInt64( attributeInfo.Default );
 
-				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.PermissionsChanged' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
+				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.PermissionsChanged' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
 			}
 		}
 		
@@ -395,7 +395,7 @@ namespace ElteTro
 				{
 					AomAttribute attributeInfo;
 
-					if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Blocked", out attributeInfo ) )
+					if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Blocked", out attributeInfo ) )
 						lastKnownValue = Convert.ToUInt64( attributeInfo.Default );
 				}
 
@@ -437,10 +437,10 @@ namespace ElteTro
 
 				AomAttribute attributeInfo;
 
-				if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Blocked", out attributeInfo ) )
+				if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.Blocked", out attributeInfo ) )
 					return Convert.ToUInt64( attributeInfo.Default );
 
-				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.Blocked' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
+				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.Blocked' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
 			}
 		}
 		
@@ -458,7 +458,7 @@ namespace ElteTro
 				{
 					AomAttribute attributeInfo;
 
-					if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.TaggedFileCreated", out attributeInfo ) )
+					if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.TaggedFileCreated", out attributeInfo ) )
 						lastKnownValue = Convert.ToUInt64( attributeInfo.Default );
 				}
 
@@ -500,10 +500,10 @@ namespace ElteTro
 
 				AomAttribute attributeInfo;
 
-				if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.TaggedFileCreated", out attributeInfo ) )
+				if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.TaggedFileCreated", out attributeInfo ) )
 					return Convert.ToUInt64( attributeInfo.Default );
 
-				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.TaggedFileCreated' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
+				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.TaggedFileCreated' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
 			}
 		}
 		
@@ -521,7 +521,7 @@ namespace ElteTro
 				{
 					AomAttribute attributeInfo;
 
-					if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.TaggedFileOpened", out attributeInfo ) )
+					if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.TaggedFileOpened", out attributeInfo ) )
 						lastKnownValue = Convert.ToUInt64( attributeInfo.Default );
 				}
 
@@ -563,10 +563,10 @@ namespace ElteTro
 
 				AomAttribute attributeInfo;
 
-				if ( WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.TaggedFileOpened", out attributeInfo ) )
+				if ( Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue( "ElteTro.WaveStatsFile.TaggedFileOpened", out attributeInfo ) )
 					return Convert.ToUInt64( attributeInfo.Default );
 
-				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.TaggedFileOpened' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
+				throw new ApplicationException( @"ERROR: The attribute 'ElteTro.WaveStatsFile.TaggedFileOpened' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. " );
 			}
 		}
 		

@@ -4,7 +4,7 @@
  * Reading a property creates and attaches a default child when none is stored. Writing one raises
  * a changing notice, swaps the stored child and its subscription, then raises the changed and
  * property-changed notices inside a transaction when one exists, rolling back and rethrowing if
- * they fail. Its schema comes from ElteTro.WAVE.ElteTroSchema, not from the ElteTro.Schema
+ * they fail. Its schema comes from ElteTro.Schema.ElteTroSchema, not from the ElteTro.Schema
  * that the other classes use.
  */
 using System.Reflection;
@@ -65,7 +65,7 @@ namespace ElteTro
 		[Category("Aom Schema Definition")]
 		public override Definition AomSchemaDefinition
 		{
-			get { return ElteTro.WAVE.ElteTroSchema.Definition; }
+			get { return ElteTro.Schema.ElteTroSchema.Definition; }
 		}
 
 		#region === Properties =================================================================================

@@ -17,6 +17,7 @@ namespace ElteTro
     using System;
     using System.ComponentModel;
     using System.Reflection;
+    using AomObject = ValroTro.Aom.Generic.AomObject;
 
     [AomXmlClass(FullyQualifiedName="ElteTro.WaveStatsRegistryDetails")]
     public class WaveStatsRegistryDetails : AomObject
@@ -68,7 +69,7 @@ namespace ElteTro
             {
                 // This type reports the WAVE schema, not the ElteTro.Schema helper that the
                 // folder exclusion types use.
-                return ElteTro.WAVE.ElteTroSchema.Definition;
+                return ElteTro.Schema.ElteTroSchema.Definition;
             }
         }
 
@@ -92,12 +93,12 @@ namespace ElteTro
                 AomAttribute attribute = null;
                 // The default is looked up by class name plus attribute name; with nothing stored,
                 // a schema default of "5" makes this return 5.
-                if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Created", out attribute))
+                if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Created", out attribute))
                 {
                     return Convert.ToUInt64(attribute.Default);
                 }
                 // Reached only when neither the store nor the static schema has the attribute.
-                throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStatsRegistryDetails.Created' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+                throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStatsRegistryDetails.Created' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
             }
             set
             {
@@ -106,7 +107,7 @@ namespace ElteTro
                 // The old value for the event comes from the store, else from the schema default;
                 // if both are missing, stored stays null, and unlike the getter the setter does
                 // not throw.
-                if (!this.m_attributes.TryGetValue("Created", out stored) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Created", out attribute))
+                if (!this.m_attributes.TryGetValue("Created", out stored) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Created", out attribute))
                 {
                     stored = Convert.ToUInt64(attribute.Default);
                 }
@@ -167,11 +168,11 @@ namespace ElteTro
                     return Convert.ToUInt64(stored);
                 }
                 AomAttribute attribute = null;
-                if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Deleted", out attribute))
+                if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Deleted", out attribute))
                 {
                     return Convert.ToUInt64(attribute.Default);
                 }
-                throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStatsRegistryDetails.Deleted' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+                throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStatsRegistryDetails.Deleted' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
             }
             set
             {
@@ -179,7 +180,7 @@ namespace ElteTro
                 AomAttribute attribute;
                 // The old value is found as in Created; a missing schema entry leaves it null
                 // rather than failing.
-                if (!this.m_attributes.TryGetValue("Deleted", out stored) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Deleted", out attribute))
+                if (!this.m_attributes.TryGetValue("Deleted", out stored) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Deleted", out attribute))
                 {
                     stored = Convert.ToUInt64(attribute.Default);
                 }
@@ -227,17 +228,17 @@ namespace ElteTro
                     return Convert.ToUInt64(stored);
                 }
                 AomAttribute attribute = null;
-                if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Renamed", out attribute))
+                if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Renamed", out attribute))
                 {
                     return Convert.ToUInt64(attribute.Default);
                 }
-                throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStatsRegistryDetails.Renamed' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+                throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStatsRegistryDetails.Renamed' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
             }
             set
             {
                 object stored;
                 AomAttribute attribute;
-                if (!this.m_attributes.TryGetValue("Renamed", out stored) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Renamed", out attribute))
+                if (!this.m_attributes.TryGetValue("Renamed", out stored) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Renamed", out attribute))
                 {
                     stored = Convert.ToUInt64(attribute.Default);
                 }
@@ -285,17 +286,17 @@ namespace ElteTro
                     return Convert.ToUInt64(stored);
                 }
                 AomAttribute attribute = null;
-                if (ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Modified", out attribute))
+                if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Modified", out attribute))
                 {
                     return Convert.ToUInt64(attribute.Default);
                 }
-                throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStatsRegistryDetails.Modified' is not defined in the static schema ElteTro.WAVE.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
+                throw new ApplicationException("ERROR: The attribute 'ElteTro.WaveStatsRegistryDetails.Modified' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
             }
             set
             {
                 object stored;
                 AomAttribute attribute;
-                if (!this.m_attributes.TryGetValue("Modified", out stored) && ElteTro.WAVE.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Modified", out attribute))
+                if (!this.m_attributes.TryGetValue("Modified", out stored) && ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.WaveStatsRegistryDetails.Modified", out attribute))
                 {
                     stored = Convert.ToUInt64(attribute.Default);
                 }

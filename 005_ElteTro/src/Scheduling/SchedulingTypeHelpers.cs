@@ -4,7 +4,6 @@
  * that IsValid rejects.
  */
 using System;
-using ValroTro.Aom.Common;
 using System.Collections.Generic;
 
 namespace Scheduling

@@ -20,6 +20,7 @@ using ValroTro.Aom.Serialization.Attributes;
 using ValroTro.Aom.Transactions;
 using Scheduling;
 using Action = ValroTro.Aom.Events.Action;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 namespace Scheduling
 {
@@ -141,7 +142,7 @@ namespace Scheduling
 				// cached entry instead of repeating the lookup.
 				if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("Scheduling.TaskBase.Identifier", out attrib))
 				{
-					ValroTro.Aom.Schema.GUID.CreateGUIDStringFromString((string)attrib.Default,ref def);
+					ValroTro.Aom.Schema.GUID.CreateGUIDStringFromString((string)attrib.Default,out def);
 					this.m_attributes["Identifier"] = def;
 				}
 				else
@@ -157,7 +158,7 @@ namespace Scheduling
 				// The incoming text is normalised the same way as the default, and this normalised
 				// form, not value itself, is what gets stored and reported as the new value in the
 				// event arguments.
-				ValroTro.Aom.Schema.GUID.CreateGUIDStringFromString(value,ref newValue);
+				ValroTro.Aom.Schema.GUID.CreateGUIDStringFromString(value,out newValue);
 				object originalValue;
 				// If the getter has never run, the original value is the raw schema default and
 				// not its normalised form, because this branch skips CreateGUIDStringFromString;

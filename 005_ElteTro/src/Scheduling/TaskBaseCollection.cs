@@ -17,6 +17,7 @@ using ValroTro.Aom.Events;
 using ValroTro.Aom.Serialization;
 using ValroTro.Aom.Serialization.Attributes;
 using ValroTro.Aom.Transactions;
+using AomObject = ValroTro.Aom.Generic.AomObject;
 
 namespace Scheduling
 {

@@ -124,7 +124,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 			// value.
 			if (Sc.Definition.Static.Attributes.TryGetValue("Scheduling.TaskExecutionContextBase.TaskGuid", out item)) {
 				String val = null;
-				GUID.CreateGUIDStringFromString(item.Default as String, ref val);
+				GUID.CreateGUIDStringFromString(item.Default as String, out val);
 				m_attributes["TaskGuid"] = val;
 				return (val);
 			} 
@@ -139,7 +139,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 			String strVal = null;
 			// The caller's string is normalised before any notification, so handlers and the
 			// dictionary only ever see strVal, never the raw input.
-			GUID.CreateGUIDStringFromString(value, ref strVal);
+			GUID.CreateGUIDStringFromString(value, out strVal);
 	
 			// create args and raise notification events
 			PropertyArgs args;

@@ -2,7 +2,6 @@
  * A plain list of strings with no members of its own.
  */
 using System.Collections.Generic;
-using ValroTro.Aom.Conformance;
 
 namespace ValroTro.Aom.Schema.Structures
 {

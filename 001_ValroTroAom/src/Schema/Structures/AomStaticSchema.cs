@@ -4,7 +4,6 @@
  * identifiers and a class list type.
  */
 using System.Collections.Generic;
-using ValroTro.Aom.Conformance;
 
 namespace ValroTro.Aom.Schema.Structures
 {

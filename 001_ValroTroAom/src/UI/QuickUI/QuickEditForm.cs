@@ -26,6 +26,7 @@ using ValroTro.Aom.Schema.Structures;
 using ValroTro.Aom.Tasks;
 using ValroTro.Aom.Transactions;
 using ValroTro.Aom.UI.Binding.Forms;
+using ComboBox = System.Windows.Forms.ComboBox;
 
 namespace ValroTro.Aom.UI.QuickUI
 {
@@ -1135,7 +1136,7 @@ namespace ValroTro.Aom.UI.QuickUI
             // fetched by its key and gets a node named by that key.
             string rootObjectClass = rootObject.AomSchemaClassName;
             Definition d = rootObject.AomSchemaDefinition;
-            foreach (KeyValuePair<string, AomObject> obj in d.GetStaticSchema().Classes[rootObjectClass].Objects)
+            foreach (KeyValuePair<string, ValroTro.Aom.Schema.Structures.AomObject> obj in d.GetStaticSchema().Classes[rootObjectClass].Objects)
             {
                 this.PopulateTreeViewWithObject(tv, rootObject.QueryObject(obj.Key), obj.Key, child, branchType, true);
             }

@@ -390,7 +390,7 @@ namespace ElteTro.Schema
 			AomEnumeration SchedulingState_Scheduling_2 = new AomEnumeration();
 			SchedulingState_Scheduling_2.Name = "SchedulingState";
 			SchedulingState_Scheduling_2.FullyQualifiedName = "Scheduling.SchedulingState";
-			SchedulingState_Scheduling_2.Type = AomEnumerationType.EnumerationTypeEnum;
+			SchedulingState_Scheduling_2.Type = AomEnumerationType.Integer;
 			SchedulingState_Scheduling_2.Identifiers.Add("None", new AomEnumerationIdentifier("None", "0", "None"));
 			SchedulingState_Scheduling_2.Identifiers.Add("Queued", new AomEnumerationIdentifier("Queued", "1", "Queued"));
 			SchedulingState_Scheduling_2.Identifiers.Add("Pending", new AomEnumerationIdentifier("Pending", "2", "Pending"));
@@ -407,7 +407,7 @@ namespace ElteTro.Schema
 			AomEnumeration SchedulingType_Scheduling_2 = new AomEnumeration();
 			SchedulingType_Scheduling_2.Name = "SchedulingType";
 			SchedulingType_Scheduling_2.FullyQualifiedName = "Scheduling.SchedulingType";
-			SchedulingType_Scheduling_2.Type = AomEnumerationType.EnumerationTypeEnum;
+			SchedulingType_Scheduling_2.Type = AomEnumerationType.Integer;
 			SchedulingType_Scheduling_2.Identifiers.Add("None", new AomEnumerationIdentifier("None", "0", "None"));
 			SchedulingType_Scheduling_2.Identifiers.Add("Time", new AomEnumerationIdentifier("Time", "1", "Time"));
 			SchedulingType_Scheduling_2.Identifiers.Add("DateTime", new AomEnumerationIdentifier("DateTime", "2", "DateTime"));
@@ -2043,7 +2043,7 @@ namespace ElteTro.Schema
 			AomEnumeration PrivateFolderAccess_ElteTro_1 = new AomEnumeration();
 			PrivateFolderAccess_ElteTro_1.Name = "PrivateFolderAccess";
 			PrivateFolderAccess_ElteTro_1.FullyQualifiedName = "ElteTro.PrivateFolderAccess";
-			PrivateFolderAccess_ElteTro_1.Type = AomEnumerationType.EnumerationTypeEnum;
+			PrivateFolderAccess_ElteTro_1.Type = AomEnumerationType.Integer;
 			PrivateFolderAccess_ElteTro_1.Identifiers.Add("Full", new AomEnumerationIdentifier("Full", "0", "Full"));
 			PrivateFolderAccess_ElteTro_1.Identifiers.Add("ReadOnly", new AomEnumerationIdentifier("ReadOnly", "1", "ReadOnly"));
 			PrivateFolderAccess_ElteTro_1.Identifiers.Add("None", new AomEnumerationIdentifier("None", "2", "None"));
@@ -2057,7 +2057,7 @@ namespace ElteTro.Schema
 			AomEnumeration GlobalExclusionType_ElteTro_1 = new AomEnumeration();
 			GlobalExclusionType_ElteTro_1.Name = "GlobalExclusionType";
 			GlobalExclusionType_ElteTro_1.FullyQualifiedName = "ElteTro.GlobalExclusionType";
-			GlobalExclusionType_ElteTro_1.Type = AomEnumerationType.EnumerationTypeEnum;
+			GlobalExclusionType_ElteTro_1.Type = AomEnumerationType.Integer;
 			GlobalExclusionType_ElteTro_1.Identifiers.Add("KernelObject", new AomEnumerationIdentifier("KernelObject", "0", "KernelObject"));
 			GlobalExclusionType_ElteTro_1.Identifiers.Add("DeviceClass", new AomEnumerationIdentifier("DeviceClass", "1", "DeviceClass"));
 			GlobalExclusionType_ElteTro_1.Sanitize(", ");
@@ -2228,13 +2228,12 @@ namespace ElteTro.Schema
 		public override AomObjectBase ManufactureInstance(String className)
 		{
 			// Checked first so a null name fails with ArgumentNullException naming the parameter,
-			// instead of producing the query string "." from AppendFormat.
+			// instead of producing an empty query string from AppendFormat.
 			if (className == null) throw new ArgumentNullException("className");
 			StringBuilder typeQuery = new StringBuilder("");
-			// The name is prefixed with a dot: for className "ElteTro.Configuration" the query
-			// becomes ".ElteTro.Configuration", and that exact string is what Type.GetType
-			// receives.
-			typeQuery.AppendFormat(".{0}", className);
+			// The name is the full type name: for className "ElteTro.Configuration" the query is
+			// "ElteTro.Configuration", and that exact string is what Type.GetType receives.
+			typeQuery.AppendFormat("{0}", className);
 
 			// Type.GetType with only a name searches the calling assembly and mscorlib, and this
 			// overload returns null rather than throwing when no type matches.

@@ -14,7 +14,6 @@ using ValroTro.Aom.Generic;
 using ValroTro.Aom.Schema;
 using ValroTro.Aom.Schema.Structures;
 using ValroTro.Aom.Serialization.Attributes;
-using ValroTro.Aom.Serialization.Xom;
 
 using ElteTro;
 using ElteTro.Schema;

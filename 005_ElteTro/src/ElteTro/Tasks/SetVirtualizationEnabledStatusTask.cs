@@ -10,7 +10,6 @@ using System;
 using System.ComponentModel;
 using System.Reflection;
 using ValroTro.Aom.Events;
-using ValroTro.Aom.Forests;
 using ValroTro.Aom.Schema.Structures;
 using ValroTro.Aom.Serialization;
 using ValroTro.Aom.Serialization.Attributes;

@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Builds everything and runs all tests under mono in a virtual X display.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build ElteTro.sln -v q -nologo
+export MONO_IOMAP=all
+xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/ElteTro.Tests.dll -parallel none
