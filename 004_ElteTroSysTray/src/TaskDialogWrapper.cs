@@ -1,6 +1,6 @@
 /*
  * Shows a native task dialog through comctl32 and turns its button code into a small result enum.
- * Where the TaskDialog entry point is missing, it shows a message box instead. It maps the
+ * Where comctl32 or its TaskDialog entry point is missing, it shows a message box instead. It maps the
  * requested buttons to the nearest message box button set and maps that box's result back to the
  * same enum. The public Show overloads only fill in a default icon and forward to ShowInternal.
  */
@@ -85,9 +85,10 @@ namespace ElteTro.SysTray
 					new IntPtr((int)icon),
 					out result);
 			}
-			catch (EntryPointNotFoundException)
+			catch (TypeLoadException)
 			{
-				// Reached when the loaded comctl32 has no TaskDialog export; the instruction is
+				// Reached when comctl32 or its TaskDialog export can't be loaded (DllNotFoundException
+				// and EntryPointNotFoundException both derive from TypeLoadException); the instruction is
 				// dropped because the message box shows only text and caption.
 				useMessageBox = true;
 				// Cancel with Yes or No gives YesNoCancel, Cancel with OK gives OKCancel, OK alone

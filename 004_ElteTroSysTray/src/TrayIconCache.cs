@@ -228,7 +228,16 @@ namespace ElteTro.SysTray
         {
             // Index -1 asks ExtractIconEx only for the icon count; a negative count or an index
             // past the end returns null before any handle is made.
-            int NumIcons = ExtractIconEx(filename, -1, null, null, 0);
+            int NumIcons;
+            try
+            {
+                NumIcons = ExtractIconEx(filename, -1, null, null, 0);
+            }
+            catch (DllNotFoundException)
+            {
+                // No shell32 (Mono): the file's associated icon stands in for its first icon.
+                return System.IO.File.Exists(filename) ? Icon.ExtractAssociatedIcon(filename) : null;
+            }
             if (NumIcons < 0 || index >= NumIcons)
                 return null;
             Icon icon;
