@@ -573,7 +573,7 @@ namespace ElteTro.ConfigGenerator
                     // The install folder gets read-write access and the registry path as stored,
                     // whereas catalogue folders keep their own access and read-only settings.
                     privateFolder.Path = installPath;
-                    privateFolder.Access = PrivateFolderAccess.ReadWrite;
+                    privateFolder.Access = PrivateFolderAccess.Full;
                     discoveryInfo.Configuration.PrivateFolders.Add(privateFolder);
                 }
             }
