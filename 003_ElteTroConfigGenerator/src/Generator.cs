@@ -239,16 +239,16 @@ namespace ElteTro.ConfigGenerator
                 // File names will be extracted from this data structure
                 foreach (DiscoverableFile file in app.Files.ArrayView)
                 {
-                    // Take out the environment variables and normalise case
+                    // Take out the environment variables; case is kept, as paths may be case-sensitive
                     string rootLocation
-                        = Environment.ExpandEnvironmentVariables(file.LocationHint).ToLower();
+                        = Environment.ExpandEnvironmentVariables(file.LocationHint);
 
                     // Nothing special about this step, just add key only if the object doesn't already exist
                     if (!_rootLocations.Contains(rootLocation))
                     {
-                        // Roots are stored expanded and lowercased, so hints that differ only in
-                        // case or in variable form, such as %ProgramFiles% and its expanded path,
-                        // collapse into one root. Nested roots can both appear, and their overlap
+                        // Roots are stored expanded, so hints that differ only in variable form,
+                        // such as %ProgramFiles% and its expanded path, collapse into one root.
+                        // Nested roots can both appear, and their overlap
                         // is then searched twice; the isFound flag stops a file being counted
                         // twice.
                         _rootLocations.Add(rootLocation);
@@ -338,7 +338,7 @@ namespace ElteTro.ConfigGenerator
                     }
 
                     // Build up strings used to deal with the file objects discovered
-                    string currentFile = discoveredFile.Substring(discoveredFile.LastIndexOf('\\') + 1).ToLower(); // Thank you .NET 2.0 framework
+                    string currentFile = Path.GetFileName(discoveredFile).ToLower();
 
                     // We are only interested in files that reside in the dictionary container
                     // and that we haven't found yet
