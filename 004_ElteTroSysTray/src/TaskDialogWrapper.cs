@@ -23,7 +23,10 @@ namespace ElteTro.SysTray
 			Yes = 0x0002,
 			No = 0x0004,
 			Retry = 0x0010,
-			Close = 0x0020
+			Close = 0x0020,
+			OKCancel = OK | Cancel,
+			OkCancel = OK | Cancel,
+			YesNo = Yes | No
 		}
 
 		public enum TaskDialogIcon
@@ -41,7 +44,11 @@ namespace ElteTro.SysTray
 			SecuritySuccess = ushort.MaxValue - 7,
 			SecurityShield = ushort.MaxValue - 3,
 			SecurityShieldBlue = ushort.MaxValue - 4,
-			SecurityShieldGray = ushort.MaxValue - 8
+			SecurityShieldGray = ushort.MaxValue - 8,
+			/// <summary>
+			/// The caller's own icon: with no module handle passed, the dialog shows none.
+			/// </summary>
+			Custom = 0
 		}
 
 		public enum TaskDialogResult
