@@ -9,15 +9,11 @@ using System;
 using ValroTro.Aom;
 using ValroTro.Aom.Transactions;
 using System.IO;
-using ElteTro.ObjectModel;
 using ElteTro.ConfigGenerator;
 using System.Windows.Forms;
 using System.Drawing;
-using ValroTro.Aom.DataLinks;
-using DevExpress.XtraBars;
 
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
 
 namespace ElteTro.Frontend
 {
@@ -56,10 +52,10 @@ namespace ElteTro.Frontend
             string append = string.Empty;
             switch (theFolder.Access)
             {
-                case PrivateFolderAccess.FullControl:
+                case PrivateFolderAccess.Full:
                     append = "(Full control)";
                     break;
-                case PrivateFolderAccess.Private:
+                case PrivateFolderAccess.None:
                     append = "(Private)";
                     break;
                 case PrivateFolderAccess.ReadOnly:
@@ -115,7 +111,7 @@ namespace ElteTro.Frontend
                 // strings around the caption.
                 switch (sb.Kind)
                 {
-                    case RuleViolationKind.PrivateSharedConflict:
+                    case RuleViolationKind.PrivateFoldersConflict:
                         // Both properties must hold PrivateFolder values; the as-casts give null
                         // otherwise, and reading Path then throws.
                         PrivateFolder folder1 = sb.Properties["ConflictFolder"] as PrivateFolder;

@@ -12,7 +12,6 @@ using ElteTro.Frontend.Common;
 using ElteTro.Frontend.Properties;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.ViewInfo;
 
 using ValroTro.Aom.Transactions;
 

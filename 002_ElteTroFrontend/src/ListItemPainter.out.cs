@@ -7,7 +7,6 @@
  */
 using System.Drawing;
 using DevExpress.Utils;
-using DevExpress.Utils.Paint;
 using DevExpress.XtraEditors;
 
 namespace ElteTro.Frontend;

@@ -9,8 +9,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.XtraEditors.Controls;
-using ElteTro.ObjectModel;
 using ElteTro.Utility;
 using ElteTro.Frontend.Properties;
 

@@ -11,7 +11,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using ElteTro.Utility;
-using ElteTro.ObjectModel;
 using ElteTro.Frontend.Properties;
 
 namespace ElteTro.Frontend

@@ -18,7 +18,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using ValroTro.Aom;
-using ElteTro.ObjectModel;
 using ElteTro.Frontend.Common;
 using ElteTro.Utility;
 

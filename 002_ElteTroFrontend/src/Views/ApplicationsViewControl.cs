@@ -19,13 +19,11 @@ using System.ComponentModel;
 
 using ValroTro.Aom;
 using ValroTro.Aom.Events;
-using ValroTro.Aom.Logging;
 using ValroTro.Aom.Generic;
+using TransactionManager = ValroTro.Aom.Transactions.Manager;
 
 using ElteTro.Utility;
 using ElteTro.Frontend.Common;
-using ElteTro.Frontend.Common.Icons;
-using ElteTro.Frontend.Configuration.Model;
 #endregion
 
 namespace ElteTro.Frontend.Views

@@ -21,10 +21,8 @@ using ElteTro.Frontend.Common;
 using ValroTro.Aom;
 using ValroTro.Aom.Transactions;
 using ValroTro.Aom.Generic;
-using ValroTro.Windows.Forms;
 using DevExpress.XtraEditors;
 using ValroTro.Aom.Events;
-using ElteTro.Frontend.Icons;
 
 namespace ElteTro.Frontend.Views
 {
@@ -318,7 +316,7 @@ namespace ElteTro.Frontend.Views
             // Only paint the invalid private folder entries.
             this._invalidFolders.Clear();
 			
-			// All violations are shown in the dialog, but only PrivateFoldersRuleViolation entries
+			// All violations are shown in the dialog, but only PrivateFoldersConflict entries
 			// add a path to _invalidFolders. The handler returns true when there were violations
 			// and false otherwise.
 			if (violations.Count > 0)
@@ -332,7 +330,7 @@ namespace ElteTro.Frontend.Views
 					{
 						switch (sbv.Kind)
 						{
-							case RuleViolationKind.PrivateFoldersRuleViolation :
+							case RuleViolationKind.PrivateFoldersConflict :
 								HandlePrivateFoldersViolation(sbv);
 								break;
 						}
@@ -482,11 +480,11 @@ namespace ElteTro.Frontend.Views
             // description switch below leaves the text empty in the same case.
             switch (folderAccess)
             {
-                case PrivateFolderAccess.FullControl:
+                case PrivateFolderAccess.Full:
                     folderAccessIcon = _imgFolderFullControl;
                     break;
 
-                case PrivateFolderAccess.Private:
+                case PrivateFolderAccess.None:
                     folderAccessIcon = _imgFolderNoAccess;
                     break;
 
@@ -533,11 +531,11 @@ namespace ElteTro.Frontend.Views
 
             switch (privateFolder.Access)
             {
-                case PrivateFolderAccess.FullControl:
+                case PrivateFolderAccess.Full:
                     desc = "Full Control";
                     break;
 
-                case PrivateFolderAccess.Private:
+                case PrivateFolderAccess.None:
                     desc = "Private";
                     break;
 
