@@ -17,15 +17,15 @@ namespace ElteTro.SysTray
 		[STAThread]
 		static void Main()
 		{
-			Application.EnableVisualStyles();
-			Application.SetCompatibleTextRenderingDefault(false);
+			System.Windows.Forms.Application.EnableVisualStyles();
+			System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
 
 			bool instanceGrabsMutex;
 			using (Mutex mutex = new Mutex(true, @"Local\ElteTroSysTrayRunning", out instanceGrabsMutex))
 			{
 				if (instanceGrabsMutex)
 				{
-					Application.Run(new TrayForm());
+					System.Windows.Forms.Application.Run(new TrayForm());
 				}
 
 			}

@@ -29,7 +29,7 @@ namespace ElteTro.SysTray
         /// </summary>
         private Application _application;
         /// <summary>
-        /// Mirrors the last Connected, Disconnected or Failed event; it decides whether
+        /// Mirrors the last Connected, Disconnected or Error event; it decides whether
         /// UpdateViewOfAgent reads the runtime or only shows the no-connection icon.
         /// </summary>
         private bool _connected;
@@ -168,7 +168,7 @@ namespace ElteTro.SysTray
 
         private delegate void OnConnectionChangedCallback(object sender, _AomConnectionStateChangeEventArgs e);
         /// <summary>
-        /// States other than Connected, Disconnected and Failed leave _connected and the tooltip
+        /// States other than Connected, Disconnected and Error leave _connected and the tooltip
         /// unchanged.
         /// </summary>
         private void OnConnectionStateChanged(object sender, _AomConnectionStateChangeEventArgs args)
@@ -180,7 +180,7 @@ namespace ElteTro.SysTray
                 ssNotifyIcon.Text = Properties.Resources.ApplicationTitleFull + " (connected)";
                 UpdateViewOfAgent();
             }
-            else if ((args.State == ConnectionManagerState.Disconnected) || (args.State == ConnectionManagerState.Failed))
+            else if ((args.State == ConnectionManagerState.Disconnected) || (args.State == ConnectionManagerState.Error))
             {
                 // we are disconnected
                 _connected = false;
@@ -193,7 +193,7 @@ namespace ElteTro.SysTray
         {
             // The result is not read here; _connected changes only through the connection state
             // event.
-            _application.Connect(InitialSynchronizationMode.Synchronized, ConnectionUpdateMode.Auto);
+            _application.Connect(InitialSynchronizationMode.Download, ConnectionUpdateMode.Manual);
         }
 
         private void Disconnect()

@@ -259,20 +259,13 @@ namespace ValroTro.Aom.BranchManagement
 
 			Disconnect();
 
-			// Passing false makes an unregistered ProgId yield null instead of an exception, which
-			// is turned into the installation error below.
-			System.Type objType = Type.GetTypeFromProgID(ComProgId, false);
-
-			if (objType == null)
-			{
-				throw new AomApplicationException("INSTALLATION ERROR: The type library for the ComProgId '" + ComProgId + "' passed to the LiveConnectionManager could not be found on the local machine. Is its type library registered? ");
-			}
-
 			object obj = null;
 
 			try
 			{
-				obj = Activator.CreateInstance(objType);
+				// Creates the COM object on Windows and, under Mono, the class marked with this
+				// ProgId in an assembly in the program's folder; a missing one throws here.
+				obj = Microsoft.VisualBasic.Interaction.CreateObject(ComProgId, "");
 			}
 			catch (Exception e)
 			{
@@ -285,7 +278,7 @@ namespace ValroTro.Aom.BranchManagement
 
 			try
 			{
-				ConnectedObject = objType.InvokeMember("Application", BindingFlags.GetProperty, null, obj, null);
+				ConnectedObject = obj.GetType().InvokeMember("Application", BindingFlags.GetProperty, null, obj, null);
 			}
 			catch (Exception e)
 			{
