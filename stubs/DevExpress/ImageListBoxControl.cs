@@ -54,12 +54,17 @@ namespace DevExpress.XtraEditors
 
         public int ItemCount { get { return Items.Count; } }
 
-        /// <summary>An index past the items (0 on an empty list) leaves the selection as it is.</summary>
+        /// <summary>
+        /// Moves the selection to the item, also in a list that selects several; an index past the
+        /// items (0 on an empty list) leaves the selection as it is.
+        /// </summary>
         public override int SelectedIndex
         {
             set
             {
-                if (value < Items.Count) base.SelectedIndex = value;
+                if (value >= Items.Count) return;
+                if (SelectionMode == SelectionMode.MultiSimple || SelectionMode == SelectionMode.MultiExtended) ClearSelected();
+                base.SelectedIndex = value;
             }
         }
 

@@ -1,0 +1,315 @@
+// Tests of the configuration program's jobs (issue 4): the main window as Main creates it, its
+// pages, command buttons and handlers, against the agent stand-in in a folder of the test's own.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using ElteTro;
+using ElteTro.Frontend;
+using ValroTro.Aom.BranchManagement;
+using Xunit;
+
+public class FrontendTests : IDisposable
+{
+    readonly string _dir = Path.Combine(Path.GetTempPath(), "frontend-tests-" + Guid.NewGuid().ToString("N"));
+    readonly string _app;
+    MainForm _form;
+    readonly System.Collections.Generic.List<System.Windows.Forms.Timer> _timers = new System.Collections.Generic.List<System.Windows.Forms.Timer>();
+
+    public FrontendTests()
+    {
+        Directory.CreateDirectory(_dir);
+        Environment.SetEnvironmentVariable("ELTETRO_AGENT_DIR", Path.Combine(_dir, "agent"));
+        // A program that notes its PID in started.txt and runs for a while.
+        _app = Path.Combine(_dir, "app.exe");
+        File.WriteAllText(_app, "#!/bin/sh\necho $$ >> " + Path.Combine(_dir, "started.txt") + "\nexec sleep 60\n");
+        Process.Start("chmod", "+x " + _app).WaitForExit();
+    }
+
+    public void Dispose()
+    {
+        if (_form != null && !_form.IsDisposed)
+        {
+            Answer("No");
+            _form.Close();
+        }
+        foreach (System.Windows.Forms.Timer timer in _timers) timer.Stop();
+        foreach (string pid in Started()) try { Process.GetProcessById(int.Parse(pid)).Kill(); } catch (ArgumentException) { }
+        Directory.Delete(_dir, true);
+    }
+
+    string[] Started()
+    {
+        string file = Path.Combine(_dir, "started.txt");
+        return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+    }
+
+    void Start()
+    {
+        _form = new MainForm();
+        _form.Show();
+        System.Windows.Forms.Application.DoEvents();
+    }
+
+    T Find<T>(string name) where T : Control
+    {
+        return (T)_form.Controls.Find(name, true)[0];
+    }
+
+    /// Selects the page and returns its list.
+    ImageListBoxControl Page(string page, string list)
+    {
+        Find<TabControl>("tcPages").SelectedTab = Find<TabPage>(page);
+        System.Windows.Forms.Application.DoEvents();
+        return Find<ImageListBoxControl>(list);
+    }
+
+    void Click(string page, string command)
+    {
+        Find<ToolStrip>(page + "Commands").Items[command].PerformClick();
+    }
+
+    ToolStripItem Tool(string name)
+    {
+        return Find<ToolStrip>("tsMain").Items[name];
+    }
+
+    static void Drop(Control list, string path)
+    {
+        DataObject data = new DataObject(DataFormats.FileDrop, new string[] { path });
+        DragEventArgs e = new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+        typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { e });
+    }
+
+    /// Pumps the window's messages until the condition holds or the time is up.
+    static bool Within(int seconds, Func<bool> condition)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!condition() && DateTime.Now < end)
+        {
+            System.Windows.Forms.Application.DoEvents();
+            Thread.Sleep(50);
+        }
+        return condition();
+    }
+
+    /// Once a form of the given type name shows, runs the action on it (on the UI thread).
+    void WhenShown(string formType, Func<Form, bool> act)
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        _timers.Add(timer);
+        timer.Interval = 100;
+        timer.Tick += delegate
+        {
+            foreach (Form form in System.Windows.Forms.Application.OpenForms)
+                if (form.GetType().Name == formType && form.Visible && act(form)) { timer.Stop(); return; }
+        };
+        timer.Start();
+    }
+
+    /// Answers the next message box with the button; the returned flag tells whether it showed.
+    bool[] Answer(string button)
+    {
+        bool[] shown = new bool[1];
+        WhenShown("MessageBoxForm", form => shown[0] = ClickButton(form, button));
+        return shown;
+    }
+
+    static bool ClickButton(Control parent, string text)
+    {
+        foreach (Control control in parent.Controls)
+            if (control is Button && control.Text == text && control.Enabled) { ((Button)control).PerformClick(); return true; }
+        return false;
+    }
+
+    /// The agent as another client (the tray) sees it.
+    static ElteTro.Application Elsewhere()
+    {
+        ElteTro.Application other = new ElteTro.Application();
+        other.Connect(InitialSynchronizationMode.Download, ConnectionUpdateMode.Manual);
+        return other;
+    }
+
+    static bool Running(string pid)
+    {
+        try { return !Process.GetProcessById(int.Parse(pid)).HasExited; } catch (ArgumentException) { return false; }
+    }
+
+    [Fact]
+    public void StartOpensConnectedOnHome()
+    {
+        Start();
+        Assert.Equal("Connected to the ElteTro Agent", Find<StatusStrip>("ssStatus").Items["tslConnection"].Text);
+        Assert.Equal("tpHome", Find<TabControl>("tcPages").SelectedTab.Name);
+    }
+
+    [Fact]
+    public void HomeListsSandboxedProcessesAndKillsTheChosenAfterAsking()
+    {
+        Start();
+        ImageListBoxControl list = Page("tpHome", "ilbProcesses");
+        Elsewhere().Runtime.LaunchProcess(_app, false);
+        Assert.True(Within(5, () => list.ItemCount == 1));
+        string pid = Started()[0];
+        Assert.Equal(_app + " (" + pid + ")", list.GetItemText(0));
+
+        list.SelectedIndex = 0;
+        Answer("Cancel");
+        Click("tpHome", "CmdKillSelectedApps");
+        Assert.True(Running(pid));
+        Answer("OK");
+        Click("tpHome", "CmdKillSelectedApps");
+        Assert.True(Within(5, () => !Running(pid) && list.ItemCount == 0));
+    }
+
+    [Fact]
+    public void ApplicationsAddApplyLaunchDropAndRemove()
+    {
+        Start();
+        ImageListBoxControl list = Page("tpApplications", "ilbApplicationsList");
+        WhenShown("DialogForm", form =>
+        {
+            foreach (Control control in form.Controls)
+                if (control.GetType() == typeof(ComboBox) && control.Text == "") control.Text = _app;
+            return ClickButton(form, "Open");
+        });
+        Click("tpApplications", "CmdAddApplicationFromFile");
+        Assert.Equal(1, list.ItemCount);
+        Assert.Equal(0, Elsewhere().Configuration.ApplicationSettings.Count);
+        Tool("tsbApply").PerformClick();
+        Assert.Equal(_app, ((ApplicationSettings)Elsewhere().Configuration.ApplicationSettings.ArrayView[0]).Name);
+
+        list.SelectedIndex = 0;
+        Click("tpApplications", "CmdLaunchSelectedApps");
+        Assert.True(Within(5, () => Started().Length == 1));
+        Click("tpApplications", "CmdLaunchNativeSelectedApps");
+        typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+        Assert.True(Within(5, () => Started().Length == 3));
+        Assert.Equal(2, Elsewhere().Runtime.RunningProcesses.Count);
+
+        string other = Path.Combine(_dir, "other.exe");
+        File.Copy(_app, other);
+        Drop(list, other);
+        Assert.Equal(2, list.ItemCount);
+        Assert.Equal(2, Elsewhere().Configuration.ApplicationSettings.Count);
+
+        list.SelectedIndex = 0;
+        Answer("Cancel");
+        Click("tpApplications", "CmdRemoveApplication");
+        Assert.Equal(2, list.ItemCount);
+        Answer("OK");
+        Click("tpApplications", "CmdRemoveApplication");
+        Assert.Equal(1, list.ItemCount);
+    }
+
+    [Fact]
+    public void PrivacyAddsDroppedFoldersInTheirSpecialFolderFormAndShowsConflicts()
+    {
+        string home = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Path.GetFileName(_dir));
+        string data = Path.Combine(_dir, "data");
+        Directory.CreateDirectory(Path.Combine(data, "cache"));
+        Directory.CreateDirectory(home);
+        ElteTro.Application other = Elsewhere();
+        PrivateFolder cache = PrivateFolder.ManufactureInstance();
+        cache.Path = Path.Combine(data, "cache");
+        cache.Access = PrivateFolderAccess.Virtual;
+        cache.ReadOnly = true;
+        other.Configuration.PrivateFolders.Add(cache);
+        other.Upload("Configuration");
+        try
+        {
+            Start();
+            ImageListBoxControl list = Page("tpPrivacy", "ilbFolderList");
+            Drop(list, home);
+            Assert.StartsWith("{CSIDL_", ((PrivateFolder)list.GetItem(1)).Path);
+
+            // While the violations window lists the conflict, the virtual folder is drawn darkened;
+            // closing it undoes the drop.
+            int listed = 0;
+            bool darkened = false;
+            WhenShown("FolderViolationsForm", form =>
+            {
+                listed = ((ListBox)form.Controls.Find("foldersListControl", true)[0]).Items.Count;
+                darkened = ((System.Collections.Generic.List<string>)list.Parent.GetType().GetField("_invalidFolders", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list.Parent)).Contains(cache.Path);
+                return ClickButton(form, "OK");
+            });
+            Drop(list, data);
+            Assert.Equal(1, listed);
+            Assert.True(darkened);
+            Assert.Equal(2, list.ItemCount);
+
+            list.SetSelected(0, true);
+            list.SetSelected(1, true);
+            Answer("Yes");
+            Click("tpPrivacy", "CmdRemoveFolder");
+            Assert.Equal(1, list.ItemCount);
+            Assert.Equal(cache.Path, ((PrivateFolder)list.GetItem(0)).Path);
+        }
+        finally
+        {
+            Directory.Delete(home);
+        }
+    }
+
+    [Fact]
+    public void UndoRevertsTheLastChangeAndClosingWithChangesNotAppliedAsks()
+    {
+        ElteTro.Application other = Elsewhere();
+        ApplicationSettings settings = ApplicationSettings.ManufactureInstance();
+        settings.Name = "Shell app";
+        FileIdentity file = FileIdentity.ManufactureInstance();
+        file.Path = _app;
+        settings.Identity.KnownFiles.Add(file);
+        other.Configuration.ApplicationSettings.Add(settings);
+        other.Upload("Configuration");
+        Start();
+        ImageListBoxControl list = Page("tpApplications", "ilbApplicationsList");
+        Assert.False(Tool("tsbUndo").Enabled);
+        Answer("OK");
+        Click("tpApplications", "CmdRemoveApplication");
+        Assert.Equal(0, list.ItemCount);
+        Assert.True(Tool("tsbUndo").Enabled);
+        Tool("tsbUndo").PerformClick();
+        Assert.Equal(1, list.ItemCount);
+        Assert.False(Tool("tsbUndo").Enabled);
+        _form.Close();
+        Assert.True(_form.IsDisposed);
+
+        Start();
+        list = Page("tpApplications", "ilbApplicationsList");
+        Answer("OK");
+        Click("tpApplications", "CmdRemoveApplication");
+        bool[] asked = Answer("Cancel");
+        _form.Close();
+        Assert.True(asked[0]);
+        Assert.False(_form.IsDisposed);
+        Answer("Yes");
+        _form.Close();
+        Assert.True(_form.IsDisposed);
+        Assert.Equal(0, Elsewhere().Configuration.ApplicationSettings.Count);
+    }
+
+    [Fact]
+    public void WithoutAgentTheWindowOpensAndSaysThereIsNoConnection()
+    {
+        string agent = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ElteTro.Agent.dll");
+        bool[] warned = Answer("OK");
+        File.Move(agent, agent + ".away");
+        try
+        {
+            Start();
+            Assert.True(Within(5, () => warned[0]));
+        }
+        finally
+        {
+            File.Move(agent + ".away", agent);
+        }
+        Assert.Equal("Not connected to the ElteTro Agent", Find<StatusStrip>("ssStatus").Items["tslConnection"].Text);
+        bool[] error = Answer("OK");
+        Tool("tsbApply").PerformClick();
+        Assert.True(error[0]);
+    }
+}
