@@ -62,5 +62,6 @@ public class GeneratorTests
 
         Assert.Equal(GeneratorState.Cancelled, generator.State);
         Assert.DoesNotContain("Present.exe", generator.ConfigurationXml);
+        Directory.Delete(root, true);
     }
 }

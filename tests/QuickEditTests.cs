@@ -1,0 +1,46 @@
+/*
+ * Job of 001's QuickEditForm (issue 6): opened over ElteTro.Application, connected to the agent
+ * stand-in in a folder of the test's own, showing the downloaded branches in its tree.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ElteTro;
+using ValroTro.Aom.UI.QuickUI;
+using Xunit;
+
+public class QuickEditTests : IDisposable
+{
+    readonly string _dir = Path.Combine(Path.GetTempPath(), "quickedit-tests-" + Guid.NewGuid().ToString("N"));
+    readonly string _agentDir = Environment.GetEnvironmentVariable("ELTETRO_AGENT_DIR");
+
+    public QuickEditTests()
+    {
+        Environment.SetEnvironmentVariable("ELTETRO_AGENT_DIR", _dir);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("ELTETRO_AGENT_DIR", _agentDir);
+        Directory.Delete(_dir, true);
+    }
+
+    [Fact]
+    public void QuickEditFormConnectsToTheAgentAndShowsTheDownloadedBranches()
+    {
+        using (QuickEditForm form = new QuickEditForm(typeof(ElteTro.Application).Assembly))
+        {
+            form.Show();
+            ((RadioButton)form.Controls.Find("radioButtonConnectLocal", true)[0]).Checked = true;
+            ((Button)form.Controls.Find("buttonConnect", true)[0]).PerformClick();
+
+            Assert.True(form.IsConnected);
+            TreeNode root = ((TreeView)form.Controls.Find("DataStructureTreeView", true)[0]).Nodes[0];
+            Assert.Equal(new[] { "Configuration", "BuildInformation", "Runtime", "SchedulingControl" },
+                root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            BuildInformation build = (BuildInformation)((TagRecord)root.Nodes[1].Tag).Tag;
+            Assert.Equal("ElteTro", build.Product);
+        }
+    }
+}
