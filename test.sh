@@ -4,4 +4,6 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build ElteTro.sln -v q -nologo
 export MONO_IOMAP=all
+# HKLM (Mono keeps it in files) starts empty in a folder of its own.
+export MONO_REGISTRY_PATH="$(mktemp -d)"
 xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/ElteTro.Tests.dll -parallel none

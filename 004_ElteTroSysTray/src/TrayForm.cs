@@ -120,14 +120,20 @@ namespace ElteTro.SysTray
         #region Form/Controls Event Handling
         protected override void OnClosing(CancelEventArgs e)
         {
-            // Disconnects only if currently connected, then releases the cached icons before the
-            // base close handling runs.
+            // Disconnects only if currently connected, then releases the cached icons and stops
+            // the updater before the base close handling runs.
             if (_connected)
             {
                 Disconnect();
             }
 
             _iconCache.CleanUp();
+            // Stops the refresh, which would otherwise post to the closed form.
+            _updaterThread.Abort();
+            // Under Mono a NotifyIcon still shown is finalized after the display connection has
+            // closed, which crashes the exit, so the icon is taken down here.
+            ssNotifyIcon.Visible = false;
+            ssNotifyIcon.Dispose();
 
             base.OnClosing(e);
         }
