@@ -138,11 +138,14 @@ namespace ElteTro.Frontend
 				}
 			};
 
+			tcPages.TabPages.Add(page);
+			// Sized as it will show before the control docks in it, so that the control's anchored
+			// parts never shrink below their own size.
+			page.Size = tcPages.DisplayRectangle.Size;
 			UserControl control = view.CreateControl();
 			control.Dock = DockStyle.Fill;
 			page.Controls.Add(control);
 			page.Controls.Add(commandBar);
-			tcPages.TabPages.Add(page);
 			_views.Add(view);
 			_viewControls.Add((IConsoleViewControl)control);
 		}
