@@ -56,10 +56,12 @@ namespace DevExpress.XtraEditors
 
         /// <summary>
         /// Moves the selection to the item, also in a list that selects several; an index past the
-        /// items (0 on an empty list) leaves the selection as it is.
+        /// items (0 on an empty list) leaves the selection as it is. It hides ListBox's property
+        /// rather than overriding it, so the ListBox's own clicks keep their selection rules.
         /// </summary>
-        public override int SelectedIndex
+        public new int SelectedIndex
         {
+            get { return base.SelectedIndex; }
             set
             {
                 if (value >= Items.Count) return;
