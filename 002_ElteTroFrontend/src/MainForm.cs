@@ -31,7 +31,6 @@ namespace ElteTro.Frontend
 		/// </summary>
 		private int _appliedCount;
 		private Record _appliedRecord;
-		private List<IConsoleView> _views = new List<IConsoleView>();
 		private List<IConsoleViewControl> _viewControls = new List<IConsoleViewControl>();
 
 		private TabControl tcPages;
@@ -146,7 +145,6 @@ namespace ElteTro.Frontend
 			control.Dock = DockStyle.Fill;
 			page.Controls.Add(control);
 			page.Controls.Add(commandBar);
-			_views.Add(view);
 			_viewControls.Add((IConsoleViewControl)control);
 		}
 
