@@ -69,7 +69,7 @@ namespace ElteTro.Frontend.Common
 	{
 		string Name { get; }
 		string Text { get; }
-		bool Enabled { get; set; }
+		bool Enabled { get; }
 		void Invoke();
 	}
 
@@ -104,7 +104,6 @@ namespace ElteTro.Frontend.Common
 		public bool Enabled
 		{
 			get { return _enabled; }
-			set { _enabled = value; }
 		}
 
 		public void Invoke()
