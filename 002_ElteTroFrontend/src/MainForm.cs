@@ -67,6 +67,10 @@ namespace ElteTro.Frontend
 			AddPage("tpHome", Resources.RibbonHomePageTitle, new HomeView(this));
 			AddPage("tpApplications", Resources.RibbonApplicationsPageTitle, new ApplicationsView(this));
 			AddPage("tpPrivacy", Resources.RibbonPrivacyPageTitle, new PrivateFoldersView(this));
+			AddPage("tpAppearance", Resources.RibbonAppearancePageTitle, new AppearanceView(this));
+			tsMain.Items.Add(new ToolStripButton("Activity", Resources.tech_activity_16, delegate { new StatsForm(this).Show(this); }, "tsbStats"));
+			tsMain.Items.Add(new ToolStripButton("Purge", Resources.purge_16, delegate { new PurgeWaitForm(_application).ShowDialog(this); }, "tsbPurge"));
+			tsMain.Items.Add(new ToolStripButton("Introduction", Resources.help_16, delegate { ShowIntro(); }, "tsbIntro"));
 			UpdateUndoStatus();
 		}
 
@@ -219,10 +223,22 @@ namespace ElteTro.Frontend
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
+			if (IntroScreenHelpers.ShouldShowIntro())
+			{
+				ShowIntro();
+			}
 			if (!_connected)
 			{
 				Messages.ShowNoConnectionWarning(this);
 			}
+		}
+
+		/// <summary>
+		/// The introduction beside the window; it saves its "show this every time" choice as it closes.
+		/// </summary>
+		private void ShowIntro()
+		{
+			new Intro.IntroForm().Show(this);
 		}
 
 		/// <summary>

@@ -63,6 +63,8 @@ namespace DevExpress.XtraEditors
 
     public enum LabelAutoSizeMode
     {
+        /// <summary>The size follows the text (a new label's mode).</summary>
+        Default,
         None,
         /// <summary>The width stays; the height follows the wrapped text.</summary>
         DirectionalFixed
@@ -74,6 +76,7 @@ namespace DevExpress.XtraEditors
 
         public LabelControl()
         {
+            AutoSize = true;
             Appearance = new AppearanceObject();
             Appearance.Changed += delegate
             {
@@ -86,7 +89,7 @@ namespace DevExpress.XtraEditors
         public LabelAutoSizeMode AutoSizeMode
         {
             get { return _autoSizeMode; }
-            set { _autoSizeMode = value; FitHeight(); }
+            set { _autoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default; FitHeight(); }
         }
 
         protected override void OnTextChanged(EventArgs e)

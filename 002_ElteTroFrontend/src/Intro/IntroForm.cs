@@ -6,6 +6,7 @@
  * this form's FormClosing event is raised.
  */
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -26,7 +27,7 @@ namespace ElteTro.Frontend.Intro
         /// <summary>
         /// Holds every page for the life of the form; only one of them is in the panel at a time.
         /// </summary>
-        private Form.ControlCollection _pages;
+        private List<Control> _pages;
         private int _pageCount;
         private int _currentPage;
 
@@ -43,7 +44,7 @@ namespace ElteTro.Frontend.Intro
             InitializeComponent();
 
             // Build the collection of pages
-            _pages = new Form.ControlCollection(this);
+            _pages = new List<Control>();
             // Pages appear in the order they are added here, not in the order of their class
             // names.
             _pages.Add(new ElteTro.Frontend.Intro.IntroPage1());  
