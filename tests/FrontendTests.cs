@@ -4,20 +4,19 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ElteTro;
 using ElteTro.Frontend;
 using ValroTro.Aom.BranchManagement;
 using Xunit;
+using static UiHelpers;
 
 public class FrontendTests : IDisposable
 {
     readonly string _dir = Path.Combine(Path.GetTempPath(), "frontend-tests-" + Guid.NewGuid().ToString("N"));
     readonly string _app;
     MainForm _form;
-    readonly System.Collections.Generic.List<System.Windows.Forms.Timer> _timers = new System.Collections.Generic.List<System.Windows.Forms.Timer>();
 
     public FrontendTests()
     {
@@ -36,7 +35,7 @@ public class FrontendTests : IDisposable
             Answer("No");
             _form.Close();
         }
-        foreach (System.Windows.Forms.Timer timer in _timers) timer.Stop();
+        StopTimers();
         foreach (string pid in Started()) try { Process.GetProcessById(int.Parse(pid)).Kill(); } catch (ArgumentException) { }
         Directory.Delete(_dir, true);
     }
@@ -82,60 +81,6 @@ public class FrontendTests : IDisposable
         DataObject data = new DataObject(DataFormats.FileDrop, new string[] { path });
         DragEventArgs e = new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
         typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { e });
-    }
-
-    /// Pumps the window's messages until the condition holds or the time is up.
-    static bool Within(int seconds, Func<bool> condition)
-    {
-        DateTime end = DateTime.Now.AddSeconds(seconds);
-        while (!condition() && DateTime.Now < end)
-        {
-            System.Windows.Forms.Application.DoEvents();
-            Thread.Sleep(50);
-        }
-        return condition();
-    }
-
-    /// Once a form of the given type name shows, runs the action on it (on the UI thread).
-    void WhenShown(string formType, Func<Form, bool> act)
-    {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-        _timers.Add(timer);
-        timer.Interval = 100;
-        timer.Tick += delegate
-        {
-            foreach (Form form in System.Windows.Forms.Application.OpenForms)
-                if (form.GetType().Name == formType && form.Visible && act(form)) { timer.Stop(); return; }
-        };
-        timer.Start();
-    }
-
-    /// Answers the next message box with the button; the returned flag tells whether it showed.
-    bool[] Answer(string button)
-    {
-        bool[] shown = new bool[1];
-        WhenShown("MessageBoxForm", form => shown[0] = ClickButton(form, button));
-        return shown;
-    }
-
-    static bool ClickButton(Control parent, string text)
-    {
-        foreach (Control control in parent.Controls)
-            if (control is Button && control.Text == text && control.Enabled) { ((Button)control).PerformClick(); return true; }
-        return false;
-    }
-
-    /// The agent as another client (the tray) sees it.
-    static ElteTro.Application Elsewhere()
-    {
-        ElteTro.Application other = new ElteTro.Application();
-        other.Connect(InitialSynchronizationMode.Download, ConnectionUpdateMode.Manual);
-        return other;
-    }
-
-    static bool Running(string pid)
-    {
-        try { return !Process.GetProcessById(int.Parse(pid)).HasExited; } catch (ArgumentException) { return false; }
     }
 
     [Fact]

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ElteTro;
@@ -15,12 +14,12 @@ using ElteTro.Frontend.Helpers;
 using Microsoft.Win32;
 using ValroTro.Aom.BranchManagement;
 using Xunit;
+using static UiHelpers;
 
 public class FrontendWindowsTests : IDisposable
 {
     readonly string _dir = Path.Combine(Path.GetTempPath(), "frontend-windows-tests-" + Guid.NewGuid().ToString("N"));
     MainForm _form;
-    readonly List<System.Windows.Forms.Timer> _timers = new List<System.Windows.Forms.Timer>();
 
     public FrontendWindowsTests()
     {
@@ -35,7 +34,7 @@ public class FrontendWindowsTests : IDisposable
             Answer("No");
             _form.Close();
         }
-        foreach (System.Windows.Forms.Timer timer in _timers) timer.Stop();
+        StopTimers();
         Directory.Delete(_dir, true);
     }
 
@@ -59,52 +58,6 @@ public class FrontendWindowsTests : IDisposable
     static Form Open(string name)
     {
         return System.Windows.Forms.Application.OpenForms[name];
-    }
-
-    /// Pumps the window's messages until the condition holds or the time is up.
-    static bool Within(int seconds, Func<bool> condition)
-    {
-        DateTime end = DateTime.Now.AddSeconds(seconds);
-        while (!condition() && DateTime.Now < end)
-        {
-            System.Windows.Forms.Application.DoEvents();
-            Thread.Sleep(50);
-        }
-        return condition();
-    }
-
-    /// Once a form of the given type name shows, clicks its enabled button of that text (on the UI thread).
-    void ClickWhenShown(string formType, string button)
-    {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-        _timers.Add(timer);
-        timer.Interval = 100;
-        timer.Tick += delegate
-        {
-            foreach (Form form in System.Windows.Forms.Application.OpenForms)
-                foreach (Control control in form.Controls)
-                    if (form.GetType().Name == formType && form.Visible && control is Button && control.Text == button && control.Enabled)
-                    {
-                        timer.Stop();
-                        ((Button)control).PerformClick();
-                        return;
-                    }
-        };
-        timer.Start();
-    }
-
-    /// Answers the next message box with the button.
-    void Answer(string button)
-    {
-        ClickWhenShown("MessageBoxForm", button);
-    }
-
-    /// The agent as another client (the tray) sees it.
-    static ElteTro.Application Elsewhere()
-    {
-        ElteTro.Application other = new ElteTro.Application();
-        other.Connect(InitialSynchronizationMode.Download, ConnectionUpdateMode.Manual);
-        return other;
     }
 
     /// Sets the value that IntroScreenHelpers reads (null deletes it) and returns what it was.
@@ -153,7 +106,7 @@ public class FrontendWindowsTests : IDisposable
         Assert.True(Within(5, () => list.ItemCount == 1));
         Process process = Process.GetProcessById((int)((ElteTro.Frontend.Common.DisplayProcess)list.GetItem(0)).PID);
 
-        ClickWhenShown("PurgeWaitForm", "OK");
+        WhenShown("PurgeWaitForm", form => ClickButton(form, "OK"));
         Tool("tsbPurge");
         Assert.True(process.HasExited);
         Assert.True(Within(5, () => list.ItemCount == 0));

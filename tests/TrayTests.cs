@@ -11,6 +11,7 @@ using ElteTro.SysTray;
 using Microsoft.Win32;
 using ValroTro.Aom.BranchManagement;
 using Xunit;
+using static UiHelpers;
 
 public class TrayTests : IDisposable
 {
@@ -63,56 +64,6 @@ public class TrayTests : IDisposable
         menu.Close();
     }
 
-    /// Pumps the tray's messages until the condition holds or the time is up.
-    static bool Within(int seconds, Func<bool> condition)
-    {
-        DateTime end = DateTime.Now.AddSeconds(seconds);
-        while (!condition() && DateTime.Now < end)
-        {
-            System.Windows.Forms.Application.DoEvents();
-            Thread.Sleep(50);
-        }
-        return condition();
-    }
-
-    /// Once a form of the given type name shows, runs the action on it (on the UI thread).
-    static void WhenShown(string formType, Func<Form, bool> act)
-    {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-        timer.Interval = 100;
-        timer.Tick += delegate
-        {
-            foreach (Form form in System.Windows.Forms.Application.OpenForms)
-                if (form.GetType().Name == formType && form.Visible && act(form)) { timer.Stop(); return; }
-        };
-        timer.Start();
-    }
-
-    static void Answer(string button)
-    {
-        WhenShown("MessageBoxForm", form => Click(form, button));
-    }
-
-    static bool Click(Control parent, string text)
-    {
-        foreach (Control control in parent.Controls)
-            if (control is Button && control.Text == text && control.Enabled) { ((Button)control).PerformClick(); return true; }
-        return false;
-    }
-
-    /// The agent as another client (the configuration program) sees it.
-    static ElteTro.Application Elsewhere()
-    {
-        ElteTro.Application other = new ElteTro.Application();
-        other.Connect(InitialSynchronizationMode.Download, ConnectionUpdateMode.Manual);
-        return other;
-    }
-
-    static bool Running(string pid)
-    {
-        try { return !Process.GetProcessById(int.Parse(pid)).HasExited; } catch (ArgumentException) { return false; }
-    }
-
     [Fact]
     public void StartConnectsWithNormalIconAndTooltip()
     {
@@ -163,7 +114,7 @@ public class TrayTests : IDisposable
         Assert.True(Running(pid));
         bool endedWhileShown = false;
         Answer("Yes");
-        WhenShown("PurgeWaitForm", form => (endedWhileShown = !Running(pid)) && Click(form, "OK"));
+        WhenShown("PurgeWaitForm", form => (endedWhileShown = !Running(pid)) && ClickButton(form, "OK"));
         purge.PerformClick();
         Assert.True(endedWhileShown);
         Assert.Equal(0, Elsewhere().Runtime.RunningProcesses.Count);
@@ -202,7 +153,7 @@ public class TrayTests : IDisposable
         {
             foreach (Control control in form.Controls)
                 if (control.GetType() == typeof(ComboBox) && control.Text == "") control.Text = _app;
-            return Click(form, "Open");
+            return ClickButton(form, "Open");
         });
         Get<ToolStripMenuItem>("tsiQuickLaunchOther").PerformClick();
         Assert.True(Within(5, () => Started().Length == 3));

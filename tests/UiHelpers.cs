@@ -1,0 +1,74 @@
+// UI helpers the tests share: pumping messages, acting on forms as they show, answering message
+// boxes, and the agent as another client sees it.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+using ValroTro.Aom.BranchManagement;
+
+static class UiHelpers
+{
+    static readonly List<System.Windows.Forms.Timer> Timers = new List<System.Windows.Forms.Timer>();
+
+    /// Pumps the window's messages until the condition holds or the time is up.
+    public static bool Within(int seconds, Func<bool> condition)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!condition() && DateTime.Now < end)
+        {
+            System.Windows.Forms.Application.DoEvents();
+            Thread.Sleep(50);
+        }
+        return condition();
+    }
+
+    /// Once a form of the given type name shows, runs the action on it (on the UI thread).
+    public static void WhenShown(string formType, Func<Form, bool> act)
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        Timers.Add(timer);
+        timer.Interval = 100;
+        timer.Tick += delegate
+        {
+            foreach (Form form in System.Windows.Forms.Application.OpenForms)
+                if (form.GetType().Name == formType && form.Visible && act(form)) { timer.Stop(); return; }
+        };
+        timer.Start();
+    }
+
+    /// Stops the timers that WhenShown started and that are still waiting.
+    public static void StopTimers()
+    {
+        foreach (System.Windows.Forms.Timer timer in Timers) timer.Stop();
+        Timers.Clear();
+    }
+
+    /// Answers the next message box with the button; the returned flag tells whether it showed.
+    public static bool[] Answer(string button)
+    {
+        bool[] shown = new bool[1];
+        WhenShown("MessageBoxForm", form => shown[0] = ClickButton(form, button));
+        return shown;
+    }
+
+    public static bool ClickButton(Control parent, string text)
+    {
+        foreach (Control control in parent.Controls)
+            if (control is Button && control.Text == text && control.Enabled) { ((Button)control).PerformClick(); return true; }
+        return false;
+    }
+
+    /// The agent as another client sees it.
+    public static ElteTro.Application Elsewhere()
+    {
+        ElteTro.Application other = new ElteTro.Application();
+        other.Connect(InitialSynchronizationMode.Download, ConnectionUpdateMode.Manual);
+        return other;
+    }
+
+    public static bool Running(string pid)
+    {
+        try { return !Process.GetProcessById(int.Parse(pid)).HasExited; } catch (ArgumentException) { return false; }
+    }
+}
