@@ -36,6 +36,7 @@ public class FrontendTests : IDisposable
             _form.Close();
         }
         StopTimers();
+        CloseOpenForms();
         foreach (string pid in Started()) try { Process.GetProcessById(int.Parse(pid)).Kill(); } catch (ArgumentException) { }
         Directory.Delete(_dir, true);
     }

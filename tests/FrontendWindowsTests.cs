@@ -35,6 +35,7 @@ public class FrontendWindowsTests : IDisposable
             _form.Close();
         }
         StopTimers();
+        CloseOpenForms();
         Directory.Delete(_dir, true);
     }
 
@@ -138,6 +139,7 @@ public class FrontendWindowsTests : IDisposable
         }
         finally
         {
+            CloseOpenForms();
             ShowIntro(saved);
         }
     }

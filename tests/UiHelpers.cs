@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using ValroTro.Aom.BranchManagement;
@@ -42,6 +43,12 @@ static class UiHelpers
     {
         foreach (System.Windows.Forms.Timer timer in Timers) timer.Stop();
         Timers.Clear();
+    }
+
+    /// Closes the forms a test left open, such as the introduction shown beside the main window.
+    public static void CloseOpenForms()
+    {
+        foreach (Form form in new List<Form>(System.Windows.Forms.Application.OpenForms.Cast<Form>())) form.Close();
     }
 
     /// Answers the next message box with the button; the returned flag tells whether it showed.
