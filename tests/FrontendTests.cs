@@ -22,29 +22,14 @@ public class FrontendTests : IDisposable
     {
         Directory.CreateDirectory(_dir);
         Environment.SetEnvironmentVariable("ELTETRO_AGENT_DIR", Path.Combine(_dir, "agent"));
-        // A program that notes its PID in started.txt and runs for a while.
-        _app = Path.Combine(_dir, "app.exe");
-        File.WriteAllText(_app, "#!/bin/sh\necho $$ >> " + Path.Combine(_dir, "started.txt") + "\nexec sleep 60\n");
-        Process.Start("chmod", "+x " + _app).WaitForExit();
+        _app = TestProgram(_dir, "app.exe");
     }
 
     public void Dispose()
     {
-        if (_form != null && !_form.IsDisposed)
-        {
-            Answer("No");
-            _form.Close();
-        }
-        StopTimers();
-        CloseOpenForms();
-        foreach (string pid in Started()) try { Process.GetProcessById(int.Parse(pid)).Kill(); } catch (ArgumentException) { }
+        CloseForms(_form);
+        KillStarted(_dir);
         Directory.Delete(_dir, true);
-    }
-
-    string[] Started()
-    {
-        string file = Path.Combine(_dir, "started.txt");
-        return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
     }
 
     void Start()
@@ -99,7 +84,7 @@ public class FrontendTests : IDisposable
         ImageListBoxControl list = Page("tpHome", "ilbProcesses");
         Elsewhere().Runtime.LaunchProcess(_app, false);
         Assert.True(Within(5, () => list.ItemCount == 1));
-        string pid = Started()[0];
+        string pid = Started(_dir)[0];
         Assert.Equal(_app + " (" + pid + ")", list.GetItemText(0));
 
         list.SelectedIndex = 0;
@@ -130,10 +115,10 @@ public class FrontendTests : IDisposable
 
         list.SelectedIndex = 0;
         Click("tpApplications", "CmdLaunchSelectedApps");
-        Assert.True(Within(5, () => Started().Length == 1));
+        Assert.True(Within(5, () => Started(_dir).Length == 1));
         Click("tpApplications", "CmdLaunchNativeSelectedApps");
         typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
-        Assert.True(Within(5, () => Started().Length == 3));
+        Assert.True(Within(5, () => Started(_dir).Length == 3));
         Assert.Equal(2, Elsewhere().Runtime.RunningProcesses.Count);
 
         string other = Path.Combine(_dir, "other.exe");

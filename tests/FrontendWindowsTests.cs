@@ -29,13 +29,7 @@ public class FrontendWindowsTests : IDisposable
 
     public void Dispose()
     {
-        if (_form != null && !_form.IsDisposed)
-        {
-            Answer("No");
-            _form.Close();
-        }
-        StopTimers();
-        CloseOpenForms();
+        CloseForms(_form);
         Directory.Delete(_dir, true);
     }
 

@@ -23,23 +23,14 @@ public class TrayTests : IDisposable
     {
         Directory.CreateDirectory(_dir);
         Environment.SetEnvironmentVariable("ELTETRO_AGENT_DIR", Path.Combine(_dir, "agent"));
-        // A program that notes its PID in started.txt and runs for a while.
-        _app = Path.Combine(_dir, "app.sh");
-        File.WriteAllText(_app, "#!/bin/sh\necho $$ >> " + Path.Combine(_dir, "started.txt") + "\nexec sleep 60\n");
-        Process.Start("chmod", "+x " + _app).WaitForExit();
+        _app = TestProgram(_dir, "app.sh");
     }
 
     public void Dispose()
     {
         if (_tray != null && !_tray.IsDisposed) _tray.Close();
-        foreach (string pid in Started()) try { Process.GetProcessById(int.Parse(pid)).Kill(); } catch (ArgumentException) { }
+        KillStarted(_dir);
         Directory.Delete(_dir, true);
-    }
-
-    string[] Started()
-    {
-        string file = Path.Combine(_dir, "started.txt");
-        return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
     }
 
     T Get<T>(string name)
@@ -106,8 +97,8 @@ public class TrayTests : IDisposable
     {
         Start();
         Elsewhere().Runtime.LaunchProcess(_app, false);
-        Assert.True(Within(5, () => Started().Length == 1));
-        string pid = Started()[0];
+        Assert.True(Within(5, () => Started(_dir).Length == 1));
+        string pid = Started(_dir)[0];
         ToolStripMenuItem purge = Get<ToolStripMenuItem>("tsiPurgeElteTro");
         Answer("No");
         purge.PerformClick();
@@ -140,13 +131,13 @@ public class TrayTests : IDisposable
         Assert.NotNull(quickOut.DropDownItems[0].Image);
 
         quickIn.DropDownItems[0].PerformClick();
-        Assert.True(Within(5, () => Started().Length == 1));
+        Assert.True(Within(5, () => Started(_dir).Length == 1));
         RunningProcess listed = (RunningProcess)Elsewhere().Runtime.RunningProcesses[0];
-        Assert.Equal(Started()[0], listed.PID.ToString());
+        Assert.Equal(Started(_dir)[0], listed.PID.ToString());
         Assert.Equal(_app, listed.ImageFilename);
 
         quickOut.DropDownItems[0].PerformClick();
-        Assert.True(Within(5, () => Started().Length == 2));
+        Assert.True(Within(5, () => Started(_dir).Length == 2));
         Assert.Equal(1, Elsewhere().Runtime.RunningProcesses.Count);
 
         WhenShown("DialogForm", form =>
@@ -156,7 +147,7 @@ public class TrayTests : IDisposable
             return ClickButton(form, "Open");
         });
         Get<ToolStripMenuItem>("tsiQuickLaunchOther").PerformClick();
-        Assert.True(Within(5, () => Started().Length == 3));
+        Assert.True(Within(5, () => Started(_dir).Length == 3));
         Assert.Equal(2, Elsewhere().Runtime.RunningProcesses.Count);
     }
 
@@ -174,7 +165,7 @@ public class TrayTests : IDisposable
         File.Copy(_app, Path.Combine(_dir, "ElteTro.exe"));
         key.SetValue("InstallDir", _dir + "/");
         launch.PerformClick();
-        Assert.True(Within(5, () => Started().Length == 1));
+        Assert.True(Within(5, () => Started(_dir).Length == 1));
     }
 
     [Fact]

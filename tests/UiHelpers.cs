@@ -45,6 +45,41 @@ static class UiHelpers
         Timers.Clear();
     }
 
+    /// Closes the main window, answering No to its question about changes not applied, then
+    /// stops the waiting timers and closes every form the test left open.
+    public static void CloseForms(Form mainForm)
+    {
+        if (mainForm != null && !mainForm.IsDisposed)
+        {
+            Answer("No");
+            mainForm.Close();
+        }
+        StopTimers();
+        CloseOpenForms();
+    }
+
+    /// Writes into dir a program that notes its PID in dir/started.txt and runs for a while.
+    public static string TestProgram(string dir, string name)
+    {
+        string path = System.IO.Path.Combine(dir, name);
+        System.IO.File.WriteAllText(path, "#!/bin/sh\necho $$ >> " + System.IO.Path.Combine(dir, "started.txt") + "\nexec sleep 60\n");
+        Process.Start("chmod", "+x " + path).WaitForExit();
+        return path;
+    }
+
+    /// The PIDs that the test programs in dir noted.
+    public static string[] Started(string dir)
+    {
+        string file = System.IO.Path.Combine(dir, "started.txt");
+        return System.IO.File.Exists(file) ? System.IO.File.ReadAllLines(file) : new string[0];
+    }
+
+    /// Ends the test programs in dir that still run.
+    public static void KillStarted(string dir)
+    {
+        foreach (string pid in Started(dir)) try { Process.GetProcessById(int.Parse(pid)).Kill(); } catch (ArgumentException) { }
+    }
+
     /// Closes the forms a test left open, such as the introduction shown beside the main window.
     public static void CloseOpenForms()
     {
