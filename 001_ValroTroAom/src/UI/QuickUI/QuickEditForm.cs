@@ -1427,6 +1427,8 @@ namespace ValroTro.Aom.UI.QuickUI
             }
 
             // Do Task Lists
+            // The current cell is let go while its column still stands, as its deselection reads it.
+            this.dataGridViewParameters.CurrentCell = null;
             this.dataGridViewParameters.Columns.Clear();
             // The method list is rebuilt for every selection from the methods of the object's
             // schema class.
@@ -1964,6 +1966,7 @@ namespace ValroTro.Aom.UI.QuickUI
         private void comboBoxMethods_SelectedValueChanged(object sender, EventArgs e)
         {
             AomObjectBase tag = this.comboBoxMethods.Tag as AomObjectBase;
+            this.dataGridViewParameters.CurrentCell = null;
             this.dataGridViewParameters.Columns.Clear();
             this.dataGridViewParameters.CellValidating += new DataGridViewCellValidatingEventHandler(dataGridViewParameters_CellValidating);
             // The method is looked up in the schema by the displayed text, which is the method
