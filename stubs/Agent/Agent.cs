@@ -154,6 +154,11 @@ namespace ElteTro.Agent
 			if (task is SetVirtualizationEnabledStatusTask)
 			{
 				runtime.VirtualizationEnabledStatus = ((SetVirtualizationEnabledStatusTask)task).Enabled;
+				// Turning off ends the sandboxed programs, as the tray's question says.
+				if (!runtime.VirtualizationEnabledStatus)
+				{
+					Unlist(runtime, true);
+				}
 			}
 			else if (task is LaunchProcessTask)
 			{
@@ -244,10 +249,16 @@ namespace ElteTro.Agent
 		}
 
 		/// <summary>
-		/// Writes the branch and gives it a new cookie, which it returns.
+		/// Writes the branch and gives it a new cookie, which it returns. Runtime's count of running
+		/// processes is set to the number of sandboxed programs it lists.
 		/// </summary>
 		private static string Save(string branch, AomObjectBase obj)
 		{
+			Runtime runtime = obj as Runtime;
+			if (runtime != null)
+			{
+				runtime.Stats.Processes.Running = (ulong)runtime.RunningProcesses.Count;
+			}
 			string cookie = Guid.NewGuid().ToString();
 			File.WriteAllText(Path.Combine(Folder, branch + ".xml"), obj.Xml);
 			File.WriteAllText(Path.Combine(Folder, branch + ".cookie"), cookie);

@@ -4,8 +4,7 @@
  * Reading a property creates and attaches a default child when none is stored. Writing one raises
  * a changing notice, swaps the stored child and its subscription, then raises the changed and
  * property-changed notices inside a transaction when one exists, rolling back and rethrowing if
- * they fail. Its schema comes from ElteTro.Schema.ElteTroSchema, not from the ElteTro.Schema
- * that the other classes use.
+ * they fail. Its schema comes from ElteTro.Schema.ElteTroSchema, as for the other classes.
  */
 using System.Reflection;
 using System.ComponentModel;
