@@ -127,6 +127,20 @@ public class FrontendTests : IDisposable
         Assert.Equal(2, list.ItemCount);
         Assert.Equal(2, Elsewhere().Configuration.ApplicationSettings.Count);
 
+        // ElteTro Enabled turns the selected application off, Apply sends it, and Launch then starts
+        // it outside the sandbox; pressed again, it turns it back on.
+        list.SelectedIndex = 0;
+        ApplicationSettings first = (ApplicationSettings)list.GetItem(0);
+        Click("tpApplications", "CmdToggleElteTroEnabled");
+        Tool("tsbApply").PerformClick();
+        foreach (ApplicationSettings sent in Elsewhere().Configuration.ApplicationSettings)
+            Assert.Equal(sent.Name != first.Name, sent.ElteTroEnabled);
+        Click("tpApplications", "CmdLaunchSelectedApps");
+        Assert.True(Within(5, () => Started(_dir).Length == 4));
+        Assert.Equal(2, Elsewhere().Runtime.RunningProcesses.Count);
+        Click("tpApplications", "CmdToggleElteTroEnabled");
+        Assert.True(first.ElteTroEnabled);
+
         list.SelectedIndex = 0;
         Answer("Cancel");
         Click("tpApplications", "CmdRemoveApplication");
@@ -172,8 +186,30 @@ public class FrontendTests : IDisposable
             Assert.True(darkened);
             Assert.Equal(2, list.ItemCount);
 
-            list.SetSelected(0, true);
-            list.SetSelected(1, true);
+            // Access levels: a folder set to Virtual is sent as such; setting it back to a
+            // non-Virtual level while its subfolder is Virtual shows the conflict and is undone; a
+            // locked folder keeps its level.
+            PrivateFolder homeFolder = (PrivateFolder)list.GetItem(1);
+            list.SelectedIndex = 1;
+            Click("tpPrivacy", "CmdAccessVirtual");
+            Tool("tsbApply").PerformClick();
+            Assert.Equal(PrivateFolderAccess.Virtual, Elsewhere().Configuration.PrivateFolders.Item(homeFolder.Path).Access);
+            Directory.CreateDirectory(Path.Combine(home, "sub"));
+            Drop(list, Path.Combine(home, "sub"));
+            list.SelectedIndex = 2;
+            Click("tpPrivacy", "CmdAccessVirtual");
+            listed = 0;
+            WhenShown("FolderViolationsForm", form => { listed = 1; return ClickButton(form, "OK"); });
+            list.SelectedIndex = 1;
+            Click("tpPrivacy", "CmdAccessFullControl");
+            Assert.Equal(1, listed);
+            Assert.Equal(PrivateFolderAccess.Virtual, homeFolder.Access);
+            for (int i = 0; i < 3; i++) list.SetSelected(i, true);
+            Click("tpPrivacy", "CmdAccessReadOnly");
+            Assert.Equal(PrivateFolderAccess.ReadOnly, homeFolder.Access);
+            Assert.Equal(PrivateFolderAccess.Virtual, ((PrivateFolder)list.GetItem(0)).Access);
+
+            for (int i = 0; i < 3; i++) list.SetSelected(i, true);
             Answer("Yes");
             Click("tpPrivacy", "CmdRemoveFolder");
             Assert.Equal(1, list.ItemCount);
@@ -181,7 +217,7 @@ public class FrontendTests : IDisposable
         }
         finally
         {
-            Directory.Delete(home);
+            Directory.Delete(home, true);
         }
     }
 

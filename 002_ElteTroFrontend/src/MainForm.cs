@@ -103,7 +103,7 @@ namespace ElteTro.Frontend
 			this.ssStatus.Name = "ssStatus";
 			this.ssStatus.Items.Add(this.tslConnection);
 
-			this.ClientSize = new System.Drawing.Size(760, 520);
+			this.ClientSize = new System.Drawing.Size(900, 520);
 			this.Controls.Add(this.tcPages);
 			this.Controls.Add(this.tsMain);
 			this.Controls.Add(this.ssStatus);

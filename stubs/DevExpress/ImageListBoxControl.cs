@@ -96,6 +96,16 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>
+        /// A bound list's item that changes is drawn again; Mono's ListBox does not repaint it.
+        /// </summary>
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            base.OnDataSourceChanged(e);
+            IBindingList list = DataSource as IBindingList;
+            if (list != null) list.ListChanged += delegate { Invalidate(); };
+        }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             if (Appearance.Font == null) Appearance.Font = Font;

@@ -1,11 +1,12 @@
 /*
- * Backs the applications list in the console. At construction the view builds four named commands,
+ * Backs the applications list in the console. At construction the view builds five named commands,
  * each wired to a handler that reads the rows currently selected in the control made by
  * CreateControl. Adding asks for an executable and stores a new settings record named after the
  * file's description or its path. Removing asks for confirmation and deletes the selected records
  * inside one configuration transaction. Launching starts each selected entry's first known file,
  * either through the host's runtime or as an ordinary process. CreateControl must run before any
- * command handler, since the handlers and SelectedItems use the control it stores.
+ * command handler, since the handlers and SelectedItems use the control it stores. ElteTro Enabled
+ * turns the selected records' flag over, also in one transaction.
  */
 #region Using Directives
 
@@ -35,6 +36,7 @@ namespace ElteTro.Frontend.Views
 		public static readonly string CmdRemoveApplication = "CmdRemoveApplication";
         public static readonly string CmdLaunchSelectedApps = "CmdLaunchSelectedApps";
         public static readonly string CmdLaunchNativeSelectedApps = "CmdLaunchNativeSelectedApps";
+		public static readonly string CmdToggleElteTroEnabled = "CmdToggleElteTroEnabled";
 
 		private IConsoleHost _host;
 		private IConsoleViewControl _iViewControl;
@@ -69,6 +71,33 @@ namespace ElteTro.Frontend.Views
             ConsoleCommand cmdLaunchNativeSelectedApps = new ConsoleCommand(CmdLaunchNativeSelectedApps, "Launch Native Selected Apps", true);
             cmdLaunchNativeSelectedApps.OnInvoke += new EventHandler<System.EventArgs>(cmdLaunchNativeSelectedApps_OnInvoke);
             _commandDictionary.Add(CmdLaunchNativeSelectedApps, cmdLaunchNativeSelectedApps);
+
+			ConsoleCommand cmdToggleElteTroEnabled = new ConsoleCommand(CmdToggleElteTroEnabled, "ElteTro Enabled", true);
+			cmdToggleElteTroEnabled.OnInvoke += new EventHandler<System.EventArgs>(cmdToggleElteTroEnabled_OnInvoke);
+			_commandDictionary.Add(CmdToggleElteTroEnabled, cmdToggleElteTroEnabled);
+		}
+
+		/// <summary>
+		/// Turns ElteTroEnabled over for each selected application within one transaction, so Undo
+		/// reverts it. On any exception the transaction is rolled back.
+		/// </summary>
+		void cmdToggleElteTroEnabled_OnInvoke(object sender, System.EventArgs e)
+		{
+			Configuration configuration = (Configuration)this.Host.Configuration;
+			try
+			{
+				configuration.TransactionManager.BeginTransaction();
+				foreach (object obj in this._iViewControl.SelectedItems())
+				{
+					ApplicationSettings appSettings = (ApplicationSettings)obj;
+					appSettings.ElteTroEnabled = !appSettings.ElteTroEnabled;
+				}
+				configuration.TransactionManager.Commit();
+			}
+			catch (Exception)
+			{
+				configuration.TransactionManager.Rollback();
+			}
 		}
 
         /// <summary>

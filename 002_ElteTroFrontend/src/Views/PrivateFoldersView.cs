@@ -1,11 +1,11 @@
 /*
- * Presents the list of private folders as a console view that a host drives through two named
- * commands, add and remove. The constructor builds the command table and wires each command's
- * invoke event to its handler. The on-screen control exists only after CreateControl, which also
- * passes the control's selection changes on through this view's own SelectionChanged event.
- * CreateControl must run before removal or SelectedItems, because they read the control without a
- * null check. Both handlers change the host configuration inside a transaction and roll it back on
- * any exception.
+ * Presents the list of private folders as a console view that a host drives through six named
+ * commands: add, remove and one for each access level. The constructor builds the command table and
+ * wires each command's invoke event to its handler. The on-screen control exists only after
+ * CreateControl, which also passes the control's selection changes on through this view's own
+ * SelectionChanged event. CreateControl must run before removal or SelectedItems, because they read
+ * the control without a null check. All handlers change the host configuration inside a transaction
+ * and roll it back on any exception.
  */
 using System;
 using System.Collections.Generic;
@@ -64,11 +64,77 @@ namespace ElteTro.Frontend.Views
             newCmd = new ConsoleCommand(CmdRemoveFolder, "Remove Folder", true);
             newCmd.OnInvoke += new EventHandler<EventArgs>(cmdRemoveFolder_OnInvoke);
             _commandDictionary.Add(CmdRemoveFolder, newCmd);
+
+            newCmd = new ConsoleCommand(CmdAccessFullControl, "Full Control", true);
+            newCmd.OnInvoke += new EventHandler<EventArgs>(cmdAccessFullControl_OnInvoke);
+            _commandDictionary.Add(CmdAccessFullControl, newCmd);
+
+            newCmd = new ConsoleCommand(CmdAccessReadOnly, "Read Only", true);
+            newCmd.OnInvoke += new EventHandler<EventArgs>(cmdAccessReadOnly_OnInvoke);
+            _commandDictionary.Add(CmdAccessReadOnly, newCmd);
+
+            newCmd = new ConsoleCommand(CmdAccessPrivate, "Private", true);
+            newCmd.OnInvoke += new EventHandler<EventArgs>(cmdAccessPrivate_OnInvoke);
+            _commandDictionary.Add(CmdAccessPrivate, newCmd);
+
+            newCmd = new ConsoleCommand(CmdAccessVirtual, "Virtual", true);
+            newCmd.OnInvoke += new EventHandler<EventArgs>(cmdAccessVirtual_OnInvoke);
+            _commandDictionary.Add(CmdAccessVirtual, newCmd);
         }
 
         #endregion
 
         #region Command dispatchers
+
+        void cmdAccessFullControl_OnInvoke(object sender, EventArgs e)
+        {
+            SetAccessOfSelection(PrivateFolderAccess.Full);
+        }
+
+        void cmdAccessReadOnly_OnInvoke(object sender, EventArgs e)
+        {
+            SetAccessOfSelection(PrivateFolderAccess.ReadOnly);
+        }
+
+        void cmdAccessPrivate_OnInvoke(object sender, EventArgs e)
+        {
+            SetAccessOfSelection(PrivateFolderAccess.None);
+        }
+
+        void cmdAccessVirtual_OnInvoke(object sender, EventArgs e)
+        {
+            SetAccessOfSelection(PrivateFolderAccess.Virtual);
+        }
+
+        /// <summary>
+        /// Sets the access level of the selected folders in one transaction, skipping locked
+        /// folders as removal does. A change that breaks a business rule is rolled back.
+        /// </summary>
+        private void SetAccessOfSelection(PrivateFolderAccess access)
+        {
+            Configuration config = (Configuration) Host.Configuration;
+
+            try
+            {
+                config.TransactionManager.BeginTransaction();
+
+                foreach (object item in _iViewControl.SelectedItems ())
+                {
+                    PrivateFolder folder = item as PrivateFolder;
+
+                    if (!folder.ReadOnly)
+                    {
+                        folder.Access = access;
+                    }
+                }
+
+                config.TransactionManager.Commit();
+            }
+            catch (Exception)
+            {
+                config.TransactionManager.Rollback();
+            }
+        }
 
         /// <summary>
         /// Remove the selected folder from the private folders list
@@ -307,6 +373,10 @@ namespace ElteTro.Frontend.Views
         /// </summary>
         public static readonly string CmdAddFolder = "CmdAddFolder";
         public static readonly string CmdRemoveFolder = "CmdRemoveFolder";
+        public static readonly string CmdAccessFullControl = "CmdAccessFullControl";
+        public static readonly string CmdAccessReadOnly = "CmdAccessReadOnly";
+        public static readonly string CmdAccessPrivate = "CmdAccessPrivate";
+        public static readonly string CmdAccessVirtual = "CmdAccessVirtual";
         #endregion
     }
 }
