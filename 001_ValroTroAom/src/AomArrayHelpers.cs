@@ -25,7 +25,7 @@ namespace ValroTro.Aom
         {
             // The collection is emptied before anything is checked, so after any exception it
             // holds only the ranges accepted before the bad item.
-            theCollection.Clear();
+            if (theCollection != null) theCollection.Clear();
 
             count = 0;
             // Starting at -1 lets a first index of 0 pass the strictly-ascending test below.
