@@ -92,7 +92,7 @@ namespace ValroTro.Aom
                 throw new ArgumentOutOfRangeException("v", "The pattern and the value passed in are not the equivalent. ");
             }
 
-            if (pattern.IndexOf('*') != pattern.Length - 1) 
+            if (pattern.IndexOf('*') <= pattern.Length - 1) 
             {    
                 
                 string end = pattern.Substring(pattern.IndexOf('*')+1, pattern.Length - (pattern.IndexOf('*')+1));
