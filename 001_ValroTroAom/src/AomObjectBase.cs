@@ -181,11 +181,13 @@ namespace ValroTro.Aom
 		public Definition		Schema;
 		
 		/// <summary>
-		/// Sets only Path and Source; ElementType, ExpectedSchemaClassType and Schema stay null
+		/// Sets Path, Source, ElementType and ExpectedSchemaClassType; Schema stays null
 		/// with this constructor.
 		/// </summary>
 		public AomSchemaParserErrorOnInvalidRootElementType(string path, string expectedType, string actualType) : base(path)
 		{
+			ElementType								= actualType;
+			ExpectedSchemaClassType					= expectedType;
 			Source									= Source.Parser;
 		}
 		
