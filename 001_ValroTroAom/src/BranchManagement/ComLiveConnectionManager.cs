@@ -431,6 +431,7 @@ namespace ValroTro.Aom.BranchManagement
 			Branches[branchName].BranchCookie = null;
 
 			object result = null;
+			Exception parseError = null;
 
 			try
 			{
@@ -463,8 +464,9 @@ namespace ValroTro.Aom.BranchManagement
 			{
 				Branches[branchName].BranchObject.ParseXml(tokens[0]);
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				parseError = e;
 			}
 
 			if (Branches[branchName].BranchType == BranchType.Provider)
@@ -476,6 +478,13 @@ namespace ValroTro.Aom.BranchManagement
 			if (Branches[branchName].BranchObject.TransactionManager != null)
 			{
 				Branches[branchName].BranchObject.TransactionManager.Validated += new ValroTro.Aom.Transactions.Manager.onValidatedDelegate(TransactionManager_Validated);
+			}
+
+			if (parseError != null)
+			{
+				OnConnectionStateChanged(parseError);
+
+				return;
 			}
 
 			// Stored after parsing; later single-value pushes for this branch send this cookie.
@@ -729,7 +738,7 @@ namespace ValroTro.Aom.BranchManagement
 
 		/// <summary>
 		/// Rebuilds the Branches entry when a LiveApplication branch field changes. The old
-		/// object's Validated handler is removed first so the replaced object stops pushing, then a
+		/// object's handlers are removed first so the replaced object stops pushing, then a
 		/// fresh entry with no cookie is made. The field's attribute decides the role: provider
 		/// branches get read-only and task handlers, consumer branches none; every branch with a
 		/// transaction manager pushes validated changes.
@@ -743,6 +752,12 @@ namespace ValroTro.Aom.BranchManagement
 			if (br != null && br.BranchObject != null && br.BranchObject.TransactionManager != null)
 			{
 				br.BranchObject.TransactionManager.Validated -= new ValroTro.Aom.Transactions.Manager.onValidatedDelegate(TransactionManager_Validated);
+			}
+
+			if (br != null && br.BranchObject != null)
+			{
+				br.BranchObject.Changing -= new AomObjectBase.onChangeDelegate(BranchObject_Changing);
+				br.BranchObject.InternalValidating -= new AomObjectBase.onChangeDelegate(BranchObject_InternalValidating);
 			}
 
 			br = new ComLiveConnectionManagerBranchState();
