@@ -10,6 +10,7 @@
  */
 using System;
 using System.Text;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Reflection;
 
@@ -71,7 +72,7 @@ namespace ValroTro.Aom.CodeGeneration
                     "\t{1} = \"{2}\"\r\n",
                     rootObjectName,
                     path,
-                    Convert.ToString(args.NewData));
+                    Convert.ToString(args.NewData).Replace("\"", "\"\"").Replace("\r\n", "\" & vbCrLf & \"").Replace("\r", "\" & vbCr & \"").Replace("\n", "\" & vbLf & \""));
             }
             else if (args.NewData is Enum) {
               // Example: an enum value Red whose underlying value is 2 gives the comment line "'
@@ -92,7 +93,7 @@ namespace ValroTro.Aom.CodeGeneration
                     "\t{1} = {2}\r\n",
                     rootObjectName,
                     path,
-                    Convert.ToString(args.NewData));
+                    Convert.ToString(args.NewData, CultureInfo.InvariantCulture));
             }
 
             break;
@@ -341,7 +342,7 @@ namespace ValroTro.Aom.CodeGeneration
     protected string SanitizeXml(string xml) {
       #region Guards
       if (xml == null) {
-        throw new ArgumentNullException(xml);
+        throw new ArgumentNullException("xml");
       }
       #endregion Guards
 
