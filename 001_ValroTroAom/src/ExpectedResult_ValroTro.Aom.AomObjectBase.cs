@@ -240,7 +240,14 @@ namespace ValroTro.Aom
         {
             // The reader opens the path itself, so a local file path or a URL can be given.
             System.Xml.XmlTextReader xmlReader = new XmlTextReader(path);
-            return _InternalParseXmlHelper(true, true, AomSchemaDefinition, AomSchemaClassName, xmlReader, throwOnError);
+            try
+            {
+                return _InternalParseXmlHelper(true, true, AomSchemaDefinition, AomSchemaClassName, xmlReader, throwOnError);
+            }
+            finally
+            {
+                xmlReader.Close();
+            }
         }
 
         /// <summary>
@@ -322,9 +329,11 @@ namespace ValroTro.Aom
             
             // Suspend transactions to avoid posting invalid data.
             ValroTro.Aom.Transactions.Manager transMgr = TransactionManager;
-            // Suspend and Resume bracket Reset and ApplyElementToObject; an exception between them
-            // skips the Resume call.
+            // Suspend and Resume bracket Reset and ApplyElementToObject; Resume runs even if an
+            // exception is thrown between them.
             if (transMgr != null) { transMgr.Suspend(); }
+            try
+            {
 
             // Reset clears every attribute and detaches all children before the parsed element is
             // applied, so nothing from the earlier state survives; it fires its own reset events
@@ -334,8 +343,12 @@ namespace ValroTro.Aom
             // having reset the state of the objects, establish their state based on the XML instance document
             schema.ApplyElementToObject(className, element, this);
             
-            // allow transactions to resume but don't post anything to the transaction log
-            if (transMgr != null) { transMgr.Resume(true); }
+            }
+            finally
+            {
+                // allow transactions to resume but don't post anything to the transaction log
+                if (transMgr != null) { transMgr.Resume(true); }
+            }
 
             if (fireEvents == true)
             {
@@ -353,6 +366,7 @@ namespace ValroTro.Aom
                     args.SourceType = ParseXmlSourceType.File;
                     args.SourceString = xmlReader.BaseURI;
                 }
+                OnChanged(this, args);
             }
             
             // On success this is the validator's result, which carries no errors.
@@ -449,7 +463,7 @@ namespace ValroTro.Aom
                 oldObject.PropagateTransactionManager(null);
 
                 m_nameObjectMap.Remove(theName);
-                m_objectNameMap.Remove(theObject);
+                m_objectNameMap.Remove(oldObject);
             }
             // End check if we are existing
 
@@ -1002,8 +1016,8 @@ namespace ValroTro.Aom
             // Setting the manager also pushes it down to every child object.
             set
             {
+                PropagateTransactionManager(value);
                 m_transactionManager = value;
-                PropagateTransactionManager(m_transactionManager);
             }
         }
 
