@@ -66,6 +66,14 @@ namespace ValroTro.Aom.Generic
 		{
 			// Works through the array view rather than the dictionary, and returns null when the
 			// object is not found in the view.
+			if (m_arrayView == null)
+			{
+				foreach (KeyValuePair<TKey,T> kvp in m_collection)
+				{
+					if (Object.ReferenceEquals(kvp.Value, theObject)) return InternalRemove(true, true, kvp.Key);
+				}
+				return null;
+			}
 			int index = ArrayView.IndexOf(theObject as T);if(index == -1)return null;
 			return (AomObjectBase)ArrayView.Remove(index);
         }
@@ -78,11 +86,12 @@ namespace ValroTro.Aom.Generic
 
 		/// <summary>
 		/// Drops items straight from the dictionary. This method raises no Changing or Changed
-		/// events and does not call UnsubscribeFromElement for them.
+		/// events, but unsubscribes and releases the items first.
 		/// </summary>
 		protected override void ResetObjects()
 		{
 			base.ResetObjects();
+			UnsubscribeFromAllElements();
 			m_collection.Clear();
             if (m_arrayView != null)
             {
