@@ -94,9 +94,9 @@ namespace ValroTro.Aom.Schema.Structures {
             //    [minvalue="value"] (default: the minimum integer value for the selected type)
             //    [maxvalue="value"] (default: the maximum integer value for the selected type)
             if (pair.Key == "minvalue") {
-              // minvalue is written with no leading separator, then delim becomes ", " so a later
-              // maxvalue entry is joined with a comma.
-              this.RecognizedProperties = string.Concat(this.RecognizedProperties, "minvalue", "=", pair.Value);
+              // minvalue is written after whatever delim currently holds, then delim becomes ", " so
+              // a later maxvalue entry is joined with a comma.
+              this.RecognizedProperties = string.Concat(this.RecognizedProperties, delim, "minvalue", "=", pair.Value);
               delim = ", ";
             }
             if (pair.Key == "maxvalue") {
