@@ -194,9 +194,9 @@ namespace ValroTro.Aom.Serialization
 						}
 						else
 						{
-							// Convert.ToString renders other values with their own string
-							// conversion; a null becomes an empty string.
-							xmlWriter.WriteString(Convert.ToString(result));
+							// Convert.ToString renders other values in the invariant culture, as the
+							// validator reads reals back; a null becomes an empty string.
+							xmlWriter.WriteString(Convert.ToString(result, System.Globalization.CultureInfo.InvariantCulture));
 						}
 
                         xmlWriter.WriteEndAttribute();

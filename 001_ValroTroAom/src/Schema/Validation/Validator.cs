@@ -10,6 +10,7 @@
  */
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Xml.Schema;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -850,7 +851,7 @@ namespace ValroTro.Aom.Schema.Validation
                 if (minVal != null)
                 {
                     double curVal = 0;
-                    curVal = Convert.ToDouble(minVal);
+                    curVal = Convert.ToDouble(minVal, CultureInfo.InvariantCulture);
                     if (intValue < curVal)
                     {
                         isViolation = true;
@@ -860,7 +861,7 @@ namespace ValroTro.Aom.Schema.Validation
                 if (maxVal != null)
                 {
                     double curVal = 0;
-                    curVal = Convert.ToDouble(maxVal);
+                    curVal = Convert.ToDouble(maxVal, CultureInfo.InvariantCulture);
                     if (intValue > curVal)
                     {
                         isViolation = true;
@@ -992,12 +993,12 @@ namespace ValroTro.Aom.Schema.Validation
 
             else if (attributeType == "real32")
             {
-                outValue = Convert.ToSingle(outValue);
+                outValue = Convert.ToSingle(outValue, CultureInfo.InvariantCulture);
             }
 
             else if (attributeType == "real64")
             {
-                outValue = Convert.ToDouble(outValue);
+                outValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture);
             }
 
             else if (attributeType == "guid")
