@@ -304,7 +304,10 @@ namespace ValroTro.Aom.Serialization
 					
                         // The child is written as a nested element whose id is the property name,
                         // so a property named Owner gives an element with id="Owner".
-                        Serializer.Write(xmlWriter, result, propertyInfo.Name, writeNullValues, false);
+                        if (result != null)
+                        {
+                            Serializer.Write(xmlWriter, result, propertyInfo.Name, writeNullValues, false);
+                        }
 
                     }   //  (writeNullValues ||
 				}   //  if (customAttributes.Length == 0)
