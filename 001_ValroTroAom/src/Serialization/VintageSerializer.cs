@@ -250,7 +250,10 @@ namespace ValroTro.Aom.Serialization
 					
                         // Recursion uses this class's Write, so nested objects keep the legacy
                         // layout.
-                        Write(xmlWriter, result, propertyInfo.Name, writeNullValues, false);
+                        if ( result != null )
+                        {
+                            Write(xmlWriter, result, propertyInfo.Name, writeNullValues, false);
+                        }
 
                     }   //  (writeNullValues ||
 				}   //  if (customAttributes.Length == 0)
