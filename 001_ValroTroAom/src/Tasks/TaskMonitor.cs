@@ -46,7 +46,7 @@ namespace ValroTro.Aom.Tasks
 		public readonly ILiveConnectionManager ConnectionManager;
 
 		/// <summary>
-		/// Read by WaitForCompletion and IsInError; nothing in this class assigns it.
+		/// Read by WaitForCompletion and IsInError; WaitForCompletion sets it when a query throws.
 		/// </summary>
 		[Category("Task Monitor")]
 		public Exception Exception;
@@ -116,6 +116,7 @@ namespace ValroTro.Aom.Tasks
 			}
 			catch (Exception e)
 			{
+				Exception = e;
 			}
 
 			return false;
