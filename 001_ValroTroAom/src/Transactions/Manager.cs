@@ -283,7 +283,7 @@ namespace ValroTro.Aom.Transactions
 
             ObjectBag.Clear();
 
-            ReferenceResolvers.Clear();
+            ReferenceResolvers = new ReferenceResolvers();
 
             // * deallocate references collections
 	        OneToManyReferences.Clear();
@@ -450,9 +450,9 @@ namespace ValroTro.Aom.Transactions
 
 					foreach (KeyValuePair<AomObjectBase, string> dependent in dependents)
 					{
-						// Add throws if one dependent is listed under two objects handled in the
-						// same pass.
-						orphaned.Add(dependent.Key, dependent.Value);
+						// A dependent listed under two objects handled in the same pass is kept
+						// once.
+						orphaned[dependent.Key] = dependent.Value;
 					}
 
 					OneToManyReferences.Remove(theObject);
@@ -597,8 +597,8 @@ namespace ValroTro.Aom.Transactions
 
 		/// <summary>
 		/// Uses the same resolve-then-link rule as DeleteDeadReferences, but an object whose
-		/// references do not all resolve is only returned, not removed. Linking uses Add for both
-		/// tables, so the object must not already be listed under the parent it resolves to.
+		/// references do not all resolve is only returned, not removed. Linking sets the entry in
+		/// both tables, so an object already listed under the parent it resolves to stays listed once.
 		/// </summary>
 		public Dictionary<AomObjectBase, string> BuildReferences(
 			ManagedObjects objectsToCheckReferencesFor)
@@ -669,7 +669,7 @@ namespace ValroTro.Aom.Transactions
 						dependents = OneToManyReferences[parent];
 					}
 
-					dependents.Add(theObject, "");
+					dependents[theObject] = "";
 
 					Dictionary<AomObjectBase, string> parents;
 
@@ -678,7 +678,7 @@ namespace ValroTro.Aom.Transactions
 						parents = new Dictionary<AomObjectBase, string>();
 					}
 
-					parents.Add(parent, "");
+					parents[parent] = "";
 
 					ManyToOneReferences[theObject] = parents;
 				}
@@ -750,6 +750,8 @@ namespace ValroTro.Aom.Transactions
 				// outermost commit does.
 				return;
 			}
+
+			if (CurrentTransaction == null) return;
 
 			TransactionHistory.Add(CurrentTransaction);
 
@@ -846,6 +848,9 @@ namespace ValroTro.Aom.Transactions
 			// OnInternalValidatingEvent does not store the change events raised by the undo. Links
 			// are still updated by those events, so references follow the restored state.
 			m_isInRollback = true;
+
+			try
+			{
 
 			if (RollingBack != null)
 			{
@@ -1075,7 +1080,7 @@ namespace ValroTro.Aom.Transactions
 
 			if (NestedTransactionStack.Count > 0)
 			{
-				CurrentTransaction = NestedTransactionStack.Pop();
+				CurrentTransaction = NestedTransactionStack.Peek();
 			}
 
 			if (RolledBack != null)
@@ -1103,8 +1108,11 @@ namespace ValroTro.Aom.Transactions
 
 			// Notifies a change of Count because a record has left the history.
 			OnPropertyChanged("Count");
-
-			m_isInRollback = false;
+			}
+			finally
+			{
+				m_isInRollback = false;
+			}
 		}
 
 		/// <summary>
@@ -2053,11 +2061,13 @@ namespace ValroTro.Aom.Transactions
 					{
 						AomObjectBase dependentOn = kvp.Key;
 
-						OneToManyReferences.TryGetValue(dependentOn, out Dictionary<AomObjectBase, string> d3);
-						d3.Remove(ao);
-						// Empty entries are removed from the tables, so a key is present only
-						// while it has at least one link.
-						if (d3.Count == 0) OneToManyReferences.Remove(dependentOn);
+						if (OneToManyReferences.TryGetValue(dependentOn, out Dictionary<AomObjectBase, string> d3))
+						{
+							d3.Remove(ao);
+							// Empty entries are removed from the tables, so a key is present only
+							// while it has at least one link.
+							if (d3.Count == 0) OneToManyReferences.Remove(dependentOn);
+						}
 
 						ManyToOneReferences.TryGetValue(ao, out Dictionary<AomObjectBase, string> d4);
 						d4.Remove(dependentOn);
