@@ -1125,11 +1125,13 @@ namespace ValroTro.Aom.UI.QuickUI
             if (asMap != null)
             {
                 IBindingList bl = asMap.ArrayView as IBindingList;
+                bl.ListChanged -= BoundTreeViewArray_ListChanged;
                 bl.ListChanged += BoundTreeViewArray_ListChanged;
             }
             if (asArray != null)
             {
                 IBindingList bl = asArray as IBindingList;
+                bl.ListChanged -= BoundTreeViewArray_ListChanged;
                 bl.ListChanged += BoundTreeViewArray_ListChanged;
             }
             // Fixed child objects come from the class entry of the static schema; each one is
@@ -1187,8 +1189,8 @@ namespace ValroTro.Aom.UI.QuickUI
         /// Keeps the tree in step with a bound collection after the grid or code changes it. The
         /// sender is an IAomArray, either a map's ArrayView or an array itself. BoundMap tells the
         /// two apart: the node is looked up by the map when there is one, otherwise by the array
-        /// object. A deletion removes the child node at the reported index; any other change clears
-        /// the node's children and repopulates the elements.
+        /// object. A deletion removes the element node at the reported index, counted after the
+        /// fixed child nodes; any other change clears the element nodes and repopulates them.
         /// </summary>
         private void BoundTreeViewArray_ListChanged(object sender, ListChangedEventArgs e)
         {
@@ -1198,6 +1200,9 @@ namespace ValroTro.Aom.UI.QuickUI
             IAomMap rootObjectCollection = ar.BoundMap;
             AomObjectBase rootObject = rootObjectCollection as AomObjectBase;
             if (rootObject == null) rootObject = sender as AomObjectBase;
+            // Fixed child object nodes come first, so element nodes start after them.
+            int fixedCount = 0;
+            foreach (KeyValuePair<string, ValroTro.Aom.Schema.Structures.AomObject> fixedObject in rootObject.AomSchemaDefinition.GetStaticSchema().Classes[rootObject.AomSchemaClassName].Objects) fixedCount++;
 
             // A recursive search from the top of the tree, matching on the model object stored in
             // each TagRecord.
@@ -1207,10 +1212,10 @@ namespace ValroTro.Aom.UI.QuickUI
                 case (ListChangedType.ItemDeleted):
                     // The index check keeps a deletion whose index is past the existing child
                     // nodes from throwing.
-                    if (e.NewIndex < foundNode.Nodes.Count) foundNode.Nodes.RemoveAt(e.NewIndex);
+                    if (fixedCount + e.NewIndex < foundNode.Nodes.Count) foundNode.Nodes.RemoveAt(fixedCount + e.NewIndex);
                     break;
                 default:
-                    foundNode.Nodes.Clear();
+                    while (foundNode.Nodes.Count > fixedCount) foundNode.Nodes.RemoveAt(fixedCount);
                     TagRecord tag = (TagRecord)foundNode.Tag;
                     BranchType branchType = BranchType.None;
                     if (tag.ApplicationNodeType == ApplicationNodeType.Consumer) branchType = BranchType.Consumer;
@@ -1313,9 +1318,20 @@ namespace ValroTro.Aom.UI.QuickUI
                     this.buttonAddElement.Enabled = this.AreThereValidReferencesFor(sampleManagedObject_consumer.TransactionManager, elementDescription);
                     this.PropertiesGridView.Enabled = true;
                     areThereValidReferences = this.buttonAddElement.Enabled;
-                    // The early return skips column building, grid binding and the method list
-                    // below for such a consumer node.
-                    if (!areThereValidReferences) return;
+                    // For such a consumer node the element grid is unbound and the method list
+                    // emptied, then the early return skips the rest below.
+                    if (!areThereValidReferences)
+                    {
+                        this.DataGridViewElements.DataSource = null;
+                        this.dataGridViewParameters.CurrentCell = null;
+                        this.dataGridViewParameters.Columns.Clear();
+                        this.comboBoxMethods.Items.Clear();
+                        this.comboBoxMethods.Tag = sampleManagedObject_consumer;
+                        this.comboBoxMethods.Enabled = false;
+                        buttonInvoke.Enabled = false;
+                        buttonInvokeNoDialog.Enabled = false;
+                        return;
+                    }
                 }
                 // Build the columns
                 foreach (KeyValuePair<string, AomAttribute> aomAttribute in elementDescription.Attributes)
@@ -1647,11 +1663,12 @@ namespace ValroTro.Aom.UI.QuickUI
                 case (ApplicationNodeType.Provider):
                 {
                     // Provider nodes reuse the consumer menu but only allow copy, export and,
-                    // while connected, download.
+                    // while connected, download on top-level branch nodes.
                     tv.ContextMenuStrip = ConsumerContextMenu;
                     pasteToolStripMenuItem.Enabled = false;
                     
-                    downloadToolStripMenuItem.Enabled = IsConnected;
+                    downloadToolStripMenuItem.Enabled = IsConnected && tn.Parent != null
+                        && ((TagRecord)tn.Parent.Tag).ApplicationNodeType == ApplicationNodeType.Application;
                     uploadToolStripMenuItem.Enabled = false;
 
                     importXmlToolStripMenuItem.Enabled = false;
@@ -1860,8 +1877,8 @@ namespace ValroTro.Aom.UI.QuickUI
         /// <summary>
         /// Downloads the branch named by the selected node's text, then rebuilds that node's
         /// children from the refreshed object. The node's own type sets the branch type of the new
-        /// children. Consumer nodes offer this only on top-level nodes; for provider nodes the menu
-        /// enables it on any node while connected.
+        /// children. Both consumer and provider nodes offer this only on top-level nodes while
+        /// connected.
         /// </summary>
         private void downloadToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -1968,6 +1985,7 @@ namespace ValroTro.Aom.UI.QuickUI
             AomObjectBase tag = this.comboBoxMethods.Tag as AomObjectBase;
             this.dataGridViewParameters.CurrentCell = null;
             this.dataGridViewParameters.Columns.Clear();
+            this.dataGridViewParameters.CellValidating -= new DataGridViewCellValidatingEventHandler(dataGridViewParameters_CellValidating);
             this.dataGridViewParameters.CellValidating += new DataGridViewCellValidatingEventHandler(dataGridViewParameters_CellValidating);
             // The method is looked up in the schema by the displayed text, which is the method
             // Name added to the combo in AfterSelect.
@@ -2294,8 +2312,7 @@ namespace ValroTro.Aom.UI.QuickUI
                                 if (parameterFromMethod.DotNetType == "System.Enum")
                                 {
                                     Type enumType = this.AutomationAssembly.GetType(parameterFromMethod.AomType);
-                                    Array enumValues = Enum.GetValues(enumType);
-                                    initialValue = enumValues.GetValue(0);
+                                    initialValue = Enum.Parse(enumType, cellVal.ToString());
                                 }
                                 else if (parameterFromMethod.AomType == "integer8")
                                 {
