@@ -55,9 +55,9 @@ namespace ValroTro.Aom.UI.QuickUI
             }
             catch(Exception ex)
             {
-                // Shows the inner exception's message, then disables the button as for a null
-                // result.
-                MessageBox.Show(ex.InnerException.Message + "\r\n\r\nNOTE: You will have to close this dialog box and monitor the task SchedulingControl");
+                // Shows the inner exception's message (or the exception's own when there is
+                // none), then disables the button as for a null result.
+                MessageBox.Show((ex.InnerException ?? ex).Message + "\r\n\r\nNOTE: You will have to close this dialog box and monitor the task SchedulingControl");
                 
                 buttonRefreshTaskContext.Enabled = false;
 
