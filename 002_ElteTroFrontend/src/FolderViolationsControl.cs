@@ -126,17 +126,23 @@ namespace ElteTro.Frontend
             }
 
             StringFormat sf = new StringFormat(e.Appearance.GetStringFormat());
+            SolidBrush textBrush = new SolidBrush(Color.Black);
             // EllipsisPath shortens a long path in the middle, keeping its start and its final
             // segment.
             sf.Trimming = StringTrimming.EllipsisPath;
             // The first folder is drawn one point larger than the list font.
-            e.Cache.DrawString(folder1Text, new Font(e.Appearance.Font.Name, e.Appearance.Font.Size + 1, FontStyle.Regular), new SolidBrush(Color.Black), r1, sf);
+            using (Font font1 = new Font(e.Appearance.Font.Name, e.Appearance.Font.Size + 1, FontStyle.Regular))
+                e.Cache.DrawString(folder1Text, font1, textBrush, r1, sf);
             
             
-            e.Cache.DrawString("Conflicts with the folder:", new Font(e.Appearance.Font, FontStyle.Italic), new SolidBrush(Color.Black), r2, e.Appearance.GetStringFormat());
+            using (Font captionFont = new Font(e.Appearance.Font, FontStyle.Italic))
+                e.Cache.DrawString("Conflicts with the folder:", captionFont, textBrush, r2, e.Appearance.GetStringFormat());
 
             r1.Offset(0, e.Bounds.Height / 2);
-            e.Cache.DrawString(folder2Text, new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Regular), new SolidBrush(Color.Black), r1, sf);
+            using (Font font2 = new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Regular))
+                e.Cache.DrawString(folder2Text, font2, textBrush, r1, sf);
+            textBrush.Dispose();
+            sf.Dispose();
 
             // Marks the item as drawn so the control skips its own rendering.
             e.Handled = true;
