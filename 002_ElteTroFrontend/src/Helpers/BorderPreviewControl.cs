@@ -160,7 +160,7 @@ namespace ElteTro.Frontend.Helpers
 					Color c1 = Color.FromArgb((int) cr1, (int) cg1, (int) cb1);
 					Color c2 = Color.FromArgb((int) cr2, (int) cg2, (int) cb2);			
 	
-					using (System.Drawing.Drawing2D.LinearGradientBrush lgBrush = new System.Drawing.Drawing2D.LinearGradientBrush(e.ClipRectangle, c1, c2, transition_angle))
+					using (System.Drawing.Drawing2D.LinearGradientBrush lgBrush = new System.Drawing.Drawing2D.LinearGradientBrush(ClientRectangle, c1, c2, transition_angle))
 					{
 						e.Graphics.FillRectangle(lgBrush, e.ClipRectangle);
 					}
@@ -202,15 +202,15 @@ namespace ElteTro.Frontend.Helpers
 
 		private void DrawImageCentered(Image image, PaintEventArgs e)
 		{
-			int w = e.ClipRectangle.Width;
-			int h = e.ClipRectangle.Height;
+			int w = ClientRectangle.Width;
+			int h = ClientRectangle.Height;
 
-			// Centres the image in the clip rectangle; a 206 by 132 area and a 180 by 100 image
+			// Centres the image in the client area; a 206 by 132 area and a 180 by 100 image
 			// give an offset of 13, 16.
 			int dw = (w - image.Size.Width) / 2;
 			int dh = (h - image.Size.Height) / 2;
 
-			e.Graphics.DrawImage(image, new Point(e.ClipRectangle.X + dw, e.ClipRectangle.Y + dh));			
+			e.Graphics.DrawImage(image, new Point(ClientRectangle.X + dw, ClientRectangle.Y + dh));			
 		}
 
 		private void DrawImageCenteredOpacity(Image image, PaintEventArgs e, int opacity)
@@ -322,6 +322,11 @@ namespace ElteTro.Frontend.Helpers
 		{
 			if( disposing )
 			{
+				if(timer != null)
+				{
+					timer.Stop();
+					timer.Dispose();
+				}
 				if(components != null)
 				{					
 					components.Dispose();
