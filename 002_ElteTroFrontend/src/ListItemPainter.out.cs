@@ -98,10 +98,10 @@ public class ListItemPainter : BaseItemPainter
 
     public override void PaintBackground(ItemPaintInfo pi)
     {
-        Brush brush = new SolidBrush(Color.Blue);
-        Brush brush2 = new SolidBrush(Color.White);
-        Pen pen = new Pen(Color.Black, 1f);
-        Pen pen2 = new Pen(SelectedItemOutlineColor, 1f);
+        using Brush brush = new SolidBrush(Color.Blue);
+        using Brush brush2 = new SolidBrush(Color.White);
+        using Pen pen = new Pen(Color.Black, 1f);
+        using Pen pen2 = new Pen(SelectedItemOutlineColor, 1f);
         pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
         // One pixel narrower and shorter than the bounds because DrawRectangle covers width plus
         // one pixels, so the outline stays inside the entry.
@@ -114,8 +114,8 @@ public class ListItemPainter : BaseItemPainter
             Rectangle rect2 = new Rectangle(pi.Bounds.X, pi.Bounds.Y + UpperHilightHeight, pi.Bounds.Width, pi.Bounds.Height - UpperHilightHeight);
             // An angle of 90 degrees runs each gradient from top to bottom; this branch runs only
             // for selected entries, so the Selected colours are the ones used.
-            var brush3 = new System.Drawing.Drawing2D.LinearGradientBrush(rect, pi.Selected ? UpperHilightColorTopSelected : UpperHilightColorTop, pi.Selected ? UpperHilightColorBottomSelected : UpperHilightColorBottom, 90f);
-            var brush4 = new System.Drawing.Drawing2D.LinearGradientBrush(rect2, pi.Selected ? LowerHilightColorTopSelected : LowerHilightColorTop, pi.Selected ? LowerHilightColorBottomSelected : LowerHilightColorBottom, 90f);
+            using var brush3 = new System.Drawing.Drawing2D.LinearGradientBrush(rect, pi.Selected ? UpperHilightColorTopSelected : UpperHilightColorTop, pi.Selected ? UpperHilightColorBottomSelected : UpperHilightColorBottom, 90f);
+            using var brush4 = new System.Drawing.Drawing2D.LinearGradientBrush(rect2, pi.Selected ? LowerHilightColorTopSelected : LowerHilightColorTop, pi.Selected ? LowerHilightColorBottomSelected : LowerHilightColorBottom, 90f);
             pi.Graphics.FillRectangle(brush3, rect);
             pi.Graphics.FillRectangle(brush4, rect2);
         }
@@ -126,19 +126,19 @@ public class ListItemPainter : BaseItemPainter
             Rectangle rectangle5 = new Rectangle(pi.Bounds.Left, pi.Bounds.Top + 1, pi.Bounds.Width, pi.Bounds.Height - 2);
             // Read-only entries get grey (210, 210, 210); the others get a pale blue (241, 242,
             // 255).
-            Brush brush5 = new SolidBrush(Color.FromArgb(pi.ReadOnlyHint ? 210 : 241, pi.ReadOnlyHint ? 210 : 242, pi.ReadOnlyHint ? 210 : 255));
+            using Brush brush5 = new SolidBrush(Color.FromArgb(pi.ReadOnlyHint ? 210 : 241, pi.ReadOnlyHint ? 210 : 242, pi.ReadOnlyHint ? 210 : 255));
             pi.Graphics.FillRectangle(brush5, rectangle5);
             Rectangle rect3 = new Rectangle(pi.Bounds.X, pi.Bounds.Y, DecalWidth, pi.Bounds.Height);
             // An angle of 0 runs left to right, fading from opaque white to fully transparent
             // white across the first 180 pixels.
-            var brush6 = new System.Drawing.Drawing2D.LinearGradientBrush(rect3, Color.White, Color.FromArgb(0, 255, 255, 255), 0f);
+            using var brush6 = new System.Drawing.Drawing2D.LinearGradientBrush(rect3, Color.White, Color.FromArgb(0, 255, 255, 255), 0f);
             pi.Graphics.FillRectangle(brush6, rect3);
             // Mirror-image fade at the right end. For an entry at X 0 that is 400 wide, the brush
             // spans x 222 up to 403. The offset below then moves only the filled area, to x 223 up
             // to 404, without moving the gradient, and the fill reaches past the entry's right
             // edge.
             Rectangle rect4 = new Rectangle(pi.Bounds.X + pi.Bounds.Width - DecalWidth + 2, pi.Bounds.Y, DecalWidth + 1, pi.Bounds.Height);
-            var brush7 = new System.Drawing.Drawing2D.LinearGradientBrush(rect4, Color.FromArgb(0, 255, 255, 255), Color.White, 0f);
+            using var brush7 = new System.Drawing.Drawing2D.LinearGradientBrush(rect4, Color.FromArgb(0, 255, 255, 255), Color.White, 0f);
             rect4.Offset(1, 0);
             pi.Graphics.FillRectangle(brush7, rect4);
         }
