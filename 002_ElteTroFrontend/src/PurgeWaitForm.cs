@@ -216,7 +216,7 @@ namespace ElteTro.Frontend
             this.marqueeProgressBarControl1.Visible = false;
 
 
-            if (this.ConnectionError)
+            if (this.ConnectionError || e.Error != null)
             {
                 this.lblHeading.Text = "Purge failed";
                 this.lblDescription.Text = "An error occurred, ElteTro was not purged.";
