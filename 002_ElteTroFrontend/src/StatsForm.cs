@@ -102,7 +102,7 @@ namespace ElteTro.Frontend
         /// </summary>
         public int FormOpacity
         {
-            get { return Convert.ToInt32(Opacity); }
+            get { return Convert.ToInt32(Opacity * 255.0); }
             set
             {
                 // Zero or negative values are ignored and the current opacity is kept, so this
