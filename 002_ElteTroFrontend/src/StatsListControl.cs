@@ -92,15 +92,16 @@ namespace ElteTro.Frontend
                 int width = (int)currentItem.ShowChangeLife * (e.Bounds.Width * 2) / 5;
                 Rectangle updateRect = new Rectangle(innerBox.Left, innerBox.Top, width, innerBox.Height);
                 RectangleF updateRectFloat = new RectangleF((float)innerBox.Left, (float)innerBox.Top, (float)width, (float)innerBox.Height);
-                LinearGradientBrush updateBgBrush = new LinearGradientBrush(updateRectFloat, Color.FromArgb(255, bkgR, bkgG, bkgB), Color.FromArgb(0, bkgR, bkgG, bkgB), 0f);
-
-                e.Cache.FillRectangle(updateBgBrush, updateRect);
+                using (LinearGradientBrush updateBgBrush = new LinearGradientBrush(updateRectFloat, Color.FromArgb(255, bkgR, bkgG, bkgB), Color.FromArgb(0, bkgR, bkgG, bkgB), 0f))
+                    e.Cache.FillRectangle(updateBgBrush, updateRect);
             }
 
             // Draw the strings
-            e.Cache.DrawString(itemText, new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Bold), new SolidBrush(Color.Black), r1, e.Appearance.GetStringFormat());
+            using (Font boldFont = new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Bold))
+            using (SolidBrush textBrush = new SolidBrush(Color.Black))
+                e.Cache.DrawString(itemText, boldFont, textBrush, r1, e.Appearance.GetStringFormat());
             String s2 = currentItem.Description;
-            e.Cache.DrawString(s2, _detailFont, new SolidBrush(Color.Black), r2, e.Appearance.GetStringFormat());
+            e.Cache.DrawString(s2, _detailFont, Brushes.Black, r2, e.Appearance.GetStringFormat());
 
             String valueStr = currentItem.CurrentValue.ToString();
             // A zero value is shown as a dash.
@@ -130,7 +131,10 @@ namespace ElteTro.Frontend
 
             Color selh = Color.FromArgb(selhR, selhG, selhB);
 
-            e.Cache.DrawString(valueStr, new Font(e.Appearance.Font.Name, 18f, FontStyle.Italic), new SolidBrush(selh), r3, alignRight);
+            using (Font valueFont = new Font(e.Appearance.Font.Name, 18f, FontStyle.Italic))
+            using (SolidBrush valueBrush = new SolidBrush(selh))
+            using (alignRight)
+                e.Cache.DrawString(valueStr, valueFont, valueBrush, r3, alignRight);
 
             e.Handled = true;
         }
