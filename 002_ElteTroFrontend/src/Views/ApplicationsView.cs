@@ -248,7 +248,8 @@ namespace ElteTro.Frontend.Views
 		/// </summary>
 		void cmdAddApplicationFromFile_OnInvoke(object sender, System.EventArgs e)
 		{
-			OpenFileDialog ofd = new OpenFileDialog();
+			using (OpenFileDialog ofd = new OpenFileDialog())
+			{
 			ofd.Filter = "Executable files (*.exe)|*.exe";
             ofd.Title = ElteTro.Frontend.Properties.Resources.AddApplicationDialogTitle;
 			DialogResult result = ofd.ShowDialog();
@@ -284,6 +285,7 @@ namespace ElteTro.Frontend.Views
 
 				//Add new application to configuration
 				configuration.ApplicationSettings.Add(appSettings);
+			}
 			}
 		}
 
