@@ -304,7 +304,7 @@ namespace ElteTro.Frontend.Views
                         else
                         {
                             System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo(Identity.Path);
-                            System.Diagnostics.Process.Start(info);
+                            using (System.Diagnostics.Process.Start(info)) { }
                         }
                     }
                 }
@@ -382,11 +382,15 @@ namespace ElteTro.Frontend.Views
             }
 
             // The name uses the appearance font's family and size in regular style.
-            e.Cache.DrawString(name,
-                new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Regular),
-                new SolidBrush(appInElteTro ? Color.Black : Color.FromArgb(120,120,120)),
-                namerect,
-                e.Appearance.GetStringFormat());            
+            using (Font nameFont = new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Regular))
+            using (SolidBrush nameBrush = new SolidBrush(appInElteTro ? Color.Black : Color.FromArgb(120,120,120)))
+            {
+                e.Cache.DrawString(name,
+                    nameFont,
+                    nameBrush,
+                    namerect,
+                    e.Appearance.GetStringFormat());
+            }
             
             // The badge is drawn after the icon so it overlays it.
             if (setting.LowPriviledge)
