@@ -89,7 +89,14 @@ namespace ElteTro.Frontend.Views
 						{
 							// The process is looked up by its stored PID when the kill happens,
 							// not when the list was built.
-							Process process = Process.GetProcessById(procInfo.PID);
+							Process process = null;
+							try
+							{
+								process = Process.GetProcessById(procInfo.PID);
+							}
+							catch (ArgumentException)
+							{
+							}
 							if (process != null)
 							{
 								procInfo.Terminating = true;
