@@ -156,7 +156,7 @@ namespace ElteTro.Frontend
                 Thread.Sleep(1000);
 
                 // The exit check comes after the sleep; the loop has no other way out.
-                if (Thread.CurrentThread.ThreadState == ThreadState.AbortRequested)
+                if ((Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0)
                     bExit = true;
             }
         }

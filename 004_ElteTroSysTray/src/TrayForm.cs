@@ -98,7 +98,7 @@ namespace ElteTro.SysTray
             bool breakOut = false;
             while (!breakOut)
             {
-                if (Thread.CurrentThread.ThreadState == ThreadState.AbortRequested)
+                if ((Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0)
                 {
                     return;
                 }

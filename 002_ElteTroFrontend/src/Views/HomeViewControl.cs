@@ -109,7 +109,7 @@ namespace ElteTro.Frontend.Views
 
             while (!RequestedTermination)
             {
-                if (System.Threading.Thread.CurrentThread.ThreadState == System.Threading.ThreadState.AbortRequested)
+                if ((System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0)
                     return;
 
                 // Both calls post their work to the UI thread and return at once, so each pass
@@ -369,12 +369,14 @@ namespace ElteTro.Frontend.Views
                 {
                     e.Graphics.DrawImage(_dummyAppImage, ix, iy);
                 }
-                e.Cache.DrawString(item,
-                    new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Bold),
-                    new SolidBrush(Color.Black), textRect1, e.Appearance.GetStringFormat());
+                using (Font boldFont = new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Bold))
+                {
+                    e.Cache.DrawString(item, boldFont,
+                        Brushes.Black, textRect1, e.Appearance.GetStringFormat());
+                }
 
                 string detail = p.Description;
-                e.Cache.DrawString(detail, _detailFont, new SolidBrush(Color.Black), textRect2, e.Appearance.GetStringFormat());
+                e.Cache.DrawString(detail, _detailFont, Brushes.Black, textRect2, e.Appearance.GetStringFormat());
 
                 e.Handled = true;
             }
