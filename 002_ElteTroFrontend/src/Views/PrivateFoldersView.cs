@@ -130,9 +130,20 @@ namespace ElteTro.Frontend.Views
 
                 config.TransactionManager.Commit();
             }
-            catch (Exception)
+            catch (ValroTro.Aom.AomBusinessRuleViolationException)
+            {
+                // The violations window has already told the user.
+                config.TransactionManager.Rollback();
+            }
+            catch (Exception ex)
             {
                 config.TransactionManager.Rollback();
+                TaskDialogWrapper.Show(
+                    (IWin32Window)Host,
+                    "The access of the selected private folders could not be changed: " + ex.Message,
+                    "Change failed",
+                    Resources.ApplicationTitleFull,
+                    TaskDialogWrapper.TaskDialogButtons.Cancel);
             }
         }
 
@@ -173,9 +184,20 @@ namespace ElteTro.Frontend.Views
 
                 config.TransactionManager.Commit();
             }
-            catch (Exception)
+            catch (ValroTro.Aom.AomBusinessRuleViolationException)
+            {
+                // The violations window has already told the user.
+                config.TransactionManager.Rollback();
+            }
+            catch (Exception ex)
             {
                 config.TransactionManager.Rollback();
+                TaskDialogWrapper.Show(
+                    (IWin32Window)Host,
+                    "The selected private folders could not be removed: " + ex.Message,
+                    "Remove failed",
+                    Resources.ApplicationTitleFull,
+                    TaskDialogWrapper.TaskDialogButtons.Cancel);
             }
         }
 
@@ -243,6 +265,7 @@ namespace ElteTro.Frontend.Views
                 string normalizedPath = _specialFolderHelper.ConvertPathToNormalized(pathToEncode);
 
                 PrivateFolder newFolder = null;
+                bool transactionBegun = false;
 
                 try
                 {
@@ -277,13 +300,28 @@ namespace ElteTro.Frontend.Views
                         // The transaction wraps only the Add itself; the checks above run outside
                         // it.
                         config.TransactionManager.BeginTransaction();
+                        transactionBegun = true;
                         config.PrivateFolders.Add(newFolder);
                         config.TransactionManager.Commit();
                     }
                 }
-                catch (Exception)
+                catch (ValroTro.Aom.AomBusinessRuleViolationException)
                 {
+                    // The violations window has already told the user.
                     config.TransactionManager.Rollback();
+                }
+                catch (Exception ex)
+                {
+                    if (transactionBegun)
+                    {
+                        config.TransactionManager.Rollback();
+                    }
+                    TaskDialogWrapper.Show(
+                        (IWin32Window)Host,
+                        "The folder could not be added: " + ex.Message,
+                        "Add failed",
+                        Resources.ApplicationTitleFull,
+                        TaskDialogWrapper.TaskDialogButtons.Cancel);
                 }
             }
         }
