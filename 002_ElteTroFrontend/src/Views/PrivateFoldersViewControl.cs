@@ -510,12 +510,17 @@ namespace ElteTro.Frontend.Views
             // stay visible.
             headerStringFormat.Trimming = StringTrimming.EllipsisPath;
 
-            e.Cache.DrawString(folderName, 
-                new Font(
+            using (Font headerFont = new Font(
                     e.Appearance.Font.Name,
                     e.Appearance.Font.Size,
-                    FontStyle.Regular),
-                new SolidBrush(Color.Black), lineOne, headerStringFormat);
+                    FontStyle.Regular))
+            using (SolidBrush headerBrush = new SolidBrush(Color.Black))
+            {
+                e.Cache.DrawString(folderName, 
+                    headerFont,
+                    headerBrush, lineOne, headerStringFormat);
+            }
+            headerStringFormat.Dispose();
 
             // Padlock
             if (privateFolder.ReadOnly)
@@ -555,18 +560,23 @@ namespace ElteTro.Frontend.Views
                 desc += " & Locked - you may not edit or delete this folder";
             }
 
-            e.Cache.DrawString(desc, _detailFont, new SolidBrush(Color.Black),
-                lineTwo, e.Appearance.GetStringFormat());
+            using (SolidBrush descBrush = new SolidBrush(Color.Black))
+            {
+                e.Cache.DrawString(desc, _detailFont, descBrush,
+                    lineTwo, e.Appearance.GetStringFormat());
+            }
 
             // Is the folder invalid?
             if (FolderInvalid(privateFolder.Path))
             {
                 // Add a darkness overlay to the entire control.
-                Brush overlay =
-                    new SolidBrush(Color.FromArgb(80, 0, 0, 0));
-                // A black fill at alpha 80 of 255 darkens the whole row, covering the icon and
-                // text drawn earlier.
-                e.Cache.FillRectangle(overlay, listItemPainterBounds);
+                using (Brush overlay =
+                    new SolidBrush(Color.FromArgb(80, 0, 0, 0)))
+                {
+                    // A black fill at alpha 80 of 255 darkens the whole row, covering the icon and
+                    // text drawn earlier.
+                    e.Cache.FillRectangle(overlay, listItemPainterBounds);
+                }
             }
 
             e.Handled = true;
