@@ -58,6 +58,14 @@ public class GeneratorTests
         Assert.False(config.PrivateFolders.Exists(data + "Gone"));
         lock (progress) Assert.Contains("Found Present", progress);
 
+        // A second run searches again and finds the program where it now lies.
+        string moved = Path.Combine(root, "Apps", "Moved", "Present.exe");
+        Directory.CreateDirectory(Path.GetDirectoryName(moved));
+        File.Move(exe, moved);
+        Run(generator, false);
+        config = (Configuration)((IBranchManager)new ConfigurationManager()).ManufactureInstance(generator.ConfigurationXml);
+        Assert.Equal(moved, Assert.Single(config.ApplicationSettings).Identity.KnownFiles.GetAt(0).Path);
+
         Run(generator, true);
 
         Assert.Equal(GeneratorState.Cancelled, generator.State);

@@ -178,6 +178,13 @@ namespace ElteTro.ConfigGenerator
                 // data, roots and associations are the same objects for every run.
                 _theConfiguration = Configuration.ManufactureInstance();
 
+                // Clear the results of any earlier run so every file is searched for again
+                foreach (Association asso in _fileAppAssociations.Values)
+                {
+                    asso.isFound = false;
+                    asso.FullyQualifiedPath = null;
+                }
+
                 // The DiscoveryInformation class is essentially a wrapper structure used to
                 // aggregate together all configuration settings, information, progress
                 // settings etc. thus allows for a single object to be passed when calling
@@ -195,15 +202,15 @@ namespace ElteTro.ConfigGenerator
                 // Used for reporting progress
                 _discoveryInfo.TotalAppCount = _theDiscoveryData.DiscoverableApplications.Count;
                 // The totals are snapshots taken here, and the current counters start at zero
-                // because DiscoveryInformation is new for each run. State becomes Running only
-                // after RunWorkerAsync returns.
+                // because DiscoveryInformation is new for each run. State becomes Running just
+                // before RunWorkerAsync is called.
                 _discoveryInfo.TotalFolderCount = _theDiscoveryData.DiscoverableFolders.Count;
-
-                // Start processing
-                _backgroundWorker.RunWorkerAsync(_discoveryInfo);
 
                 // Update state to reflect running process
                 _state = GeneratorState.Running;
+
+                // Start processing
+                _backgroundWorker.RunWorkerAsync(_discoveryInfo);
             }
         }
 
@@ -357,7 +364,7 @@ namespace ElteTro.ConfigGenerator
                             asso.isFound = true;
                             asso.FullyQualifiedPath = discoveredFile;
                             // CurrentAppCount counts matched files and is compared against the
-                            // number of catalogue applications.
+                            // number of catalogue file entries.
                             discoveryInfo.CurrentAppCount++;
 
                             // Send notification event
@@ -372,7 +379,7 @@ namespace ElteTro.ConfigGenerator
                             discoveryInfo.Worker.ReportProgress(0, e);
 
                             // If we have found all of the applications, then exit off search
-                            if (discoveryInfo.CurrentAppCount == discoveryInfo.TotalAppCount)
+                            if (discoveryInfo.CurrentAppCount == discoveryInfo.Associations.Count)
                             {
                                 // Returns only from this directory's call, which skips its
                                 // remaining files and subdirectories; the enclosing calls and
@@ -545,7 +552,7 @@ namespace ElteTro.ConfigGenerator
                 // Lowercasing both sides makes the test case-insensitive. For example, install
                 // path C:\Data\App and a private folder resolving to c:\data match, so no extra
                 // entry is added. The test is a substring check, so a folder path found anywhere
-                // inside the install path counts.
+                // inside the install path counts, but C:\Data\Ap does not match C:\Data\App.
                 string installPathCheck = installPath.ToLower();
 
                 // Loop through our private folders
@@ -559,7 +566,8 @@ namespace ElteTro.ConfigGenerator
                         privFolder.Path).ToLower();
 
                     // If it contains keep track - flag
-                    if (installPathCheck.Contains(privFolderPath))
+                    char separator = Path.DirectorySeparatorChar;
+                    if ((installPathCheck.TrimEnd(separator) + separator).Contains(privFolderPath.TrimEnd(separator) + separator))
                     {
                         installFolderIsRedirected = true;
                     }
