@@ -97,7 +97,7 @@ namespace ElteTro.SysTray
             pbFull.Visible = true;
             pbProgress.Visible = false;
 
-            if (ConnectionError)
+            if (ConnectionError || e.Error != null)
             {
                 this.lblHeading.Text = "Purge failed";
                 this.lblDescription.Text = "An error occurred, ElteTro was not purged.";
