@@ -159,8 +159,10 @@ public class TrayTests : IDisposable
         key.DeleteValue("InstallDir", false);
         Start();
         ToolStripMenuItem launch = Get<ToolStripMenuItem>("tsiLaunchConfig");
-        Exception missing = Assert.Throws<Exception>(() => launch.PerformClick());
-        Assert.StartsWith("Could not determine install location.", missing.Message);
+        bool[] told = Answer("OK");
+        launch.PerformClick();
+        Assert.True(told[0]);
+        Assert.Empty(Started(_dir));
 
         File.Copy(_app, Path.Combine(_dir, "ElteTro.exe"));
         key.SetValue("InstallDir", _dir + "/");

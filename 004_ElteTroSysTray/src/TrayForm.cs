@@ -316,6 +316,8 @@ namespace ElteTro.SysTray
         /// </summary>
         private void UpdateLaunchMenus()
         {
+            DisposeDropDownItems(tsiQuickLaunchIn);
+            DisposeDropDownItems(tsiQuickLaunchOut);
             tsiQuickLaunchIn.DropDownItems.Clear();
             tsiQuickLaunchOut.DropDownItems.Clear();
             KickIconCache();
@@ -324,8 +326,8 @@ namespace ElteTro.SysTray
             {
                 ToolStripMenuItem item1 = new ToolStripMenuItem(appSetting.Name);
                 item1.Tag = appSetting;
-                FileIdentity fi = (FileIdentity)appSetting.Identity.KnownFiles[0];
-                Icon appIcon = _iconCache.GetIcon(fi.Path);
+                FileIdentity fi = appSetting.Identity.KnownFiles[0] as FileIdentity;
+                Icon appIcon = (fi != null) ? _iconCache.GetIcon(fi.Path) : null;
                 if (appIcon != null)
                 {
                     item1.Image = appIcon.ToBitmap();
@@ -339,6 +341,21 @@ namespace ElteTro.SysTray
                     item2.Image = appIcon.ToBitmap();
                 }
                 tsiQuickLaunchOut.DropDownItems.Add(item2);
+            }
+        }
+
+        private static void DisposeDropDownItems(ToolStripMenuItem menu)
+        {
+            while (menu.DropDownItems.Count > 0)
+            {
+                ToolStripItem item = menu.DropDownItems[0];
+                Image image = item.Image;
+                menu.DropDownItems.RemoveAt(0);
+                item.Dispose();
+                if (image != null)
+                {
+                    image.Dispose();
+                }
             }
         }
 		
@@ -530,13 +547,15 @@ namespace ElteTro.SysTray
 
             if (result == TaskDialogWrapper.TaskDialogResult.Yes)
             {
-                PurgeWaitForm purgeForm = new PurgeWaitForm(_application);
+                using (PurgeWaitForm purgeForm = new PurgeWaitForm(_application))
+                {
                 purgeForm.StartPosition = FormStartPosition.CenterScreen;
                 // Blocks until the user presses OK, which the purge dialog allows only after its
                 // worker has finished.
                 if (purgeForm.ShowDialog(this) == DialogResult.OK)
                 {
                     _inPurge = false;
+                }
                 }
             }
             else
@@ -586,11 +605,11 @@ namespace ElteTro.SysTray
         private void LaunchConsole()
         {
             string installLocation = this.InstallLocation;
-            // A missing install location throws here, while a failed start below shows a message
-            // box instead.
+            // A missing install location shows a message box here, as does a failed start below.
             if (string.IsNullOrEmpty(installLocation))
             {
-                throw new Exception("Could not determine install location. Check that the registry value 'SOFTWARE\\Artificial Dynamics\\ElteTro' exists and points to a valid install location.");
+                System.Windows.Forms.MessageBox.Show("Could not determine install location. Check that the registry value 'SOFTWARE\\Artificial Dynamics\\ElteTro' exists and points to a valid install location.");
+                return;
             }
             // The directory is joined by plain concatenation, so the stored value must end with a
             // path separator for this to form a valid path.
