@@ -360,13 +360,14 @@ namespace ElteTro
 			// static, so setting them affects every later call in the process.
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 				// Invokes a static ManufactureInstance on the named type with no arguments; the as
 				// cast leaves myObj null if the result is not a BuildInformation.
 				myObj = t.InvokeMember("ManufactureInstance", System.Reflection.BindingFlags.InvokeMethod, null, null, null) as BuildInformation;
 				if (myObj == null)
 				{
 					// sub class does not support this method
+					throw new System.ApplicationException("ERROR: The sub class '" + SubClassName + "' did not return a BuildInformation object from ManufactureInstance.");
 				}
 			}
 			else
