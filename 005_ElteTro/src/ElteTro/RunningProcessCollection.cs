@@ -57,7 +57,7 @@ namespace ElteTro
 			// be non-empty.
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				System.Type classType = SubClassAssembly.GetType(SubClassName);
+				System.Type classType = SubClassAssembly.GetType(SubClassName, true);
 				// The sub type is called with the single argument false, so it must offer
 				// ManufactureInstance(bool); this parameterless overload therefore always asks for
 				// a non-view array, on both paths.
@@ -65,6 +65,7 @@ namespace ElteTro
 				if (newType == null)
 				{
 					// ERROR: Unable to create an instance your sub class!
+					throw new InvalidOperationException("Unable to create an instance of the sub class '" + SubClassName + "'.");
 				}
 			}
 			else
@@ -86,13 +87,14 @@ namespace ElteTro
 			RunningProcessCollection newType = null;
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				System.Type classType = SubClassAssembly.GetType(SubClassName);
+				System.Type classType = SubClassAssembly.GetType(SubClassName, true);
 				// The flag is passed through unchanged, so the sub type's factory decides the view
 				// mode from it.
 				newType = classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,new object[1] { isViewArray }) as RunningProcessCollection;
 				if (newType == null)
 				{
 					// ERROR: Unable to create an instance your sub class!
+					throw new InvalidOperationException("Unable to create an instance of the sub class '" + SubClassName + "'.");
 				}
 			}
 			else
