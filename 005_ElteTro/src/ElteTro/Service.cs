@@ -117,7 +117,8 @@ namespace ElteTro
                 object oldValue;
                 // When SystemName has never been set, the old value given to listeners is the
                 // schema default rather than null.
-                if (!m_attributes.TryGetValue("SystemName", out oldValue))
+                bool hadValue = m_attributes.TryGetValue("SystemName", out oldValue);
+                if (!hadValue)
                 {
 
                     AomAttribute aomAttribute;
@@ -154,6 +155,8 @@ namespace ElteTro
                 {
                     // A failing listener causes a rollback and the exception propagates; by this
                     // point the new value has already been written to m_attributes.
+                    if (hadValue) m_attributes["SystemName"] = oldValue;
+                    else m_attributes.Remove("SystemName");
                     if (transact != null) transact.Rollback();
                     throw e;
                 }
