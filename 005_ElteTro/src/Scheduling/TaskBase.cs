@@ -66,10 +66,12 @@ namespace Scheduling
 				// Calls the sub type's own static, parameterless ManufactureInstance through
 				// reflection (null target, no arguments) and casts the result with 'as', so that
 				// factory must return something derived from TaskBase.
-				newType = classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,null) as TaskBase;
+				newType = (classType == null) ? null : classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,null) as TaskBase;
 				if (newType == null)
 				{
 					// ERROR: Unable to create an instance your sub class!
+					throw new System.ApplicationException("ERROR: Unable to create an instance of the sub class '"+SubClassName+"' of 'Scheduling.TaskBase'. "+
+														"Check that SubClassName names a type in SubClassAssembly whose ManufactureInstance returns a TaskBase. ");
 				}
 			}
 			else
