@@ -56,7 +56,7 @@ namespace ElteTro
 
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 
 				// Invokes the named type's ManufactureInstance with no target and no arguments, so
 				// that method has to be static and parameterless; the as-cast leaves instance null
@@ -469,7 +469,7 @@ namespace Scheduling
 
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 				// The subclass factory is handed a single false argument, so the target's
 				// ManufactureInstance has to accept one bool.
 				object[] customTypeCreationParameters = new object[1] { false };
@@ -554,7 +554,7 @@ namespace ElteTro
 
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 
 				instance = t.InvokeMember("ManufactureInstance",  BindingFlags.InvokeMethod, null, null, null) as WaveStats;
 

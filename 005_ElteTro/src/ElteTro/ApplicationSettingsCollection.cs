@@ -54,7 +54,7 @@ namespace ElteTro
 
 			if ( ( SubClassAssembly != null ) && ( SubClassName != null ) && ( SubClassName.Length > 0 ) )
 			{
-				Type subclass = SubClassAssembly.GetType( SubClassName );
+				Type subclass = SubClassAssembly.GetType( SubClassName, true );
 
 				// A registered subclass is invoked with a single false argument, so it needs a
 				// ManufactureInstance that accepts one bool.

@@ -366,7 +366,7 @@ namespace ElteTro
 			// are static, the choice holds for every later call.
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 				// Calls the named type's static ManufactureInstance with no arguments; a result
 				// that is not a BorderColor leaves myObj null.
 				myObj = t.InvokeMember("ManufactureInstance", System.Reflection.BindingFlags.InvokeMethod, null, null, null) as BorderColor;

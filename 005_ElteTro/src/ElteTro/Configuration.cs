@@ -77,7 +77,7 @@ namespace ElteTro
             // Configuration even when an assembly is set.
             if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
             {
-                Type newType = SubClassAssembly.GetType(SubClassName);
+                Type newType = SubClassAssembly.GetType(SubClassName, true);
 
                 // A subclass provides a parameterless static ManufactureInstance returning a
                 // Configuration; it is invoked by name with no target object.

@@ -37,7 +37,7 @@ namespace ElteTro
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{ 
 				//Sub-Class of ElteTro.DeviceClassExclusion.SubClassName
-				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName);
+				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName, true);
 				// The subclass factory is called with no arguments and must return a
 				// DeviceClassExclusion, since the 'as' cast turns anything else into null.
 				instanceToCreate = (typeToCreate.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null)) as DeviceClassExclusion;

@@ -55,7 +55,7 @@ namespace ElteTro
 			DeviceClassExclusionCollection instance = null;
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type type = SubClassAssembly.GetType(SubClassName);
+				Type type = SubClassAssembly.GetType(SubClassName, true);
 				// The as cast yields the instance only if the subclass factory returns a
 				// DeviceClassExclusionCollection or a type derived from it.
 				instance = type.InvokeMember(
@@ -81,7 +81,7 @@ namespace ElteTro
 			DeviceClassExclusionCollection instance = null;
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type type = SubClassAssembly.GetType(SubClassName);
+				Type type = SubClassAssembly.GetType(SubClassName, true);
 				instance = type.InvokeMember(
 					"ManufactureInstance", 
 					BindingFlags.InvokeMethod,

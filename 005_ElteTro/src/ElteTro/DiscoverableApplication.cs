@@ -79,7 +79,7 @@ namespace ElteTro
 			DiscoverableApplication retVal = null;
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 
 				retVal = t.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as DiscoverableApplication;
 			}

@@ -112,7 +112,7 @@ namespace ElteTro
 			// are static, setting them changes what every later call in the process returns.
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 				object[] args = new object[1];
 				args[0] = false;
 				// Calls a static ManufactureInstance on the named type with one false argument and

@@ -40,7 +40,7 @@ namespace ElteTro
 
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				Type type = SubClassAssembly.GetType(SubClassName);
+				Type type = SubClassAssembly.GetType(SubClassName, true);
 				// Calls the subclass's own static ManufactureInstance by reflection, with no
 				// arguments, and casts the result; a result of another type becomes null.
 				newobj = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as DiscoverableFolder;

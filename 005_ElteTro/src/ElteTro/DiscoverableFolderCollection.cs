@@ -48,7 +48,7 @@ namespace ElteTro
 
 			if ( ( SubClassAssembly != null ) && ( SubClassName != null ) && ( SubClassName.Length > 0 ) )
 			{
-				Type subclass = SubClassAssembly.GetType( SubClassName );
+				Type subclass = SubClassAssembly.GetType( SubClassName, true );
 
 				obj = subclass.InvokeMember( "ManufactureInstance", System.Reflection.BindingFlags.InvokeMethod, null, null, new object[] { false } ) as DiscoverableFolderCollection;
 
@@ -77,7 +77,7 @@ namespace ElteTro
 
 			if ( ( SubClassAssembly != null ) && ( SubClassName != null ) && ( SubClassName.Length > 0 ) )
 			{
-				Type subclass = SubClassAssembly.GetType( SubClassName );
+				Type subclass = SubClassAssembly.GetType( SubClassName, true );
 
 				obj = subclass.InvokeMember( "ManufactureInstance", System.Reflection.BindingFlags.InvokeMethod, null, null, new object[] { isViewArray } ) as DiscoverableFolderCollection;
 

@@ -45,7 +45,7 @@ namespace ElteTro
 
 			if ( ( SubClassAssembly != null ) && ( SubClassName != null ) && ( SubClassName.Length > 0 ) )
 			{
-				Type subclass = SubClassAssembly.GetType( SubClassName );
+				Type subclass = SubClassAssembly.GetType( SubClassName, true );
 
 				obj = subclass.InvokeMember( "ManufactureInstance", System.Reflection.BindingFlags.InvokeMethod, null, null, null ) as Identity;
 

@@ -43,7 +43,7 @@ namespace ElteTro {
                 // The named type must expose its own static ManufactureInstance. InvokeMember
                 // calls it with no target and no arguments, and the as cast yields null if the
                 // result is not an ApplicationSettings.
-                Type subClassType = ApplicationSettings.SubClassAssembly.GetType(ApplicationSettings.SubClassName);
+                Type subClassType = ApplicationSettings.SubClassAssembly.GetType(ApplicationSettings.SubClassName, true);
                 returnVal = (subClassType.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as ApplicationSettings);
             }
             else {

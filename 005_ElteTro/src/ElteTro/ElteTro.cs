@@ -97,7 +97,7 @@ namespace ElteTro
 			// directly.
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 
 				// Calls a parameterless ManufactureInstance on the named type with a null target
 				// and null arguments, so it must be a static method. The as cast keeps the result
@@ -330,7 +330,7 @@ namespace ElteTro
 			WaveStatsKeyLoggers retVal = null;
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 
 				retVal = t.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as WaveStatsKeyLoggers;
 			}

@@ -62,7 +62,7 @@ namespace ElteTro
             // SubClassName falls through to plain construction, exactly like a null one.
             if ( WaveStatsIPC.SubClassAssembly != null && WaveStatsIPC.SubClassName != null && WaveStatsIPC.SubClassName.Length > 0 )
             {
-                Type oType = WaveStatsIPC.SubClassAssembly.GetType( WaveStatsIPC.SubClassName ) ;
+                Type oType = WaveStatsIPC.SubClassAssembly.GetType( WaveStatsIPC.SubClassName, true ) ;
                 // InvokeMember with a null target and a null argument list calls the named type's
                 // static ManufactureInstance, so the subclass's own factory builds the instance
                 // rather than a constructor of this class.
@@ -790,7 +790,7 @@ namespace ElteTro
             // be non-empty.
             if ( DiscoverableApplicationDictionary.SubClassAssembly != null && DiscoverableApplicationDictionary.SubClassName != null && DiscoverableApplicationDictionary.SubClassName.Length > 0 )
             {
-                Type oType = DiscoverableApplicationDictionary.SubClassAssembly.GetType( DiscoverableApplicationDictionary.SubClassName ) ;
+                Type oType = DiscoverableApplicationDictionary.SubClassAssembly.GetType( DiscoverableApplicationDictionary.SubClassName, true ) ;
                 // Unlike the other factory, this one passes a single false argument, so the
                 // subclass type must expose a static ManufactureInstance that can take one bool.
                 returnItem = oType.InvokeMember("ManufactureInstance", System.Reflection.BindingFlags.InvokeMethod, null, null, new object[] { false }) as DiscoverableApplicationDictionary;

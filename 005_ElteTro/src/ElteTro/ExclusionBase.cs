@@ -47,7 +47,7 @@ namespace ElteTro
             if ((SubClassAssembly != null) && SubClassName != null && SubClassName.Length > 0)
             {
                 //== Reflect from SubClass
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 // The named type's static ManufactureInstance is called with no arguments, and the
                 // result is cast with as.
                 instance = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as ExclusionBase;

@@ -53,7 +53,7 @@ namespace ElteTro
 			ExclusionCollection instance = null;
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type type = SubClassAssembly.GetType(SubClassName);
+				Type type = SubClassAssembly.GetType(SubClassName, true);
 				// The subclass's static ManufactureInstance is invoked with one bool, so it must
 				// take isViewArray; from this overload that bool is always false.
 				instance = type.InvokeMember(
@@ -79,7 +79,7 @@ namespace ElteTro
 			ExclusionCollection instance = null;
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type type = SubClassAssembly.GetType(SubClassName);
+				Type type = SubClassAssembly.GetType(SubClassName, true);
 				instance = type.InvokeMember(
 					"ManufactureInstance", 
 					BindingFlags.InvokeMethod,

@@ -43,7 +43,7 @@ namespace ElteTro
             if ((SubClassAssembly != null) && SubClassName != null && SubClassName.Length > 0)
             {
                 //== Reflect from SubClass
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 instance = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as FileExclusion;
             }
             else

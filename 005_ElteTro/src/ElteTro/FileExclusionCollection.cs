@@ -73,7 +73,7 @@ namespace ElteTro
 
             if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
             {
-                Type newType = SubClassAssembly.GetType(SubClassName);
+                Type newType = SubClassAssembly.GetType(SubClassName, true);
 
                 // The subclass's own ManufactureInstance is found by name and invoked as a static
                 // method; its result must be a FileExclusionCollection to survive the 'as' cast.
@@ -107,7 +107,7 @@ namespace ElteTro
 
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				Type newType = SubClassAssembly.GetType(SubClassName);
+				Type newType = SubClassAssembly.GetType(SubClassName, true);
 
 				// Forwards the caller's isViewArray, so the view setting survives substitution.
 				newObject = newType.InvokeMember(

@@ -46,7 +46,7 @@ namespace ElteTro
             if ((SubClassAssembly != null) && SubClassName != null && SubClassName.Length > 0)
             {
                 //== Reflect from SubClass
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 // The subclass factory is called with one bool argument, false here, so the named
                 // type must provide a ManufactureInstance that takes that argument.
                 instance = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, new object[] { false }) as FileIdentityCollection;
@@ -71,7 +71,7 @@ namespace ElteTro
             if ((SubClassAssembly != null) && SubClassName != null && SubClassName.Length > 0)
             {
                 //== Reflect from SubClass
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 // The caller's isViewArray flag is forwarded unchanged to the subclass factory.
                 instance = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, new object[] { isViewArray }) as FileIdentityCollection;
             }

@@ -32,7 +32,7 @@ namespace ElteTro
             FolderExclusion exclusion = null;
             if (((SubClassAssembly != null) && (SubClassName != null)) && (SubClassName.Length > 0))
             {
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 // Passing null args invokes the subclass's parameterless static
                 // ManufactureInstance; a result that is not a FolderExclusion turns into null
                 // here, and the Reset call then throws.

@@ -38,7 +38,7 @@ namespace ElteTro
             // else builds this class directly.
             if (((SubClassAssembly != null) && (SubClassName != null)) && (SubClassName.Length > 0))
             {
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 object[] args = new object[] { false };
                 // The named type needs a static ManufactureInstance taking one bool, and this
                 // overload passes false; a result of any other type becomes null through the
@@ -62,7 +62,7 @@ namespace ElteTro
             FolderExclusionCollection collection = null;
             if (((SubClassAssembly != null) && (SubClassName != null)) && (SubClassName.Length > 0))
             {
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 object[] args = new object[] { isViewArray };
                 collection = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, args) as FolderExclusionCollection;
             }

@@ -40,7 +40,7 @@ namespace ElteTro
 	    GlobalExclusionCollection _rval = null;
 	    if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 	    {
-		System.Type type = SubClassAssembly.GetType(SubClassName);
+		System.Type type = SubClassAssembly.GetType(SubClassName, true);
 		// The parameterless overload still passes one bool, false. The subclass must therefore
 		// expose a static ManufactureInstance(bool), and the result is a non-view array.
 		object[] paramlist = new object[1] {false};
@@ -62,7 +62,7 @@ namespace ElteTro
 	    GlobalExclusionCollection _rval = null;
 	    if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 	    {
-		System.Type type = SubClassAssembly.GetType(SubClassName);
+		System.Type type = SubClassAssembly.GetType(SubClassName, true);
 		object[] paramlist = new object[1] {isViewArray};
 		System.Reflection.BindingFlags flags = BindingFlags.InvokeMethod;
 		_rval = type.InvokeMember("ManufactureInstance",  flags, null, null, paramlist) as GlobalExclusionCollection;

@@ -31,7 +31,7 @@ namespace ElteTro
 
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-			  	System.Type type = SubClassAssembly.GetType(SubClassName);
+			  	System.Type type = SubClassAssembly.GetType(SubClassName, true);
 				// The null argument array means the subclass factory must take no parameters. An
 				// unresolved name, or a result of another type, makes this call or the following
 				// Reset throw.

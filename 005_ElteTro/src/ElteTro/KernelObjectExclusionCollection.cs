@@ -43,7 +43,7 @@ namespace ElteTro
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{ 
 				//Sub-Class of ElteTro.KernelObjectExclusionCollection.SubClassName
-				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName);
+				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName, true);
 				// Even this parameterless factory passes one bool argument, false, to the
 				// subclass, so the subclass is reached through its bool overload and never through
 				// a parameterless one.
@@ -66,7 +66,7 @@ namespace ElteTro
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{ 
 				//Sub-Class of ElteTro.KernelObjectExclusionCollection.SubClassName
-				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName);
+				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName, true);
 				// Forwards isViewArray unchanged. The subclass must return a
 				// KernelObjectExclusionCollection, or the 'as' cast yields null before Reset runs.
 				instanceToCreate = (typeToCreate.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, new object[]{isViewArray})) as KernelObjectExclusionCollection;

@@ -59,7 +59,7 @@ namespace ElteTro
 				// The type is looked up by this name in SubClassAssembly, and its
 				// ManufactureInstance is invoked with no target and no arguments. It must
 				// therefore be static and parameterless, and it must return a PrivateFolder.
-				Type type = SubClassAssembly.GetType(SubClassName);
+				Type type = SubClassAssembly.GetType(SubClassName, true);
 				instance = type.InvokeMember(
 					"ManufactureInstance", 
 					BindingFlags.InvokeMethod,

@@ -92,7 +92,7 @@ namespace ElteTro
 
             if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
             {
-                Type newType = SubClassAssembly.GetType(SubClassName);
+                Type newType = SubClassAssembly.GetType(SubClassName, true);
 
                 // The subclass builds itself through its own static ManufactureInstance, found by
                 // name and invoked with no target object; what it returns must be a

@@ -37,7 +37,7 @@ namespace ElteTro
             RunningProcess process = null;
             if (((SubClassAssembly != null) && (SubClassName != null)) && (SubClassName.Length > 0))
             {
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 // A result that is not a RunningProcess becomes null through the as-cast, and the
                 // Reset call then throws.
                 process = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as RunningProcess;

@@ -51,7 +51,7 @@ namespace ElteTro
 
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-			  	System.Type type = SubClassAssembly.GetType(SubClassName);
+			  	System.Type type = SubClassAssembly.GetType(SubClassName, true);
 				_rval = type.InvokeMember(
 					"ManufactureInstance",  
 					System.Reflection.BindingFlags.InvokeMethod,

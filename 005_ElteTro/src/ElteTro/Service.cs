@@ -47,7 +47,7 @@ namespace ElteTro
             if ((SubClassAssembly != null) && SubClassName != null && SubClassName.Length > 0)
             {
                 //== Reflect from SubClass
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 // The subclass's static ManufactureInstance is called by name with no arguments,
                 // and its result is cast to Service with as.
                 instance = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as Service;

@@ -37,7 +37,7 @@ namespace ElteTro
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{ 
 				//Sub-Class of ElteTro.WaveStatsRegistry.SubClassName
-				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName);
+				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName, true);
 				instanceToCreate = (typeToCreate.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null)) as WaveStatsRegistry;
 			}
 			else

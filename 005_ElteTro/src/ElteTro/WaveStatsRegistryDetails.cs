@@ -40,7 +40,7 @@ namespace ElteTro
             // this class is built directly.
             if (((SubClassAssembly != null) && (SubClassName != null)) && (SubClassName.Length > 0))
             {
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 // The named type needs a parameterless static ManufactureInstance; a result of any
                 // other type becomes null through the as-cast, and the Reset call then throws.
                 details = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as WaveStatsRegistryDetails;

@@ -62,7 +62,7 @@ namespace Scheduling
             if ((SubClassAssembly != null) && SubClassName != null && SubClassName.Length > 0)
             {
                 //== Reflect from SubClass
-                Type type = SubClassAssembly.GetType(SubClassName);
+                Type type = SubClassAssembly.GetType(SubClassName, true);
                 // The subclass factory is called with a single false argument.
                 instance = type.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, new object[]{false}) as MethodRegistrarDictionary;
             }

@@ -71,7 +71,7 @@ namespace Scheduling
             // is read.
             if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
             {
-                Type newType = SubClassAssembly.GetType(SubClassName);
+                Type newType = SubClassAssembly.GetType(SubClassName, true);
 
                 // Invoked with a null argument list, so the subclass must expose a parameterless
                 // static ManufactureInstance that returns a TaskBaseCollection.

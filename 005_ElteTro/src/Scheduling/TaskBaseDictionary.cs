@@ -54,7 +54,7 @@ namespace Scheduling
 			TaskBaseDictionary instance = null;
 			if (SubClassAssembly != null && SubClassName != null && SubClassName.Length > 0)
 			{
-				Type type = SubClassAssembly.GetType(SubClassName);
+				Type type = SubClassAssembly.GetType(SubClassName, true);
 				// The subclass's static ManufactureInstance is called with a single false
 				// argument, so it must take one bool parameter.
 				instance = type.InvokeMember(

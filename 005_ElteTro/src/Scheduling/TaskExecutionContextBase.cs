@@ -66,7 +66,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 		if ((SubClassAssembly != null) && ((SubClassName != null) && (SubClassName.Length > 0))) {
 			// Assembly.GetType returns null for a name it cannot find, so a wrong SubClassName
 			// fails on the next line with a NullReferenceException.
-			Type T = SubClassAssembly.GetType(SubClassName);
+			Type T = SubClassAssembly.GetType(SubClassName, true);
 			// The "as" cast gives null if the invoked method returns something that is not a
 			// TaskExecutionContextBase, and the Reset call below then throws.
 			newObject = T.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as TaskExecutionContextBase;

@@ -67,7 +67,7 @@ namespace ElteTro.Tasks
 
             if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
             {
-                Type newType = SubClassAssembly.GetType(SubClassName);
+                Type newType = SubClassAssembly.GetType(SubClassName, true);
 
                 // The subclass supplies a parameterless static ManufactureInstance, found by name
                 // and invoked with a null argument list.

@@ -83,7 +83,7 @@ namespace ElteTro.Tasks
 			LaunchProcessTask retVal = null;
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 
 				retVal = t.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as LaunchProcessTask;
 			}

@@ -40,7 +40,7 @@ namespace ElteTro.Tasks
 
 			if ( ( SubClassAssembly != null ) && ( SubClassName != null ) && ( SubClassName.Length > 0 ) )
 			{
-				Type subclass = SubClassAssembly.GetType( SubClassName );
+				Type subclass = SubClassAssembly.GetType( SubClassName, true );
 
 				obj = subclass.InvokeMember( "ManufactureInstance", System.Reflection.BindingFlags.InvokeMethod, null, null, null ) as ResetAllSandboxesTask;
 

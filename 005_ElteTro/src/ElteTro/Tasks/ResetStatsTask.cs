@@ -42,7 +42,7 @@ namespace ElteTro.Tasks
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{ 
 				//Sub-Class of ElteTro.Tasks.ResetStatsTask.SubClassName
-				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName);
+				System.Type typeToCreate = SubClassAssembly.GetType(SubClassName, true);
 				// Calls the subclass's static ManufactureInstance with no arguments. That method
 				// must return a ResetStatsTask, because the 'as' cast turns anything else into
 				// null before Reset runs.

@@ -58,7 +58,7 @@ namespace ElteTro.Tasks
 			// sub type must derive from SetUIProcessTask for the cast below to succeed.
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				System.Type classType = SubClassAssembly.GetType(SubClassName);
+				System.Type classType = SubClassAssembly.GetType(SubClassName, true);
 				newType = classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,null) as SetUIProcessTask;
 				if (newType == null)
 				{

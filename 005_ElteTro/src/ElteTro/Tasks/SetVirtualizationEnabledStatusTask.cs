@@ -76,7 +76,7 @@ namespace ElteTro.Tasks
 			SetVirtualizationEnabledStatusTask retVal = null;
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
-				Type t = SubClassAssembly.GetType(SubClassName);
+				Type t = SubClassAssembly.GetType(SubClassName, true);
 
 				retVal = t.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, null) as SetVirtualizationEnabledStatusTask;
 			}

@@ -51,7 +51,7 @@ namespace Scheduling.Debugging
             {
                 // Assembly.GetType looks the type up by name, so SubClassName has to be the full
                 // type name as it is known inside SubClassAssembly.
-                System.Type type = SubClassAssembly.GetType(SubClassName);
+                System.Type type = SubClassAssembly.GetType(SubClassName, true);
                 // Calls the substitute type's own static ManufactureInstance, with no target
                 // object and no arguments. The as cast yields null unless the returned object is a
                 // SchedulingSnapshot or derives from it, so the substitute must inherit this
