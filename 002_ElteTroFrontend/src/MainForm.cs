@@ -69,7 +69,7 @@ namespace ElteTro.Frontend
 			AddPage("tpPrivacy", Resources.RibbonPrivacyPageTitle, new PrivateFoldersView(this));
 			AddPage("tpAppearance", Resources.RibbonAppearancePageTitle, new AppearanceView(this));
 			tsMain.Items.Add(new ToolStripButton("Activity", Resources.tech_activity_16, delegate { new StatsForm(this).Show(this); }, "tsbStats"));
-			tsMain.Items.Add(new ToolStripButton("Purge", Resources.purge_16, delegate { new PurgeWaitForm(_application).ShowDialog(this); }, "tsbPurge"));
+			tsMain.Items.Add(new ToolStripButton("Purge", Resources.purge_16, delegate { using (PurgeWaitForm purgeForm = new PurgeWaitForm(_application)) purgeForm.ShowDialog(this); }, "tsbPurge"));
 			tsMain.Items.Add(new ToolStripButton("Introduction", Resources.help_16, delegate { ShowIntro(); }, "tsbIntro"));
 			UpdateUndoStatus();
 		}

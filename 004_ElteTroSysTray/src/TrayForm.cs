@@ -524,6 +524,7 @@ namespace ElteTro.SysTray
                 }
                 Cursor.Current = Cursors.Default;
             }
+            fileDialog.Dispose();
         }
 
         private void tsiQuickLaunchOther_Click(object sender, EventArgs e)

@@ -324,6 +324,7 @@ namespace ElteTro.Frontend.Views
                         TaskDialogWrapper.TaskDialogButtons.Cancel);
                 }
             }
+            dlg.Dispose();
         }
         #endregion
 

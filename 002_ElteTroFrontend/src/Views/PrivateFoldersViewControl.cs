@@ -343,6 +343,7 @@ namespace ElteTro.Frontend.Views
                 // Modal, so the handler does not return until the user closes the violations
                 // dialog.
                 fvf.ShowDialog(this);
+                fvf.Dispose();
                 return true;
 			}
 			
