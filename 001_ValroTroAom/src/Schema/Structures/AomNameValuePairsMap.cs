@@ -5,5 +5,5 @@ using System.Collections.Generic;
 
 namespace ValroTro.Aom.Schema.Structures
 {
-	public class AomNameValuePairsMap:System.Collections.Generic.Dictionary<string, string> {}
+	public partial class AomNameValuePairsMap:System.Collections.Generic.Dictionary<string, string> {}
 }

@@ -9,7 +9,7 @@ namespace ValroTro.Aom.Schema.Structures
     /// <summary>
     /// Map used to store name / value pairs in the hierarchy.
     /// </summary>
-    public class AomNameValuePairsMap : Dictionary<string, string>
+    public partial class AomNameValuePairsMap : Dictionary<string, string>
     {
         public AomNameValuePairsMap()
             : base()
