@@ -1,4 +1,4 @@
-// Tests of the configuration program's jobs (issue 4): the main window as Main creates it, its
+// Tests of the configuration program's jobs: the main window as Main creates it, its
 // pages, command buttons and handlers, against the agent stand-in in a folder of the test's own.
 using System;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-// Tests of the configuration program's other windows (issue 5): activity statistics, purge, the
+// Tests of the configuration program's other windows: activity statistics, purge, the
 // introduction and the Appearance page, opened as the main window opens them, against the agent
 // stand-in in a folder of the test's own.
 using System;

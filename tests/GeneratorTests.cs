@@ -1,5 +1,5 @@
 /*
- * Job of 003's configuration generator (issue 6): a catalogue run against folders made on disk.
+ * Job of 003's configuration generator: a catalogue run against folders made on disk.
  */
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 /*
- * Job of 001's QuickEditForm (issue 6): opened over ElteTro.Application, connected to the agent
+ * Job of 001's QuickEditForm: opened over ElteTro.Application, connected to the agent
  * stand-in in a folder of the test's own, showing the downloaded branches in its tree.
  */
 using System;

@@ -1,4 +1,4 @@
-// Tests of the tray program's jobs (issue 3): TrayForm as Main creates it, used through its menu
+// Tests of the tray program's jobs: TrayForm as Main creates it, used through its menu
 // items and handlers, against the agent stand-in in a folder of the test's own.
 using System;
 using System.Diagnostics;
