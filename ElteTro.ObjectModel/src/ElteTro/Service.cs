@@ -153,8 +153,8 @@ namespace ElteTro
                 }
                 catch (Exception e)
                 {
-                    // A failing listener causes a rollback and the exception propagates; by this
-                    // point the new value has already been written to m_attributes.
+                    // A failing listener causes a rollback and the exception propagates; the new
+                    // value, already written to m_attributes, is taken back first.
                     if (hadValue) m_attributes["SystemName"] = oldValue;
                     else m_attributes.Remove("SystemName");
                     if (transact != null) transact.Rollback();

@@ -64,8 +64,8 @@ namespace ValroTro.Aom.Generic
 
 		public override AomObjectBase NullifyObject(AomObjectBase theObject)
 		{
-			// Works through the array view rather than the dictionary, and returns null when the
-			// object is not found in the view.
+			// Works through the array view, or the dictionary while no view is set, and returns
+			// null when the object is not found.
 			if (m_arrayView == null)
 			{
 				foreach (KeyValuePair<TKey,T> kvp in m_collection)
