@@ -44,7 +44,7 @@ namespace ElteTro.SysTray
 
         public event EventHandler<IconLoadedEventArgs> IconLoaded;
 
-        // Win32 API for extracting icons from EXEs/DLLs/ELCs
+        // Win32 API for extracting icons from EXEs/DLLs/ICOs
         [DllImport("Shell32", CharSet = CharSet.Auto)]
         internal static extern int ExtractIconEx(
               [MarshalAs(UnmanagedType.LPTStr)]
@@ -174,7 +174,7 @@ namespace ElteTro.SysTray
         }
 
         /// <summary>
-        /// Attempt to load an icon from an exe/dll/elc etc.
+        /// Attempt to load an icon from an exe/dll/ico etc.
         /// </summary>
         private void _backgroundLoader_DoWork(object sender, DoWorkEventArgs e)
         {
