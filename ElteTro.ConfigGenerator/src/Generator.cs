@@ -681,32 +681,32 @@ namespace ElteTro.ConfigGenerator
         {
             // The key is opened read-only under HKEY_LOCAL_MACHINE and closed once its InstallDir
             // value is read.
-            RegistryKey dataLogRootKey
+            RegistryKey installKey
                 = Registry.LocalMachine.OpenSubKey(
                 "SOFTWARE\\Contoso\\ElteTro");
 
-            string ssInstallDir = string.Empty;
+            string installDir = string.Empty;
 
             // This is valid for the 2.0 version of ElteTro
-            if (dataLogRootKey != null)
+            if (installKey != null)
             {
                 // This will give us the location of where the product
                 // is installed on the endpoint
-                object dataLogRoot
-                    = dataLogRootKey.GetValue("InstallDir");
+                object installDirValue
+                    = installKey.GetValue("InstallDir");
 
                 // A missing value keeps the empty string, and any other value type is turned into
                 // text with ToString.
-                if (dataLogRoot != null)
+                if (installDirValue != null)
                 {
-                    ssInstallDir = dataLogRoot.ToString();
+                    installDir = installDirValue.ToString();
                 }
 
-                dataLogRootKey.Close();
+                installKey.Close();
             }
 
             // Finally, return what we have discovered
-            return ssInstallDir;
+            return installDir;
         }
 
         /// <summary>

@@ -102,20 +102,20 @@ namespace ElteTro.Frontend
             string folder1Text = string.Empty;
             string folder2Text = string.Empty;
 
-            ElteTroBusinessRuleViolation sb = violation as ElteTroBusinessRuleViolation;
+            ElteTroBusinessRuleViolation elteTroViolation = violation as ElteTroBusinessRuleViolation;
 
-            if(sb != null)
+            if(elteTroViolation != null)
             {
 
                 // Only private/shared conflicts fill the two texts; any other kind draws empty
                 // strings around the caption.
-                switch (sb.Kind)
+                switch (elteTroViolation.Kind)
                 {
                     case RuleViolationKind.PrivateFoldersConflict:
                         // Both properties must hold PrivateFolder values; the as-casts give null
                         // otherwise, and reading Path then throws.
-                        PrivateFolder folder1 = sb.Properties["ConflictFolder"] as PrivateFolder;
-                        PrivateFolder folder2 = sb.Properties["SourceFolder"] as PrivateFolder;
+                        PrivateFolder folder1 = elteTroViolation.Properties["ConflictFolder"] as PrivateFolder;
+                        PrivateFolder folder2 = elteTroViolation.Properties["SourceFolder"] as PrivateFolder;
 
                         string path1 = _sfHelper.ConvertNormalizedToPath(folder1.Path);
                         string path2 = _sfHelper.ConvertNormalizedToPath(folder2.Path);

@@ -177,7 +177,7 @@ namespace ElteTro.Frontend
             // never run at once.
             lock (_accessLock)
             {
-                ((LiveApplication)_host.Application).Download("Runtime");
+                _host.Application.Download("Runtime");
             }
         }
 
@@ -460,65 +460,65 @@ namespace ElteTro.Frontend
         {
             // Runs on the worker thread inside the static lock and reads Runtime.Stats afresh on
             // every tick.
-            Runtime stats = _host.Application.Runtime;
+            Runtime runtime = _host.Application.Runtime;
 
-            _processStatItems[0].CurrentValue = stats.Stats.Processes.OpenHandles;
-            _processStatItems[1].CurrentValue = stats.Stats.Processes.Running;
+            _processStatItems[0].CurrentValue = runtime.Stats.Processes.OpenHandles;
+            _processStatItems[1].CurrentValue = runtime.Stats.Processes.Running;
         }
 
         void UpdateFileStatItems()
         {
-            Runtime stats = _host.Application.Runtime;
+            Runtime runtime = _host.Application.Runtime;
 
-            _fileStatItems[0].CurrentValue = stats.Stats.Files.Created;
-            _fileStatItems[1].CurrentValue = stats.Stats.Files.Deleted;
-            _fileStatItems[2].CurrentValue = stats.Stats.Files.Renamed;
-            _fileStatItems[3].CurrentValue = stats.Stats.Files.PermissionsChanged;
-            _fileStatItems[4].CurrentValue = stats.Stats.Files.Blocked;
-            _fileStatItems[5].CurrentValue = stats.Stats.Files.TaggedFileCreated;
-            _fileStatItems[6].CurrentValue = stats.Stats.Files.TaggedFileOpened;
+            _fileStatItems[0].CurrentValue = runtime.Stats.Files.Created;
+            _fileStatItems[1].CurrentValue = runtime.Stats.Files.Deleted;
+            _fileStatItems[2].CurrentValue = runtime.Stats.Files.Renamed;
+            _fileStatItems[3].CurrentValue = runtime.Stats.Files.PermissionsChanged;
+            _fileStatItems[4].CurrentValue = runtime.Stats.Files.Blocked;
+            _fileStatItems[5].CurrentValue = runtime.Stats.Files.TaggedFileCreated;
+            _fileStatItems[6].CurrentValue = runtime.Stats.Files.TaggedFileOpened;
         }
 
         void UpdateRegistryStatItems()
         {
-            Runtime stats = _host.Application.Runtime;
+            Runtime runtime = _host.Application.Runtime;
 
-            _registryStatItems[0].CurrentValue = stats.Stats.Registry.Keys.Created;
-            _registryStatItems[1].CurrentValue = stats.Stats.Registry.Keys.Deleted;
-            _registryStatItems[2].CurrentValue = stats.Stats.Registry.Keys.Renamed;
-            _registryStatItems[3].CurrentValue = stats.Stats.Registry.Keys.Modified;
+            _registryStatItems[0].CurrentValue = runtime.Stats.Registry.Keys.Created;
+            _registryStatItems[1].CurrentValue = runtime.Stats.Registry.Keys.Deleted;
+            _registryStatItems[2].CurrentValue = runtime.Stats.Registry.Keys.Renamed;
+            _registryStatItems[3].CurrentValue = runtime.Stats.Registry.Keys.Modified;
 
-            _registryStatItems[4].CurrentValue = stats.Stats.Registry.Values.Created;
-            _registryStatItems[5].CurrentValue = stats.Stats.Registry.Values.Deleted;
-            _registryStatItems[6].CurrentValue = stats.Stats.Registry.Values.Renamed;
-            _registryStatItems[7].CurrentValue = stats.Stats.Registry.Values.Modified;
+            _registryStatItems[4].CurrentValue = runtime.Stats.Registry.Values.Created;
+            _registryStatItems[5].CurrentValue = runtime.Stats.Registry.Values.Deleted;
+            _registryStatItems[6].CurrentValue = runtime.Stats.Registry.Values.Renamed;
+            _registryStatItems[7].CurrentValue = runtime.Stats.Registry.Values.Modified;
         }
 
         void UpdateIPCStatItems()
         {
-            Runtime stats = _host.Application.Runtime;
+            Runtime runtime = _host.Application.Runtime;
 
             // The ten writes depend on the ten entries made in InitializeIPCStatItems, position
             // for position.
-            _ipcStatItems[0].CurrentValue = stats.Stats.IPC.Pipes;
-            _ipcStatItems[1].CurrentValue = stats.Stats.IPC.NamedPipes;
-            _ipcStatItems[2].CurrentValue = stats.Stats.IPC.Ports;
-            _ipcStatItems[3].CurrentValue = stats.Stats.IPC.SecurePorts;
-            _ipcStatItems[4].CurrentValue = stats.Stats.IPC.MailSlots;
-            _ipcStatItems[5].CurrentValue = stats.Stats.IPC.Events;
-            _ipcStatItems[6].CurrentValue = stats.Stats.IPC.Sections;
-            _ipcStatItems[7].CurrentValue = stats.Stats.IPC.Mutants;
-            _ipcStatItems[8].CurrentValue = stats.Stats.IPC.Atoms;
-            _ipcStatItems[9].CurrentValue = stats.Stats.IPC.Semaphores;
+            _ipcStatItems[0].CurrentValue = runtime.Stats.IPC.Pipes;
+            _ipcStatItems[1].CurrentValue = runtime.Stats.IPC.NamedPipes;
+            _ipcStatItems[2].CurrentValue = runtime.Stats.IPC.Ports;
+            _ipcStatItems[3].CurrentValue = runtime.Stats.IPC.SecurePorts;
+            _ipcStatItems[4].CurrentValue = runtime.Stats.IPC.MailSlots;
+            _ipcStatItems[5].CurrentValue = runtime.Stats.IPC.Events;
+            _ipcStatItems[6].CurrentValue = runtime.Stats.IPC.Sections;
+            _ipcStatItems[7].CurrentValue = runtime.Stats.IPC.Mutants;
+            _ipcStatItems[8].CurrentValue = runtime.Stats.IPC.Atoms;
+            _ipcStatItems[9].CurrentValue = runtime.Stats.IPC.Semaphores;
 
         }
 
         private void UpdateKeyStatItems()
         {
-            Runtime stats = _host.Application.Runtime;
+            Runtime runtime = _host.Application.Runtime;
 
-            _keyStatItems[0].CurrentValue = stats.Stats.KeyLoggers.KeysBlocked;
-            _keyStatItems[1].CurrentValue = stats.Stats.KeyLoggers.KeysAllowed;
+            _keyStatItems[0].CurrentValue = runtime.Stats.KeyLoggers.KeysBlocked;
+            _keyStatItems[1].CurrentValue = runtime.Stats.KeyLoggers.KeysAllowed;
         }
 
         private void chkOnTop_CheckedChanged(object sender, EventArgs e)

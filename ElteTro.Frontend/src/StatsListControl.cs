@@ -100,8 +100,7 @@ namespace ElteTro.Frontend
             using (Font boldFont = new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Bold))
             using (SolidBrush textBrush = new SolidBrush(Color.Black))
                 e.Cache.DrawString(itemText, boldFont, textBrush, r1, e.Appearance.GetStringFormat());
-            String s2 = currentItem.Description;
-            e.Cache.DrawString(s2, _detailFont, Brushes.Black, r2, e.Appearance.GetStringFormat());
+            e.Cache.DrawString(currentItem.Description, _detailFont, Brushes.Black, r2, e.Appearance.GetStringFormat());
 
             String valueStr = currentItem.CurrentValue.ToString();
             // A zero value is shown as a dash.
@@ -112,27 +111,27 @@ namespace ElteTro.Frontend
             alignRight.Alignment = StringAlignment.Far;
 
             // determine appropriate colors for value based on degree of update
-            int selhR = 0; // default to black
-            int selhG = 0;
-            int selhB = 0;
+            int valueR = 0; // default to black
+            int valueG = 0;
+            int valueB = 0;
 
             // The value text moves from black toward a tint as life rises: life 2 gives (80,20,40)
             // and life 5 gives (200,50,100). The clamps only take effect if ShowChangeLife was set
             // above 5 through its setter.
-            selhR += (int)currentItem.ShowChangeLife * 40;
-            if (selhR > 255)
-                selhR = 255;
-            selhG += (int)currentItem.ShowChangeLife * 10;
-            if (selhG > 255)
-                selhG = 255;
-            selhB += (int)currentItem.ShowChangeLife * 20;
-            if (selhB > 255)
-                selhB = 255;
+            valueR += (int)currentItem.ShowChangeLife * 40;
+            if (valueR > 255)
+                valueR = 255;
+            valueG += (int)currentItem.ShowChangeLife * 10;
+            if (valueG > 255)
+                valueG = 255;
+            valueB += (int)currentItem.ShowChangeLife * 20;
+            if (valueB > 255)
+                valueB = 255;
 
-            Color selh = Color.FromArgb(selhR, selhG, selhB);
+            Color valueColor = Color.FromArgb(valueR, valueG, valueB);
 
             using (Font valueFont = new Font(e.Appearance.Font.Name, 18f, FontStyle.Italic))
-            using (SolidBrush valueBrush = new SolidBrush(selh))
+            using (SolidBrush valueBrush = new SolidBrush(valueColor))
             using (alignRight)
                 e.Cache.DrawString(valueStr, valueFont, valueBrush, r3, alignRight);
 

@@ -71,7 +71,7 @@ namespace ElteTro.SysTray
 
         private void _backgroundWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            PurgeWaitForm args = e.Argument as PurgeWaitForm;
+            PurgeWaitForm pwf = e.Argument as PurgeWaitForm;
             try
             {
                 // A null result from the reset is handled the same way as a thrown connection
@@ -84,7 +84,7 @@ namespace ElteTro.SysTray
 			// indicates an error with the connection
             catch (AomApplicationException)
             {
-                args.ConnectionError = true;
+                pwf.ConnectionError = true;
             }
         }
 

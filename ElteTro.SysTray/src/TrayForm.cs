@@ -214,7 +214,7 @@ namespace ElteTro.SysTray
                 // The enabled status is read before the downloads, so it can be compared with the
                 // fresh value. For example, true before and false after shows the disabled
                 // balloon, unless this is the first connected refresh.
-                bool _lastState = _application.Runtime.VirtualizationEnabledStatus;
+                bool wasEnabled = _application.Runtime.VirtualizationEnabledStatus;
                 _application.Download("Configuration");
                 _application.Download("Runtime");
                 // set enabled checkbox
@@ -223,7 +223,7 @@ namespace ElteTro.SysTray
 
                 if (!_initialStartup)
                 {
-                    if (_lastState != _application.Runtime.VirtualizationEnabledStatus)
+                    if (wasEnabled != _application.Runtime.VirtualizationEnabledStatus)
                     {
                         ShowEnabledStateChangeNotification();
                     }

@@ -187,8 +187,7 @@ namespace ElteTro.Utility
                 // folder path.
                 if (result.Contains(specialFolderPath))
                 {
-                    string s = result.Replace(specialFolderPath, "{" + specialFolder.Name + "}");
-                    return s;
+                    return result.Replace(specialFolderPath, "{" + specialFolder.Name + "}");
                 }
             }
 
@@ -232,9 +231,7 @@ namespace ElteTro.Utility
                     // Every occurrence of the keyword is replaced with the shell's path in its own
                     // case. For example, {CSIDL_PROGRAM_FILES}\Some App\MyFile.ini with program
                     // files at C:\Program Files yields C:\Program Files\Some App\MyFile.ini.
-                    string result = normalizedPath.Replace("{" + specialFolder.Name + "}", specialFolderPath);
-
-                    return result;
+                    return normalizedPath.Replace("{" + specialFolder.Name + "}", specialFolderPath);
                 }
             }
 

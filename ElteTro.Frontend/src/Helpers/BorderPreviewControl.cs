@@ -140,7 +140,7 @@ namespace ElteTro.Frontend.Helpers
 			}
 			else
 			{
-				v = v + (float) Math.Abs(delta);
+				v = v + Math.Abs(delta);
 
 				if (v > max)
 				{

@@ -219,9 +219,7 @@ namespace ElteTro.Frontend.Intro
             }
 
             // The label is one-based: p = 0 with 8 pages gives "Page 1 of 8".
-            string sPageInfo = String.Format("Page {0} of {1}", p + 1, _pageCount);
-
-            lblPageInfo.Text = sPageInfo;
+            lblPageInfo.Text = String.Format("Page {0} of {1}", p + 1, _pageCount);
         }
 
         private void bnNext_Click(object sender, System.EventArgs e)

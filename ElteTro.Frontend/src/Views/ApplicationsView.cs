@@ -225,12 +225,12 @@ namespace ElteTro.Frontend.Views
 			}
 			// Plural suffix for the message: one selected entry gives "application" and three give
 			// "applications"; zero also gives the singular.
-			string single = (appCount > 1 ? "s" : "");
+			string pluralized = (appCount > 1 ? "s" : "");
             string title = ElteTro.Frontend.Properties.Resources.ApplicationTitleFull;
 
 			
 			switch (TaskDialogWrapper.Show(Host,
-				"Are you sure you want to remove the following application" + single + ":" + appsBuilder.ToString() +
+				"Are you sure you want to remove the following application" + pluralized + ":" + appsBuilder.ToString() +
 				"\nYou can temporarily stop an application from being in ElteTro with the 'ElteTro Enabled' button.",
 				 "Are you sure?", title, TaskDialogWrapper.TaskDialogButtons.OKCancel))
 			{

@@ -65,13 +65,10 @@ namespace ElteTro.Frontend.Views
         /// </summary>
         public IEnumerable<object> SelectedItems()
         {
-            object itemToGet = null;
-
             ArrayList itemsToGet = new ArrayList();
             foreach (int index in ilbApplicationsList.SelectedIndices)
             {
-                itemToGet = ilbApplicationsList.GetItem(index);
-                itemsToGet.Add(itemToGet);
+                itemsToGet.Add(ilbApplicationsList.GetItem(index));
             }
 
             for (int i = 0; i < itemsToGet.Count; i++)
@@ -195,7 +192,6 @@ namespace ElteTro.Frontend.Views
                 return;
 
             ArrayList appSettings = new ArrayList();
-            TransactionManager transactionManager = theConfiguration.TransactionManager;
 
             // The Clear and the re-adds form one transaction.
             theConfiguration.TransactionManager.BeginTransaction();
@@ -397,11 +393,11 @@ namespace ElteTro.Frontend.Views
             {
                 if (!appInElteTro)
                 {
-                    GraphicsHelpers.DrawGrayscaledImage(e.Graphics, _lowImage, (e.Bounds.X + 2 + 16), (e.Bounds.Y + 2 + 16));
+                    GraphicsHelpers.DrawGrayscaledImage(e.Graphics, _lowImage, (e.Bounds.X + Padding + 16), (e.Bounds.Y + Padding + 16));
                 }
                 else
                 {
-                    e.Graphics.DrawImage(_lowImage, (e.Bounds.X + 2 + 16), (e.Bounds.Y + 2 + 16));
+                    e.Graphics.DrawImage(_lowImage, (e.Bounds.X + Padding + 16), (e.Bounds.Y + Padding + 16));
                 }
             }
 

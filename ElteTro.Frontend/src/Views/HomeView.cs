@@ -69,13 +69,13 @@ namespace ElteTro.Frontend.Views
 				appsBuilder.Append("You may loose any unsaved data in this application.");
 			}
 
-			string single = (appCount > 1 ? "s" : "");
+			string pluralized = (appCount > 1 ? "s" : "");
             string title = ElteTro.Frontend.Properties.Resources.ApplicationTitleFull;
 
 
              
 			switch (TaskDialogWrapper.Show(Host, 
-				"Are you sure you want to terminate the following application" + single + ":" + appsBuilder.ToString() , 
+				"Are you sure you want to terminate the following application" + pluralized + ":" + appsBuilder.ToString() , 
 				"Are you sure?", title, TaskDialogWrapper.TaskDialogButtons.OKCancel))
 			{
 				case TaskDialogWrapper.TaskDialogResult.OK:

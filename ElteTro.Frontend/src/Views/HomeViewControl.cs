@@ -152,8 +152,8 @@ namespace ElteTro.Frontend.Views
                 try
                 {
                     // Host is read here with no null check, so it must be set by now.
-                    Runtime processes = Host.Application.Runtime;
-                    RunningProcessCollection runningProcs = processes.RunningProcesses;
+                    Runtime runtime = Host.Application.Runtime;
+                    RunningProcessCollection runningProcs = runtime.RunningProcesses;
 
                     Boolean Exists = false;
 
@@ -219,14 +219,14 @@ namespace ElteTro.Frontend.Views
                     {
                         // Stays true only when no running process has this entry's PID, and in
                         // that case the entry is queued for removal.
-                        Boolean Retain = true;
+                        Boolean ended = true;
 
-                        foreach (RunningProcess runningProcess in processes.RunningProcesses)
+                        foreach (RunningProcess runningProcess in runtime.RunningProcesses)
                         {
                             if (runningProcess.PID == (uint)displayProcess.PID)
-                                Retain = false;
+                                ended = false;
                         }
-                        if (Retain)
+                        if (ended)
                         {
                             dataToDelete.Add(displayProcess);
                         }
@@ -247,8 +247,7 @@ namespace ElteTro.Frontend.Views
         }
 
         /// <summary>
-        /// Like UpdateProcessList, it reposts itself to the UI thread; the cast below requires
-        /// Host.Application to be a LiveApplication.
+        /// Like UpdateProcessList, it reposts itself to the UI thread.
         /// </summary>
         void DownloadRuntimeInfoBranch()
         {
@@ -262,7 +261,7 @@ namespace ElteTro.Frontend.Views
             // draw in progress.
             lock (_accessLock)
             {
-                ((LiveApplication)Host.Application).Download("Runtime");
+                Host.Application.Download("Runtime");
             }
         }
 
@@ -305,14 +304,12 @@ namespace ElteTro.Frontend.Views
                 ArrayList items = new ArrayList();
                 foreach (int idx in ilbProcesses.SelectedIndices)
                 {
-                    object o = ilbProcesses.GetItem(idx);
-                    items.Add(o);
+                    items.Add(ilbProcesses.GetItem(idx));
                 }
 
                 for (int i = 0; i < items.Count; i++)
                 {
-                    object tmp = items[i];
-                    yield return tmp;
+                    yield return items[i];
                 }
             }
         }
@@ -375,8 +372,7 @@ namespace ElteTro.Frontend.Views
                         Brushes.Black, textRect1, e.Appearance.GetStringFormat());
                 }
 
-                string detail = p.Description;
-                e.Cache.DrawString(detail, _detailFont, Brushes.Black, textRect2, e.Appearance.GetStringFormat());
+                e.Cache.DrawString(p.Description, _detailFont, Brushes.Black, textRect2, e.Appearance.GetStringFormat());
 
                 e.Handled = true;
             }

@@ -139,7 +139,7 @@ namespace ElteTro.Frontend.Views
             {
                 config.TransactionManager.Rollback();
                 TaskDialogWrapper.Show(
-                    (IWin32Window)Host,
+                    Host,
                     "The access of the selected private folders could not be changed: " + ex.Message,
                     "Change failed",
                     Resources.ApplicationTitleFull,
@@ -193,7 +193,7 @@ namespace ElteTro.Frontend.Views
             {
                 config.TransactionManager.Rollback();
                 TaskDialogWrapper.Show(
-                    (IWin32Window)Host,
+                    Host,
                     "The selected private folders could not be removed: " + ex.Message,
                     "Remove failed",
                     Resources.ApplicationTitleFull,
@@ -233,7 +233,7 @@ namespace ElteTro.Frontend.Views
             string caption = Resources.ApplicationTitleFull;
 
             TaskDialogWrapper.TaskDialogResult result = TaskDialogWrapper.Show(
-                (IWin32Window)Host,
+                Host,
                 "Are you sure you want to remove the following private folder" + pluralized + ":" + builder.ToString(),
                 "Are you sure?",
                 caption,
@@ -317,7 +317,7 @@ namespace ElteTro.Frontend.Views
                         config.TransactionManager.Rollback();
                     }
                     TaskDialogWrapper.Show(
-                        (IWin32Window)Host,
+                        Host,
                         "The folder could not be added: " + ex.Message,
                         "Add failed",
                         Resources.ApplicationTitleFull,

@@ -111,8 +111,7 @@ namespace ElteTro.Frontend.Views
             ArrayList SelectedItemsArray = new ArrayList();
             foreach (int i in ilbFolderList.SelectedIndices)
             {
-                object s = ilbFolderList.GetItem(i);
-                SelectedItemsArray.Add(s);
+                SelectedItemsArray.Add(ilbFolderList.GetItem(i));
             }
             foreach (object oItem in SelectedItemsArray)
             {
@@ -203,7 +202,6 @@ namespace ElteTro.Frontend.Views
 
 			// Items are copied out first because the collection is cleared before they are added
 			// back in order.
-			Manager tm = theConfiguration.TransactionManager;
 
 			// Transaction for folder sort
 			theConfiguration.TransactionManager.BeginTransaction();
@@ -218,11 +216,11 @@ namespace ElteTro.Frontend.Views
 			theConfiguration.PrivateFolders.Clear();
 
 			// Sort using a bubble sort
-			bool bubbling = false;
+			bool sorted = false;
 			
 			// Passes repeat until one pass makes no swap. Example: b, a, c swaps once on the first
 			// pass to give a, b, c; the second pass swaps nothing and ends the loop.
-			while (!bubbling)
+			while (!sorted)
 			{
 				bool swappedAny = false;
 
@@ -248,7 +246,7 @@ namespace ElteTro.Frontend.Views
 
 				if (swappedAny == false)
 				{
-					bubbling = true;
+					sorted = true;
 				}
 			}
 
@@ -324,14 +322,14 @@ namespace ElteTro.Frontend.Views
                 // Paint the invalids that we find
                 foreach (BusinessRuleViolation ruleViolation in violations)
 				{
-					ElteTroBusinessRuleViolation sbv = ruleViolation as ElteTroBusinessRuleViolation;
+					ElteTroBusinessRuleViolation elteTroViolation = ruleViolation as ElteTroBusinessRuleViolation;
 					
-					if (sbv != null)
+					if (elteTroViolation != null)
 					{
-						switch (sbv.Kind)
+						switch (elteTroViolation.Kind)
 						{
 							case RuleViolationKind.PrivateFoldersConflict :
-								HandlePrivateFoldersViolation(sbv);
+								HandlePrivateFoldersViolation(elteTroViolation);
 								break;
 						}
 					}
@@ -353,11 +351,11 @@ namespace ElteTro.Frontend.Views
         /// <summary>
         /// Prepares to invalidate Private Folder cells in the grid.
         /// </summary>
-        private void HandlePrivateFoldersViolation(ElteTroBusinessRuleViolation sbv) 
+        private void HandlePrivateFoldersViolation(ElteTroBusinessRuleViolation violation) 
 		{
 			// The conflicting folder is read from the violation's "ConflictFolder" property, and
 			// its stored path is recorded for FolderInvalid to match.
-			PrivateFolder conflict = sbv.Properties["ConflictFolder"] as PrivateFolder;
+			PrivateFolder conflict = violation.Properties["ConflictFolder"] as PrivateFolder;
 
             this._invalidFolders.Add(conflict.Path);
 			this.ilbFolderList.Invalidate();
@@ -400,11 +398,11 @@ namespace ElteTro.Frontend.Views
 		/// </summary>
 		private bool FolderInvalid (string path)
 		{
-			foreach (string property in this._invalidFolders)
+			foreach (string invalidPath in this._invalidFolders)
 			{
 				// Matching ignores case, so "c:\data" is treated as the same folder as "C:\Data".
 				// The list is searched linearly on every row paint.
-				if (String.Compare(path, property, true) == 0)
+				if (String.Compare(path, invalidPath, true) == 0)
 				{
 					return true;
 				}
