@@ -51,7 +51,7 @@ namespace ValroTro.Aom
 
 				int		day	    = Convert.ToInt32(strDate.Substring(8,2)); 
 
-                DateTime date;
+                DateTime timeOfDay;
 				// With exactly ten characters the time is midnight; a longer string needs a space
 				// at position 10.
 				if(strDate.Length>10)
@@ -61,18 +61,17 @@ namespace ValroTro.Aom
 						throw new FormatException();
 					}
 
-					 date = ReadTime(strDate.Substring(11));				
+					timeOfDay = ReadTime(strDate.Substring(11));				
 				}
                 else
                 {
-                    date = ReadTime("00:00:00.000");
+                   timeOfDay = ReadTime("00:00:00.000");
                 }
 
                 // Out-of-range parts, such as month 13, make this constructor throw, which also
                 // ends as a FormatException; the text is taken as UTC as it stands, with no
                 // conversion.
-                DateTime dt = new DateTime(year, month, day, date.Hour, date.Minute, date.Second, date.Millisecond, DateTimeKind.Utc);
-				return dt;
+                return new DateTime(year, month, day, timeOfDay.Hour, timeOfDay.Minute, timeOfDay.Second, timeOfDay.Millisecond, DateTimeKind.Utc);
 			}
 			catch(Exception ex)
 			{

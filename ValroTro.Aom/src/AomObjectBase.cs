@@ -1040,13 +1040,13 @@ namespace ValroTro.Aom
             }
 
             // Walk the children
-            AomObjectBase result;
+            AomObjectBase child;
             // Each child in the object store is visited recursively with the same manager, so the
             // whole subtree shares one manager.
             foreach (KeyValuePair<String, Object> kvp in m_objects)
             {
-                result = kvp.Value as AomObjectBase;
-                result.PropagateTransactionManager(theManager);
+                child = kvp.Value as AomObjectBase;
+                child.PropagateTransactionManager(theManager);
             }
         }
 

@@ -108,9 +108,7 @@ namespace ValroTro.Aom.BranchManagement
 					break;
 			}
 
-			Exception ex = new Exception(strMessage, e);
-
-			return ex;
+			return new Exception(strMessage, e);
 		}
 
 		/// <summary>
@@ -374,11 +372,11 @@ namespace ValroTro.Aom.BranchManagement
 		/// </summary>
 		protected void TearDown(bool FireConnectionStateChanged)
 		{
-			bool blOldState = false;
+			bool wasConnected = false;
 
 			if (ConnectedObject != null)
 			{
-				blOldState = true;
+				wasConnected = true;
 			}
 
 			ConnectedObject = null;
@@ -388,7 +386,7 @@ namespace ValroTro.Aom.BranchManagement
 				kvp.Value.BranchCookie = null;
 			}
 
-			if (blOldState == true)
+			if (wasConnected == true)
 			{
 				if (FireConnectionStateChanged)
 				{
@@ -536,11 +534,11 @@ namespace ValroTro.Aom.BranchManagement
 
 			if (Branches[branchName].BranchObject.TransactionManager != null)
 			{
-				BusinessRuleViolations bru = Branches[branchName].BranchObject.TransactionManager.DetermineBusinessRuleViolations();
+				BusinessRuleViolations violations = Branches[branchName].BranchObject.TransactionManager.DetermineBusinessRuleViolations();
 
-				if (bru.Count > 0)
+				if (violations.Count > 0)
 				{
-					throw new AomBusinessRuleViolationException("ERROR: " + "Unable to upload branch '" + branchName + "' because of Business Rule Violations: \r\n" + bru.ToString(), bru);
+					throw new AomBusinessRuleViolationException("ERROR: " + "Unable to upload branch '" + branchName + "' because of Business Rule Violations: \r\n" + violations.ToString(), violations);
 				}
 			}
 
@@ -630,9 +628,7 @@ namespace ValroTro.Aom.BranchManagement
 				throw e;
 			}
 
-			TaskMonitor tm = new TaskMonitor(strTaskGuid, this);
-
-			return tm;
+			return new TaskMonitor(strTaskGuid, this);
 		}
 
 		/// <summary>
@@ -670,9 +666,7 @@ namespace ValroTro.Aom.BranchManagement
 				return null;
 			}
 
-			ExecutingTaskContext context = ExecutingTaskContext.ParseContextXml(strContextXml);
-
-			return context;
+			return ExecutingTaskContext.ParseContextXml(strContextXml);
 		}
 
 		#endregion

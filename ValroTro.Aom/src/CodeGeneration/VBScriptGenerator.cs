@@ -322,13 +322,11 @@ namespace ValroTro.Aom.CodeGeneration
       // Records are handled in the order Records enumerates them, and the events inside each in
       // the order HistoryStack enumerates them.
       foreach (Record rec in theTransactions) {
-        HistoryStack hs = rec.Events;
-
-        foreach (AomEventArgsBase pair in hs) {
-          if (pair.Type != Action.OnQueryPath) {
+        foreach (AomEventArgsBase eventArgs in rec.Events) {
+          if (eventArgs.Type != Action.OnQueryPath) {
             // Result is reused as scratch for each event, and the extra CRLF puts a blank line
             // between the generated blocks.
-            Generate(context, pair, rootObjectName, rec.Path, out Result);
+            Generate(context, eventArgs, rootObjectName, rec.Path, out Result);
             strB.AppendFormat("{0}\r\n", Result);
           }
         }

@@ -134,7 +134,7 @@ namespace ValroTro.Aom.Generic
 			AomObjectBase object_;
 			foreach( T element in this.m_collection )
 			{
-				object_ = (AomObjectBase) element;
+				object_ = element;
 				objects.Add( object_ );
 				object_.UnionObjects( objects );
 			}
@@ -638,7 +638,7 @@ namespace ValroTro.Aom.Generic
 			}
 
 			// The args record both indices and both elements as they were before the swap.
-			SwapArgs eventArgs = new SwapArgs(this, "", fireEvents, firstIndex, secondIndex, (AomObjectBase) this.m_collection[firstIndex], (AomObjectBase) this.m_collection[secondIndex]);
+			SwapArgs eventArgs = new SwapArgs(this, "", fireEvents, firstIndex, secondIndex, this.m_collection[firstIndex], this.m_collection[secondIndex]);
 			if (fireEvents)
 			{
 				this.OnChanging( this, eventArgs );
@@ -1137,9 +1137,9 @@ namespace ValroTro.Aom.Generic
 			// removed element that sat before it, so it ends as the insertion point in the
 			// shortened list.
 			int orgTargetIndex = targetIndex;
-			// newDestination counts the removals so far. Original index j is found at j -
-			// newDestination in the shrinking list.
-			int newDestination = 0;
+			// numberRemoved counts the removals so far. Original index j is found at j -
+			// numberRemoved in the shrinking list.
+			int numberRemoved = 0;
 			List<T> movingElements = new List<T>();
 
 			int i;
@@ -1155,17 +1155,17 @@ namespace ValroTro.Aom.Generic
 					// originally at 3, is also at 1 and drops it to 2. That leaves [B,E,F], and
 					// [A,C,D] go in at 2, giving [B,E,A,C,D,F]: the moved block sits just before
 					// F, the element originally at the target.
-					movingElements.Add( this.m_collection[j - newDestination] );
-					this.m_collection.RemoveAt( j-newDestination );
+					movingElements.Add( this.m_collection[j - numberRemoved] );
+					this.m_collection.RemoveAt( j-numberRemoved );
 
 					// The previous remove, since it occurs before this element will have shifted the
 					// original target index by one, correct this if needed.
-					if (j-newDestination < orgTargetIndex)
+					if (j-numberRemoved < orgTargetIndex)
 					{
 						orgTargetIndex--;
 					}
 
-					newDestination++;
+					numberRemoved++;
 				}
 			}
 
@@ -2147,15 +2147,15 @@ namespace ValroTro.Aom.Generic
 			{
 				//It wasn't a primitive that we are keeping like wmFlags, so now
 				//let's try for one of the elements (items) in the collection
-				int actualIndex_ = this.m_collection.IndexOf( (T) sender );
-				if( actualIndex_ == -1 )
+				int elementIndex = this.m_collection.IndexOf( (T) sender );
+				if( elementIndex == -1 )
 				{
 					newContext = "(UNKNOWN)";
 				}
 				else
 				{
-					actualIndex = (int) (actualIndex_);
-					newContext = "Item(" + Convert.ToString( actualIndex_ ) + ")";
+					actualIndex = elementIndex;
+					newContext = "Item(" + Convert.ToString( elementIndex ) + ")";
 				}
 			}
 
@@ -2181,7 +2181,7 @@ namespace ValroTro.Aom.Generic
 			eventArgs.Path  = newContext;
 
 			// replace old object with array (since the information about the original
-			// sender is greomg strale after it hits the array
+			// sender is going stale after it hits the array
 			eventArgs.Sender  = this;
 		}
 
@@ -2488,10 +2488,10 @@ namespace ValroTro.Aom.Generic
 			if (this.BoundMap != null)
 			{
 				//If an overload was provided, use it
-				IAomMap theOverload = this.BoundMap as IAomMap;
-				if (theOverload != null)
+				IAomMap boundMap = this.BoundMap;
+				if (boundMap != null)
 				{
-					T newObject = (theOverload.New(false)) as T;
+					T newObject = (boundMap.New(false)) as T;
 					// New(false) on the map supplies the object, and inserting at -1 appends it
 					// with the usual events and ownership.
 					this.InsertBefore(newObject, -1);

@@ -201,10 +201,9 @@ namespace ValroTro.Aom.Generic
             }
             IsInEventHandlerFromMap = true;
 
-            Action t = eventArgs.Type;
             try
             {
-                switch (t)
+                switch (eventArgs.Type)
                 {
                     case Action.OnAfterInsert:
                     case Action.OnAfterRemove:
@@ -250,12 +249,12 @@ namespace ValroTro.Aom.Generic
                     {
                         InsertArgs objectAsInsertEvent = eventArgs as InsertArgs;
 
-                        //Get the old and new as IAomMap objects
-                        AomObjectBase oldItemAsIAomMap = objectAsInsertEvent.OldData as AomObjectBase;
+                        //Get the old and new items
+                        AomObjectBase oldItem = objectAsInsertEvent.OldData as AomObjectBase;
                         // OldData is treated as the item this insert displaced from the map, and
                         // NewData as the item now stored there. Both are cast to AomObjectBase so
                         // their key properties can be read.
-                        AomObjectBase newItemAsIAomMap = objectAsInsertEvent.NewData as AomObjectBase;
+                        AomObjectBase newItem = objectAsInsertEvent.NewData as AomObjectBase;
 
                         //If the key that the Map object has is the same as
                         //the key that we are bound to in our own map, then we don't have
@@ -266,7 +265,7 @@ namespace ValroTro.Aom.Generic
                         // The in-place replace path needs the event to come from a keyed map and
                         // to carry both an old and a new item. In every other case the new item is
                         // simply appended.
-                        if ((theMap != null) && (oldItemAsIAomMap != null) && (newItemAsIAomMap != null))
+                        if ((theMap != null) && (oldItem != null) && (newItem != null))
                         {
                             // theMap.Key is the name of the key property. InvokeMember with
                             // GetProperty reads that property from both items by reflection, so T
@@ -274,8 +273,8 @@ namespace ValroTro.Aom.Generic
                             string key = theMap.Key;
                             
                             //can we cast these objects to a type with this key?
-                            object oldValueOfKey = oldItemAsIAomMap.GetType().InvokeMember(key, System.Reflection.BindingFlags.GetProperty, null, oldItemAsIAomMap, null);
-                            object newValueOfKey = newItemAsIAomMap.GetType().InvokeMember(key, System.Reflection.BindingFlags.GetProperty, null, newItemAsIAomMap, null);
+                            object oldValueOfKey = oldItem.GetType().InvokeMember(key, System.Reflection.BindingFlags.GetProperty, null, oldItem, null);
+                            object newValueOfKey = newItem.GetType().InvokeMember(key, System.Reflection.BindingFlags.GetProperty, null, newItem, null);
 
                             string oldValueInsensitive = oldValueOfKey.ToString().ToUpper();
                             string newValueInsensitive = newValueOfKey.ToString().ToUpper();
@@ -287,7 +286,7 @@ namespace ValroTro.Aom.Generic
                             // append below.
                             if (string.Compare(oldValueInsensitive, newValueInsensitive, true) == 0)	//CANONICAL
                             {
-                                ArrayCollection.SetAt(ArrayCollection.IndexOf(oldItemAsIAomMap as T), newItemAsIAomMap as T);
+                                ArrayCollection.SetAt(ArrayCollection.IndexOf(oldItem as T), newItem as T);
                                 break;
                             }
                         }

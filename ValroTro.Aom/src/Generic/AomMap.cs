@@ -57,7 +57,7 @@ namespace ValroTro.Aom.Generic
 			base.UnionObjects(objects);
 		    foreach(KeyValuePair<TKey,T> kvp in m_collection)
 			{
-				AomObjectBase obj = (AomObjectBase)kvp.Value;
+				AomObjectBase obj = kvp.Value;
 				objects.Add(obj);
 			}
 		}
@@ -185,9 +185,7 @@ namespace ValroTro.Aom.Generic
 
 			T outValue;
 			
-			bool val = m_collection.TryGetValue(keyValue,out outValue);
-			
-            return val;
+			return m_collection.TryGetValue(keyValue,out outValue);
 		}
 
 		public void Clear()
@@ -694,7 +692,7 @@ namespace ValroTro.Aom.Generic
             {
                 oldItemExists = m_collection.TryGetValue((TKey)((PropertyArgs)eventArgs).NewData, out oldItem);
 
-                if (oldItemExists == true && !eventArgs.Source.Equals((Object)oldItem))
+                if (oldItemExists == true && !eventArgs.Source.Equals(oldItem))
                 {
                     throw new AomApplicationException("ERROR: The '" + m_key + "' property is used as a key in a keyed collection and setting it to a value of '" + Convert.ToString(((PropertyArgs)eventArgs).NewData) + "' would cause two objects in that collection to have the same key. ");
                 }
@@ -758,7 +756,7 @@ namespace ValroTro.Aom.Generic
 
 			foreach(KeyValuePair<TKey,T> kvp in m_collection)
 			{
-				AomObjectBase objValue = (AomObjectBase)kvp.Value;
+				AomObjectBase objValue = kvp.Value;
 				objValue.PropagateTransactionManager(theManager);
 			}
 
@@ -839,7 +837,7 @@ namespace ValroTro.Aom.Generic
 
         object IAomMap.Remove(Object theKey)
         {
-            return (object)Remove((TKey)theKey);
+            return Remove((TKey)theKey);
         }
 
         bool IAomMap.Exists(Object theKey)
@@ -854,9 +852,7 @@ namespace ValroTro.Aom.Generic
 
         AomObjectBase IAomMap.Item(Object theKey)
         {
-            T temp = Item((TKey)theKey);
-
-            return (AomObjectBase)temp;
+            return Item((TKey)theKey);
         }
 
         AomObjectBase IAomMap.ArrayView
@@ -866,8 +862,7 @@ namespace ValroTro.Aom.Generic
 
         AomObjectBase IAomMap.New(bool bToAdd)
         {
-            T temp = New(bToAdd);
-            return (AomObjectBase)temp;
+            return New(bToAdd);
         }
 
         int IAomMap.Count

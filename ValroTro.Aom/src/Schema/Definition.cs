@@ -117,8 +117,7 @@ namespace ValroTro.Aom.Schema
             if (firstClass == secondClass)											//CANONICAL
             {
                 ancestry = ClassInheritanceAncestory.Self;
-                AomClass temp = staticSchema.Classes[firstClass];
-                isCollection = temp.IsCollection;
+                isCollection = staticSchema.Classes[firstClass].IsCollection;
                 commonClass = firstClass;
                 return;
             }
@@ -132,8 +131,7 @@ namespace ValroTro.Aom.Schema
                 if (parent == firstClass)														//CANONICAL
                 {
                     ancestry = ClassInheritanceAncestory.Ancestor;
-                    AomClass temp1 = staticSchema.Classes[firstClass];
-                    isCollection = temp1.IsCollection;
+                    isCollection = staticSchema.Classes[firstClass].IsCollection;
                     commonClass = firstClass;
                     return;
                 }
@@ -149,8 +147,7 @@ namespace ValroTro.Aom.Schema
                 if (parent == secondClass)														//CANONICAL
                 {
                     ancestry = ClassInheritanceAncestory.Descendent;
-                    AomClass temp2 = staticSchema.Classes[firstClass];
-                    isCollection = temp2.IsCollection;
+                    isCollection = staticSchema.Classes[firstClass].IsCollection;
                     commonClass = secondClass;
                     return;
                 }
@@ -173,8 +170,7 @@ namespace ValroTro.Aom.Schema
                     if (name2 == name)																//CANONICAL
                     {
                         ancestry = ClassInheritanceAncestory.Distant;
-                        AomClass temp3 = staticSchema.Classes[firstClass];
-                        isCollection = temp3.IsCollection;
+                        isCollection = staticSchema.Classes[firstClass].IsCollection;
                         commonClass = name2;
                         return;
                     }
@@ -188,8 +184,7 @@ namespace ValroTro.Aom.Schema
         ancestry = ClassInheritanceAncestory.None;
             // The two chains share no class, so the result is None with an empty common class;
             // isCollection still comes from firstClass.
-            AomClass temp4 = staticSchema.Classes[firstClass];
-            isCollection = temp4.IsCollection;
+            isCollection = staticSchema.Classes[firstClass].IsCollection;
             commonClass = "";
             return;
         }	//end of method DetermineAncestry()
@@ -574,8 +569,8 @@ namespace ValroTro.Aom.Schema
             // the collection's Add method.
             foreach (KeyValuePair<string, SimpleElement> theChild in element.KeyedCollectionElementMap)
             {
-                AomObjectBase childClass = Manufacture(theChild.Value.NodeType, theChild.Value);
-                if (childClass == null)
+                AomObjectBase childObject = Manufacture(theChild.Value.NodeType, theChild.Value);
+                if (childObject == null)
                 {
                     // A child that cannot be manufactured ends the loop, so neither it nor any
                     // later child is added.
@@ -583,7 +578,7 @@ namespace ValroTro.Aom.Schema
                 }
 
                 Type theObjectType = theObject.GetType ();
-                object[] objectArguments = { childClass };
+                object[] objectArguments = { childObject };
                 // InvokeMember with InvokeMethod requires theObject to have a public Add method
                 // that accepts the single child argument.
                 theObjectType.InvokeMember("Add", BindingFlags.InvokeMethod, null, theObject, objectArguments);
@@ -603,8 +598,8 @@ namespace ValroTro.Aom.Schema
             // them in that order.
             foreach (SimpleElement theChild in element.ElementArrayList)
             {
-                AomObjectBase childClass = Manufacture(theChild.NodeType, theChild);
-                if (childClass == null)
+                AomObjectBase childObject = Manufacture(theChild.NodeType, theChild);
+                if (childObject == null)
                 {
                     // As for keyed collections, a null child stops the remaining children from
                     // being added.
@@ -612,7 +607,7 @@ namespace ValroTro.Aom.Schema
                 }
 
                 Type theObjectType = theObject.GetType ();
-                object[] objectArguments = { childClass };
+                object[] objectArguments = { childObject };
                 theObjectType.InvokeMember("Add", BindingFlags.InvokeMethod, null, theObject, objectArguments);
             }
         }	//end of method ApplyArrayObjectsToObject()

@@ -470,12 +470,12 @@ namespace ValroTro.Aom.Serialization
 
                             try
                             {
-                                string derivedSchemaClassName;
-                                bool isAttribute;
+                                string commonClassName;
+                                bool isCollection;
 
                                 // DetermineAncestry reports how the element name relates to the
                                 // root class; its other outputs are not used here.
-                                theSchema.DetermineAncestry(rootSchemaClassType, xmlReader.Name, out ancestory, out derivedSchemaClassName, out isAttribute);
+                                theSchema.DetermineAncestry(rootSchemaClassType, xmlReader.Name, out ancestory, out commonClassName, out isCollection);
                             }
                             catch (Exception)
                             {

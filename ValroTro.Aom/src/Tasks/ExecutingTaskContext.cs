@@ -55,7 +55,7 @@ namespace ValroTro.Aom.Tasks
             }
 
             // Collects attribute name/value pairs from the first element only.
-            Dictionary<String, String> localVariables = new Dictionary<string, string>();
+            Dictionary<String, String> attributes = new Dictionary<string, string>();
             ExecutingTaskContext retVal = null;
 
             try
@@ -78,7 +78,7 @@ namespace ValroTro.Aom.Tasks
                         // for example "PercentCompleted", to be used below.
                         while (reader.MoveToNextAttribute())
                         {
-                            localVariables[reader.Name] = reader.Value;
+                            attributes[reader.Name] = reader.Value;
                         }
                         break;
                     }
@@ -89,21 +89,21 @@ namespace ValroTro.Aom.Tasks
                 string result = "";
 
                 //set the defaults if required
-                if (localVariables.ContainsKey("PercentCompleted"))
+                if (attributes.ContainsKey("PercentCompleted"))
                 {
                     // A value that is not an integer makes Convert.ToInt32 throw, and that
                     // exception reaches the caller.
-                    percentCompleted = Convert.ToInt32(localVariables["PercentCompleted"]);
+                    percentCompleted = Convert.ToInt32(attributes["PercentCompleted"]);
                 }
-                if (localVariables.ContainsKey("TaskSchedulingState"))
+                if (attributes.ContainsKey("TaskSchedulingState"))
                 {
                     // Enum.Parse is case-sensitive and throws when the name is not a member of
                     // SchedulingState; a numeric string is also accepted.
-                    ss = (SchedulingState)Enum.Parse(Type.GetType("ValroTro.Aom.Tasks.SchedulingState"), localVariables["TaskSchedulingState"]);
+                    ss = (SchedulingState)Enum.Parse(Type.GetType("ValroTro.Aom.Tasks.SchedulingState"), attributes["TaskSchedulingState"]);
                 }
-                if (localVariables.ContainsKey("Result"))
+                if (attributes.ContainsKey("Result"))
                 {
-                    result = localVariables["Result"];
+                    result = attributes["Result"];
                 }
 
                 // Example: an element with PercentCompleted="40" and Result="ok" but no

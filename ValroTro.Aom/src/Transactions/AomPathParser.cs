@@ -253,9 +253,9 @@ namespace ValroTro.Aom.Transactions
 				{
 					if (pathComponents[i + 1].Contains("\""))
 					{
-						string innerPathComponents = pathComponents[i + 1].Replace("\"","");
+						string keyValue = pathComponents[i + 1].Replace("\"","");
 
-						theResult += sepInserter + "Item(\"" + innerPathComponents + "\")";
+						theResult += sepInserter + "Item(\"" + keyValue + "\")";
 					}
 					else
 					{

@@ -1443,10 +1443,6 @@ namespace ValroTro.Aom.Transactions
 			if (eventArgs.Type == ValroTro.Aom.Events.Action.OnBeforePropertyChanged)
 			{
 				PropertyArgs args = (PropertyArgs) eventArgs;
-
-                object o;
-
-				o = args.NewData;
 			}
 
 			base.OnGenericBeforeEvent(sender, eventArgs);
@@ -1792,8 +1788,7 @@ namespace ValroTro.Aom.Transactions
 
 				if (o == null)
 				{
-					AomBadReferenceException e = new AomBadReferenceException(args.Path, reference, args.NewData);
-					throw e;
+					throw new AomBadReferenceException(args.Path, reference, args.NewData);
 				}
 
 				// Here the value is the attribute name that led to this parent, while other code
@@ -1830,9 +1825,9 @@ namespace ValroTro.Aom.Transactions
 
 				if (bIsOK == false)
 				{
-					Dictionary<AomObjectBase, string> o1 = new Dictionary<AomObjectBase, string>();
-					o1.Add(args.Source, "");
-					OneToManyReferences[kvp.Key] = o1;
+					Dictionary<AomObjectBase, string> dependents = new Dictionary<AomObjectBase, string>();
+					dependents.Add(args.Source, "");
+					OneToManyReferences[kvp.Key] = dependents;
 					return;
 				}
 
@@ -1867,11 +1862,11 @@ namespace ValroTro.Aom.Transactions
 				{
 					PropertyArgs args = (PropertyArgs) eventArgs;
 
-					AomObjectBase temp = args.OldData as AomObjectBase;
+					AomObjectBase oldObject = args.OldData as AomObjectBase;
 
-					if (temp == null) break;
+					if (oldObject == null) break;
 
-					oldobjects.Add(temp);
+					oldobjects.Add(oldObject);
 					break;
 				}
 
@@ -1940,7 +1935,7 @@ namespace ValroTro.Aom.Transactions
 					// Putting an equal item back removes nothing, so no links are touched.
 					if (args.NewData.Equals(args.OldData)) break;
 
-					oldobjects.Add((AomObjectBase) args.OldData);
+					oldobjects.Add(args.OldData);
 					break;
 				}
 
@@ -2034,11 +2029,11 @@ namespace ValroTro.Aom.Transactions
 				// Objects that referred to a discarded object are checked again; those whose
 				// references no longer resolve are nullified, and the objects that depended on
 				// them are checked in turn.
-				if (OneToManyReferences.TryGetValue(ao, out Dictionary<AomObjectBase, string> d1))
+				if (OneToManyReferences.TryGetValue(ao, out Dictionary<AomObjectBase, string> dependents))
 				{
-					while (d1.Count > 0)
+					while (dependents.Count > 0)
 					{
-						d1 = DeleteDeadReferences(d1);
+						dependents = DeleteDeadReferences(dependents);
 						OneToManyReferences.Remove(ao);
 					}
 				}
@@ -2046,32 +2041,32 @@ namespace ValroTro.Aom.Transactions
 
 			foreach (AomObjectBase ao in oldobjects)
 			{
-				if (ManyToOneReferences.TryGetValue(ao, out Dictionary<AomObjectBase, string> d2))
+				if (ManyToOneReferences.TryGetValue(ao, out Dictionary<AomObjectBase, string> referencedObjects))
 				{
 					// Works on a copy because the entry being iterated is the same dictionary as
-					// d4, which the loop shrinks.
-					Dictionary<AomObjectBase, string> n2 = new Dictionary<AomObjectBase, string>();
+					// referencedObjectsLeft, which the loop shrinks.
+					Dictionary<AomObjectBase, string> referencedObjectsCopy = new Dictionary<AomObjectBase, string>();
 
-					foreach (KeyValuePair<AomObjectBase, string> kvp in d2)
+					foreach (KeyValuePair<AomObjectBase, string> kvp in referencedObjects)
 					{
-						n2.Add(kvp.Key, kvp.Value);
+						referencedObjectsCopy.Add(kvp.Key, kvp.Value);
 					}
 
-					foreach (KeyValuePair<AomObjectBase, string> kvp in n2)
+					foreach (KeyValuePair<AomObjectBase, string> kvp in referencedObjectsCopy)
 					{
 						AomObjectBase dependentOn = kvp.Key;
 
-						if (OneToManyReferences.TryGetValue(dependentOn, out Dictionary<AomObjectBase, string> d3))
+						if (OneToManyReferences.TryGetValue(dependentOn, out Dictionary<AomObjectBase, string> dependentsOfReferenced))
 						{
-							d3.Remove(ao);
+							dependentsOfReferenced.Remove(ao);
 							// Empty entries are removed from the tables, so a key is present only
 							// while it has at least one link.
-							if (d3.Count == 0) OneToManyReferences.Remove(dependentOn);
+							if (dependentsOfReferenced.Count == 0) OneToManyReferences.Remove(dependentOn);
 						}
 
-						ManyToOneReferences.TryGetValue(ao, out Dictionary<AomObjectBase, string> d4);
-						d4.Remove(dependentOn);
-						if (d4.Count == 0) ManyToOneReferences.Remove(ao);
+						ManyToOneReferences.TryGetValue(ao, out Dictionary<AomObjectBase, string> referencedObjectsLeft);
+						referencedObjectsLeft.Remove(dependentOn);
+						if (referencedObjectsLeft.Count == 0) ManyToOneReferences.Remove(ao);
 					}
 				}
 			}
@@ -2163,7 +2158,7 @@ namespace ValroTro.Aom.Transactions
 					// * only update it if its actually different object
 					if (!args.NewData.Equals(args.OldData))
 					{
-						objects.Add((AomObjectBase) args.NewData);
+						objects.Add(args.NewData);
 					}
 
 					break;

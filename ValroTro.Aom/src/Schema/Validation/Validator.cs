@@ -115,11 +115,11 @@ namespace ValroTro.Aom.Schema.Validation
             context.AomSchemaClassType = AomSchemaClassType;
             context.XmlElementType = context.Element.NodeType;
             string intermediaryClass = null;
-            bool intermediaryClassIsAbstract = false;
+            bool isCollection = false;
             // Relates the expected schema type to the XML node's own type. The outputs say how the
             // two are related and, for the Distant case, which intermediary class lies between
             // them.
-            context.Schema.DetermineAncestry(AomSchemaClassType, context.Element.NodeType, out ancestory, out intermediaryClass, out intermediaryClassIsAbstract);
+            context.Schema.DetermineAncestry(AomSchemaClassType, context.Element.NodeType, out ancestory, out intermediaryClass, out isCollection);
 
             // An unrelated node type fails immediately, without calling the handler.
             if (ancestory == ClassInheritanceAncestory.None)
@@ -542,19 +542,19 @@ namespace ValroTro.Aom.Schema.Validation
                         continue;
                     }
 
-                    SimpleElement ObjI;
+                    SimpleElement existingElement;
                     // ElementMap holds ids already accepted at this level, so the first occurrence
                     // of an id wins and later ones are clashes.
-                    element.ElementMap.TryGetValue(id.ToString(), out ObjI);
+                    element.ElementMap.TryGetValue(id.ToString(), out existingElement);
 
-                    if (ObjI == null)
+                    if (existingElement == null)
                     {
                         if (aomObject != null)
                         {
                             ClassInheritanceAncestory ancestory;
-                            bool intermediaryClassAbstract;
+                            bool isCollection;
                             string intermediaryClass;
-                            context.Schema.DetermineAncestry(aomObject.FullyQualifiedTypeName, tmpElement.NodeType, out ancestory, out intermediaryClass, out intermediaryClassAbstract);
+                            context.Schema.DetermineAncestry(aomObject.FullyQualifiedTypeName, tmpElement.NodeType, out ancestory, out intermediaryClass, out isCollection);
                             if (ancestory == ClassInheritanceAncestory.None)
                             {
                                 // The object does not validate against the type in the schema.
@@ -602,11 +602,11 @@ namespace ValroTro.Aom.Schema.Validation
                     if (classDefinition.IsCollection == true)
                     {
                         ClassInheritanceAncestory ancestory;
-                        bool intermediaryClassAbstract;
+                        bool isCollection;
                         string intermediaryClass;
                         // An unnamed child in a collection is kept when its node type has any
                         // relationship to the collection's element type other than None.
-                        context.Schema.DetermineAncestry(tmpElement.NodeType, classDefinition.ElemType, out ancestory, out intermediaryClass, out intermediaryClassAbstract);
+                        context.Schema.DetermineAncestry(tmpElement.NodeType, classDefinition.ElemType, out ancestory, out intermediaryClass, out isCollection);
                         if (ancestory != ClassInheritanceAncestory.None)
                         {
                             // It does belong here so store it off for use when processing the children after
@@ -841,7 +841,7 @@ namespace ValroTro.Aom.Schema.Validation
             }
             else if (attribute.Type == "real32" || attribute.Type == "real64")
             {
-                double intValue = Convert.ToDouble(value);
+                double realValue = Convert.ToDouble(value);
 
                 string minVal = null;
                 string maxVal = null;
@@ -852,7 +852,7 @@ namespace ValroTro.Aom.Schema.Validation
                 {
                     double curVal = 0;
                     curVal = Convert.ToDouble(minVal, CultureInfo.InvariantCulture);
-                    if (intValue < curVal)
+                    if (realValue < curVal)
                     {
                         isViolation = true;
                     }
@@ -862,7 +862,7 @@ namespace ValroTro.Aom.Schema.Validation
                 {
                     double curVal = 0;
                     curVal = Convert.ToDouble(maxVal, CultureInfo.InvariantCulture);
-                    if (intValue > curVal)
+                    if (realValue > curVal)
                     {
                         isViolation = true;
                     }
@@ -1005,7 +1005,7 @@ namespace ValroTro.Aom.Schema.Validation
             {
                 string guid;
                 GUID.CreateGUIDStringFromString(outValue.ToString(), out guid);
-                outValue = (string)guid;
+                outValue = guid;
             }
 
             else if (attributeType == "time")

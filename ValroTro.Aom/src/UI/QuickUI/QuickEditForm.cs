@@ -119,8 +119,8 @@ namespace ValroTro.Aom.UI.QuickUI
         private ToolStripMenuItem uploadToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator3;
         private ToolStripMenuItem viewXmlWindowToolStripMenuItem;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button buttonUndo;
+        private System.Windows.Forms.Button buttonToggleDebug;
         private TabPage tabPageTasks;
         private ComboBox comboBoxMethods;
         private Label label1;
@@ -199,8 +199,8 @@ namespace ValroTro.Aom.UI.QuickUI
             this.comboBoxMethods = new System.Windows.Forms.ComboBox();
             this.label1 = new System.Windows.Forms.Label();
             this.toolStripContainer1 = new System.Windows.Forms.ToolStripContainer();
-            this.button2 = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonToggleDebug = new System.Windows.Forms.Button();
+            this.buttonUndo = new System.Windows.Forms.Button();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.toolStripConnected = new System.Windows.Forms.ToolStripStatusLabel();
             this.groupBox1.SuspendLayout();
@@ -661,7 +661,7 @@ namespace ValroTro.Aom.UI.QuickUI
             this.buttonInvokeNoDialog.TabIndex = 6;
             this.buttonInvokeNoDialog.Text = "Invoke (Without Dialog)";
             this.buttonInvokeNoDialog.UseVisualStyleBackColor = true;
-            this.buttonInvokeNoDialog.Click += new System.EventHandler(this.button3_Click);
+            this.buttonInvokeNoDialog.Click += new System.EventHandler(this.buttonInvokeNoDialog_Click);
             // 
             // buttonInvoke
             // 
@@ -735,8 +735,8 @@ namespace ValroTro.Aom.UI.QuickUI
             // 
             // toolStripContainer1.ContentPanel
             // 
-            this.toolStripContainer1.ContentPanel.Controls.Add(this.button2);
-            this.toolStripContainer1.ContentPanel.Controls.Add(this.button1);
+            this.toolStripContainer1.ContentPanel.Controls.Add(this.buttonToggleDebug);
+            this.toolStripContainer1.ContentPanel.Controls.Add(this.buttonUndo);
             this.toolStripContainer1.ContentPanel.Controls.Add(this.statusStrip1);
             this.toolStripContainer1.ContentPanel.Controls.Add(this.groupBox1);
             this.toolStripContainer1.ContentPanel.Size = new System.Drawing.Size(789, 526);
@@ -749,25 +749,25 @@ namespace ValroTro.Aom.UI.QuickUI
             this.toolStripContainer1.TabIndex = 0;
             this.toolStripContainer1.Text = "toolStripContainer1";
             // 
-            // button2
+            // buttonToggleDebug
             // 
-            this.button2.Location = new System.Drawing.Point(72, 3);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(112, 24);
-            this.button2.TabIndex = 4;
-            this.button2.Text = "ToggleDebug";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click_1);
+            this.buttonToggleDebug.Location = new System.Drawing.Point(72, 3);
+            this.buttonToggleDebug.Name = "buttonToggleDebug";
+            this.buttonToggleDebug.Size = new System.Drawing.Size(112, 24);
+            this.buttonToggleDebug.TabIndex = 4;
+            this.buttonToggleDebug.Text = "ToggleDebug";
+            this.buttonToggleDebug.UseVisualStyleBackColor = true;
+            this.buttonToggleDebug.Click += new System.EventHandler(this.buttonToggleDebug_Click);
             // 
-            // button1
+            // buttonUndo
             // 
-            this.button1.Location = new System.Drawing.Point(4, 3);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(64, 25);
-            this.button1.TabIndex = 3;
-            this.button1.Text = "Undo";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonUndo.Location = new System.Drawing.Point(4, 3);
+            this.buttonUndo.Name = "buttonUndo";
+            this.buttonUndo.Size = new System.Drawing.Size(64, 25);
+            this.buttonUndo.TabIndex = 3;
+            this.buttonUndo.Text = "Undo";
+            this.buttonUndo.UseVisualStyleBackColor = true;
+            this.buttonUndo.Click += new System.EventHandler(this.buttonUndo_Click);
             // 
             // statusStrip1
             // 
@@ -991,7 +991,7 @@ namespace ValroTro.Aom.UI.QuickUI
             Manager mgr = theObject.TransactionManager;
             if (mgr == null) return false;
             // Undo is offered only while the manager still has recorded transactions to roll back.
-            this.button1.Enabled = (mgr.TransactionHistory.Count > 0);
+            this.buttonUndo.Enabled = (mgr.TransactionHistory.Count > 0);
             return false;
         }
         /// <summary>
@@ -1269,7 +1269,7 @@ namespace ValroTro.Aom.UI.QuickUI
                 InstanceInformation.Visible = false;
                 ConnectionInformation.Visible = true;
                 ConnectionInformation.Dock = DockStyle.Fill;
-                this.button1.Enabled = false;
+                this.buttonUndo.Enabled = false;
                 return;
             }
             if (trItem.ApplicationNodeType == ApplicationNodeType.Consumer)
@@ -1289,33 +1289,33 @@ namespace ValroTro.Aom.UI.QuickUI
                 InstanceInformation.Dock = DockStyle.Fill;
                 buttonAddElement.Enabled = false;
                 PropertiesGridView.Enabled = false;
-                this.button1.Enabled = false;
+                this.buttonUndo.Enabled = false;
             }
             // The property grid always shows the node's object; for providers it is visible but
             // disabled.
-            AomObjectBase sampleManagedObject_consumer = trItem.Tag as AomObjectBase;
-            this.PropertiesGridView.SelectedObject = sampleManagedObject_consumer;
+            AomObjectBase selectedObject = trItem.Tag as AomObjectBase;
+            this.PropertiesGridView.SelectedObject = selectedObject;
 
             
             // Columns are rebuilt by hand on every selection from the element class in the schema,
             // so old columns are removed first.
             this.DataGridViewElements.Columns.Clear();
-            IAomArray theArray = sampleManagedObject_consumer as IAomArray;
-            IAomMap theMap = sampleManagedObject_consumer as IAomMap;
+            IAomArray theArray = selectedObject as IAomArray;
+            IAomMap theMap = selectedObject as IAomMap;
             if (theArray != null || theMap != null)
             {
                 this.DataGridViewElements.AutoGenerateColumns = false;
-                string itemClass = sampleManagedObject_consumer.AomSchemaClassName;
-                AomClass itemClassDescription = sampleManagedObject_consumer.AomSchemaDefinition.GetStaticSchema().Classes[itemClass];
+                string itemClass = selectedObject.AomSchemaClassName;
+                AomClass itemClassDescription = selectedObject.AomSchemaDefinition.GetStaticSchema().Classes[itemClass];
                 // A collection class names its element class through ElemType; the columns
                 // describe that element class, not the collection.
-                AomClass elementDescription = sampleManagedObject_consumer.AomSchemaDefinition.GetStaticSchema().Classes[itemClassDescription.ElemType];
+                AomClass elementDescription = selectedObject.AomSchemaDefinition.GetStaticSchema().Classes[itemClassDescription.ElemType];
                 if (trItem.ApplicationNodeType == ApplicationNodeType.Consumer)
                 {
                     bool areThereValidReferences;
                     // Element creation needs a target for every reference of the element class;
                     // when any reference has no candidate, the add button is disabled.
-                    this.buttonAddElement.Enabled = this.AreThereValidReferencesFor(sampleManagedObject_consumer.TransactionManager, elementDescription);
+                    this.buttonAddElement.Enabled = this.AreThereValidReferencesFor(selectedObject.TransactionManager, elementDescription);
                     this.PropertiesGridView.Enabled = true;
                     areThereValidReferences = this.buttonAddElement.Enabled;
                     // For such a consumer node the element grid is unbound and the method list
@@ -1326,7 +1326,7 @@ namespace ValroTro.Aom.UI.QuickUI
                         this.dataGridViewParameters.CurrentCell = null;
                         this.dataGridViewParameters.Columns.Clear();
                         this.comboBoxMethods.Items.Clear();
-                        this.comboBoxMethods.Tag = sampleManagedObject_consumer;
+                        this.comboBoxMethods.Tag = selectedObject;
                         this.comboBoxMethods.Enabled = false;
                         buttonInvoke.Enabled = false;
                         buttonInvokeNoDialog.Enabled = false;
@@ -1366,7 +1366,7 @@ namespace ValroTro.Aom.UI.QuickUI
                     {
                         // The resolver named on the attribute returns the map of allowed targets,
                         // and its rows fill the drop-down.
-                        IAomMap validReferenceMap = sampleManagedObject_consumer.TransactionManager.GetResolveReferenceCollection(aomAttribute.Value.Properties["referenceresolver"]);
+                        IAomMap validReferenceMap = selectedObject.TransactionManager.GetResolveReferenceCollection(aomAttribute.Value.Properties["referenceresolver"]);
                         DataGridViewComboBoxColumn cb_c;
                         c = new DataGridViewComboBoxColumn();
                         cb_c = c as DataGridViewComboBoxColumn;
@@ -1396,19 +1396,19 @@ namespace ValroTro.Aom.UI.QuickUI
                 // get no column.
                 foreach (KeyValuePair<string, AomEnum> aomEnum in elementDescription.Enums)
                 {
-                    AomEnumeration enumDescription = sampleManagedObject_consumer.AomSchemaDefinition.GetStaticSchema().Enumerations[aomEnum.Value.FullyQualifiedTypeName];
+                    AomEnumeration enumDescription = selectedObject.AomSchemaDefinition.GetStaticSchema().Enumerations[aomEnum.Value.FullyQualifiedTypeName];
                     if (enumDescription.Type == AomEnumerationType.Integer)
                     {
                         DataGridViewComboBoxColumn cb_c;
                         cb_c = new DataGridViewComboBoxColumn();
                         // The CLR type name is the root namespace joined to the schema name; for
                         // example root "Plant" and enum "Modes.Run" give "Plant.Modes.Run".
-                        string localName = sampleManagedObject_consumer.AomSchemaDefinition.RootNamespaceName + "." + enumDescription.FullyQualifiedName;
+                        string localName = selectedObject.AomSchemaDefinition.RootNamespaceName + "." + enumDescription.FullyQualifiedName;
                         // With an empty root namespace the schema's qualified name is used as it
                         // stands, without a leading dot.
-                        if (sampleManagedObject_consumer.AomSchemaDefinition.RootNamespaceName.Length == 0) localName = enumDescription.FullyQualifiedName;
-                        Type enumMap = this.AutomationAssembly.GetType(localName);
-                        TreeViewColumnComboBox.BindDataSourceToIntegerEnumerationHelper(sampleManagedObject_consumer.AomSchemaDefinition, enumDescription.FullyQualifiedName, enumMap, cb_c);
+                        if (selectedObject.AomSchemaDefinition.RootNamespaceName.Length == 0) localName = enumDescription.FullyQualifiedName;
+                        Type enumType = this.AutomationAssembly.GetType(localName);
+                        TreeViewColumnComboBox.BindDataSourceToIntegerEnumerationHelper(selectedObject.AomSchemaDefinition, enumDescription.FullyQualifiedName, enumType, cb_c);
                         cb_c.Name = aomEnum.Value.Name;
                         cb_c.DataPropertyName = aomEnum.Value.Name;
                         this.DataGridViewElements.Columns.Add(cb_c);
@@ -1417,7 +1417,7 @@ namespace ValroTro.Aom.UI.QuickUI
                     {
                         DataGridViewComboBoxColumn cb_c;
                         cb_c = new DataGridViewComboBoxColumn();
-                        TreeViewColumnComboBox.BindDataSourceToStringEnumerationHelper(sampleManagedObject_consumer.AomSchemaDefinition, aomEnum.Value.FullyQualifiedTypeName, cb_c);
+                        TreeViewColumnComboBox.BindDataSourceToStringEnumerationHelper(selectedObject.AomSchemaDefinition, aomEnum.Value.FullyQualifiedTypeName, cb_c);
                         cb_c.Name = aomEnum.Value.Name;
                         cb_c.DataPropertyName = aomEnum.Value.Name;
                         this.DataGridViewElements.Columns.Add(cb_c);
@@ -1451,8 +1451,8 @@ namespace ValroTro.Aom.UI.QuickUI
             this.comboBoxMethods.Items.Clear();
             // Carries the selected object to comboBoxMethods_SelectedValueChanged and
             // InvokeAomMethod, which read it back from the combo's Tag.
-            comboBoxMethods.Tag = sampleManagedObject_consumer;     // For later reference for invoking
-            foreach (KeyValuePair<string, AomMethod> aomMethod in sampleManagedObject_consumer.AomSchemaDefinition.GetStaticSchema().Classes[sampleManagedObject_consumer.AomSchemaClassName].Methods)
+            comboBoxMethods.Tag = selectedObject;     // For later reference for invoking
+            foreach (KeyValuePair<string, AomMethod> aomMethod in selectedObject.AomSchemaDefinition.GetStaticSchema().Classes[selectedObject.AomSchemaClassName].Methods)
             {
                 comboBoxMethods.Items.Add(aomMethod.Value.Name);
             }
@@ -1936,7 +1936,7 @@ namespace ValroTro.Aom.UI.QuickUI
         /// </summary>
         public void UpdateUndoButtonState()
         {
-            this.button1.Enabled = false;
+            this.buttonUndo.Enabled = false;
             TreeNode n = this.DataStructureTreeView.SelectedNode;
             if (n == null) return;
             TagRecord tr = n.Tag as TagRecord;
@@ -1945,13 +1945,13 @@ namespace ValroTro.Aom.UI.QuickUI
             if (theObject == null) return;
             ValroTro.Aom.Transactions.Manager mgr = theObject.TransactionManager;
             if (mgr == null) return;
-            this.button1.Enabled = (mgr.TransactionHistory.Count > 0);
+            this.buttonUndo.Enabled = (mgr.TransactionHistory.Count > 0);
         }
         /// <summary>
         /// Undo: rolls back on the transaction manager of the selected consumer object, then
         /// re-evaluates the button so it disables once the history is empty.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonUndo_Click(object sender, EventArgs e)
         {
             TreeNode n = this.DataStructureTreeView.SelectedNode;
             if (n == null) return;
@@ -1968,7 +1968,7 @@ namespace ValroTro.Aom.UI.QuickUI
         /// <summary>
         /// Shows or hides the debug window; its contents keep building while it is hidden.
         /// </summary>
-        private void button2_Click_1(object sender, EventArgs e)
+        private void buttonToggleDebug_Click(object sender, EventArgs e)
         {
             this.DebugForm.Visible = !this.DebugForm.Visible;
         }
@@ -2014,7 +2014,6 @@ namespace ValroTro.Aom.UI.QuickUI
                             if (enumDescription.Type == AomEnumerationType.Integer)
                             {
                                 c = new DataGridViewComboBoxColumn();
-                                Type enumMap = this.AutomationAssembly.GetType(parameterFromMethod.AomType);
                                 TreeViewColumnComboBox.BindDataSourceToIntegerEnumerationHelper(tag.AomSchemaDefinition, enumDescription.FullyQualifiedName, enumType, c as DataGridViewComboBoxColumn);
                             }
                             else if (enumDescription.Type == AomEnumerationType.String)
@@ -2394,7 +2393,7 @@ namespace ValroTro.Aom.UI.QuickUI
         /// Handler of the "Invoke (Without Dialog)" button; starts the method and does not wait for
         /// or show its task monitor.
         /// </summary>
-        private void button3_Click(object sender, EventArgs e)
+        private void buttonInvokeNoDialog_Click(object sender, EventArgs e)
         {
             InvokeAomMethod(sender, e, false);
         }
