@@ -18,7 +18,6 @@ using System.ComponentModel;
 using ValroTro.Aom;
 using ValroTro.Aom.Generic;
 using ValroTro.Aom.Serialization.Attributes;
-using Rule = ValroTro.Aom.Serialization.Attributes.AomXmlClassAttribute;
 
 namespace ElteTro
 {
@@ -26,7 +25,7 @@ namespace ElteTro
 	/// Identifies a file by Path, with SpecificVersion and a MinVersion and MaxVersion pair; the
 	/// setters store whatever they are given and check no relation between the fields.
 	/// </summary>
-	[Rule(FullyQualifiedName="ElteTro.FileIdentity")]
+	[AomXmlClass(FullyQualifiedName="ElteTro.FileIdentity")]
 	public class 
 	FileIdentity
 		: ValroTro.Aom.Generic.AomObject
@@ -82,7 +81,7 @@ namespace ElteTro
 		{
 			get
 			{
-				// Matches the FullyQualifiedName in the Rule attribute and the prefix of every
+				// Matches the FullyQualifiedName in the AomXmlClass attribute and the prefix of every
 				// schema key this class looks up, such as "ElteTro.FileIdentity.Path".
 				return "ElteTro.FileIdentity";
 			}
@@ -436,7 +435,7 @@ namespace Scheduling
 	/// A map of TaskExecutionContextBase entries with string keys; the default factory path makes
 	/// key lookups case-insensitive.
 	/// </summary>
-	[Rule(FullyQualifiedName="Scheduling.TaskExecutionContextBaseDictionary")]
+	[AomXmlClass(FullyQualifiedName="Scheduling.TaskExecutionContextBaseDictionary")]
 	public class 
 	TaskExecutionContextBaseDictionary
 		: ValroTro.Aom.Generic.AomMap<string, TaskExecutionContextBase>
@@ -490,8 +489,7 @@ namespace Scheduling
 			instance.Reset();
 			// A fresh array view, manufactured with true, is attached after Reset on both
 			// branches, so every map returned here carries its own view.
-			AomArray<TaskExecutionContextBase> array = AomArray<TaskExecutionContextBase>.ManufactureInstance(true);
-			instance.ArrayView = array;
+			instance.ArrayView = AomArray<TaskExecutionContextBase>.ManufactureInstance(true);
 
 			return instance;
 		}
@@ -532,7 +530,7 @@ namespace ElteTro
 	/// The root of the statistics tree: a reset timestamp plus five child counter objects, each
 	/// kept in m_objects and subscribed to by this object.
 	/// </summary>
-	[Rule(FullyQualifiedName="ElteTro.WaveStats")]
+	[AomXmlClass(FullyQualifiedName="ElteTro.WaveStats")]
 	public class 
 	WaveStats
 		: ValroTro.Aom.Generic.AomObject
@@ -684,12 +682,12 @@ namespace ElteTro
 				}
 				else
 				{
-					WaveStatsFile type = WaveStatsFile.ManufactureInstance();
+					WaveStatsFile newChild = WaveStatsFile.ManufactureInstance();
 						
-					m_objects["Files"] = type;
-					this.SubscribeToChildObject("Files", type);
+					m_objects["Files"] = newChild;
+					this.SubscribeToChildObject("Files", newChild);
 
-					return type;
+					return newChild;
 				}
 			}
 			set
@@ -776,12 +774,12 @@ namespace ElteTro
 				}
 				else
 				{
-					WaveStatsRegistry type = WaveStatsRegistry.ManufactureInstance();
+					WaveStatsRegistry newChild = WaveStatsRegistry.ManufactureInstance();
 						
-					m_objects["Registry"] = type;
-					this.SubscribeToChildObject("Registry", type);
+					m_objects["Registry"] = newChild;
+					this.SubscribeToChildObject("Registry", newChild);
 
-					return type;
+					return newChild;
 				}
 			}
 			set
@@ -863,12 +861,12 @@ namespace ElteTro
 				}
 				else
 				{
-					WaveStatsIPC type = WaveStatsIPC.ManufactureInstance();
+					WaveStatsIPC newChild = WaveStatsIPC.ManufactureInstance();
 						
-					m_objects["IPC"] = type;
-					this.SubscribeToChildObject("IPC", type);
+					m_objects["IPC"] = newChild;
+					this.SubscribeToChildObject("IPC", newChild);
 
-					return type;
+					return newChild;
 				}
 			}
 			set
@@ -945,12 +943,12 @@ namespace ElteTro
 				}
 				else
 				{
-					WaveStatsProcesses type = WaveStatsProcesses.ManufactureInstance();
+					WaveStatsProcesses newChild = WaveStatsProcesses.ManufactureInstance();
 						
-					m_objects["Processes"] = type;
-					this.SubscribeToChildObject("Processes", type);
+					m_objects["Processes"] = newChild;
+					this.SubscribeToChildObject("Processes", newChild);
 
-					return type;
+					return newChild;
 				}
 			}
 			set
@@ -1029,12 +1027,12 @@ namespace ElteTro
 				}
 				else
 				{
-					WaveStatsKeyLoggers type = WaveStatsKeyLoggers.ManufactureInstance();
+					WaveStatsKeyLoggers newChild = WaveStatsKeyLoggers.ManufactureInstance();
 						
-					m_objects["KeyLoggers"] = type;
-					this.SubscribeToChildObject("KeyLoggers", type);
+					m_objects["KeyLoggers"] = newChild;
+					this.SubscribeToChildObject("KeyLoggers", newChild);
 
-					return type;
+					return newChild;
 				}
 			}
 			set

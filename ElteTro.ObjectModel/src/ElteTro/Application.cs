@@ -115,8 +115,7 @@ namespace ElteTro
             }
 
             // No named parameters are read, so the task goes back exactly as its factory reset it.
-            Tasks.ResetAllSandboxesTask t = Tasks.ResetAllSandboxesTask.ManufactureInstance();
-            eventArgs.Task = t;
+            eventArgs.Task = Tasks.ResetAllSandboxesTask.ManufactureInstance();
         }
 
         void Runtime_ResetStatsTaskConstructor(ValroTro.Aom.AomObjectBase sender, ValroTro.Aom.Events.MethodArgs eventArgs)
@@ -128,8 +127,7 @@ namespace ElteTro
                 throw new System.ArgumentException("ERROR: 'sender' is exposed to be a ElteTro.ElteTroRuntimeInformation object. It is not. ");
             }
 
-            Tasks.ResetStatsTask t = Tasks.ResetStatsTask.ManufactureInstance();
-            eventArgs.Task = t;
+            eventArgs.Task = Tasks.ResetStatsTask.ManufactureInstance();
         }
 
         void Runtime_SetUIProcessTaskConstructor(ValroTro.Aom.AomObjectBase sender, ValroTro.Aom.Events.MethodArgs eventArgs)

@@ -75,8 +75,7 @@ namespace ElteTro
 
 			// The view array is created with isViewArray set to true and attached only after
 			// Reset, so Reset does not act on it.
-			AomArray< ApplicationSettings > ArrayView = AomArray< ApplicationSettings >.ManufactureInstance(true);
-			obj.ArrayView = ArrayView;
+			obj.ArrayView = AomArray< ApplicationSettings >.ManufactureInstance(true);
 
 			return obj;
 		}
@@ -129,23 +128,23 @@ namespace ElteTro
 		protected override string NextKey()
 		{
 			// Retreive the current pattern string.
-			string item = NamingServicePattern;
+			string candidateKey = NamingServicePattern;
 
 			// With the default pattern and the counter at 1, the first candidate is "New Item
 			// (1)".
-			item = item.Replace( "*", NamingServiceCounter.ToString() );
+			candidateKey = candidateKey.Replace( "*", NamingServiceCounter.ToString() );
 
 			// While the candidate is already a key, AomMapNamingServiceString.Next derives another
 			// candidate from it and the pattern. The counter rises once for each taken candidate;
 			// for example, if "New Item (1)" exists, the counter is 2 before the next check.
-			while( m_collection.ContainsKey( item ) )
+			while( m_collection.ContainsKey( candidateKey ) )
 			{
-				item = ValroTro.Aom.AomMapNamingServiceString.Next( item, NamingServicePattern );
+				candidateKey = ValroTro.Aom.AomMapNamingServiceString.Next( candidateKey, NamingServicePattern );
 
 				NamingServiceCounter ++;
 			}
 
-			return item;
+			return candidateKey;
 		}
 
 		#endregion

@@ -136,8 +136,7 @@ namespace ElteTro
 			myObj.Reset();
 			// A new AomArray is made for each map and attached after Reset has run, so no two maps
 			// made here share an ArrayView.
-			AomArray < DiscoverableFile > a = AomArray < DiscoverableFile > .ManufactureInstance(true);
-			myObj.ArrayView = a;
+			myObj.ArrayView = AomArray < DiscoverableFile > .ManufactureInstance(true);
 
 			// Return the new object
 			return myObj;

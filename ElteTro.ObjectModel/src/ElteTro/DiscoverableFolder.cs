@@ -198,7 +198,7 @@ namespace ElteTro
 				{
 					get
 					{
-						AomEnum seenum;
+						AomEnum schemaEnum;
 						object o;
 						if (m_enums.TryGetValue("Access", out o))
 						{
@@ -206,9 +206,9 @@ namespace ElteTro
 							// member name or a numeric string is accepted.
 							return (PrivateFolderAccess)PrivateFolderAccess.Parse(typeof(PrivateFolderAccess), o.ToString());
 						}
-						else if (ElteTro.Schema.ElteTroSchema.Definition.Static.Enums.TryGetValue("ElteTro.DiscoverableFolder.Access", out seenum))
+						else if (ElteTro.Schema.ElteTroSchema.Definition.Static.Enums.TryGetValue("ElteTro.DiscoverableFolder.Access", out schemaEnum))
 						{
-							return (PrivateFolderAccess)PrivateFolderAccess.Parse(typeof(PrivateFolderAccess), seenum.Value.ToString());
+							return (PrivateFolderAccess)PrivateFolderAccess.Parse(typeof(PrivateFolderAccess), schemaEnum.Value.ToString());
 						}
 						throw new ApplicationException("ERROR: The enum 'ElteTro.DiscoverableFolder.Access' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
 					}
@@ -222,13 +222,13 @@ namespace ElteTro
 							throw new ArgumentOutOfRangeException("value", "The 'value' parameter is invalid. It must be one of the following: " + PrivateFolderAccessHelpers.AllowedValues);
 						}
 
-						AomEnum seenum;
+						AomEnum schemaEnum;
 						object o;
 						if (!m_enums.TryGetValue("Access", out o))
 						{
-							if (ElteTro.Schema.ElteTroSchema.Definition.Static.Enums.TryGetValue("ElteTro.DiscoverableFolder.Access", out seenum))
+							if (ElteTro.Schema.ElteTroSchema.Definition.Static.Enums.TryGetValue("ElteTro.DiscoverableFolder.Access", out schemaEnum))
 							{
-								o = (PrivateFolderAccess)PrivateFolderAccess.Parse(typeof(PrivateFolderAccess), seenum.Value.ToString());
+								o = (PrivateFolderAccess)PrivateFolderAccess.Parse(typeof(PrivateFolderAccess), schemaEnum.Value.ToString());
 							}
 						}
 

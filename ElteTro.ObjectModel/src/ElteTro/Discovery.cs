@@ -74,10 +74,10 @@ namespace ElteTro {
         [AomXmlObjectAttribute ()]
         public ElteTro.DiscoverableApplicationDictionary DiscoverableApplications {
             get {
-                Object AomObject;
+                Object stored;
                 // Once a child is stored, every later read returns that same instance.
-                if (m_objects.TryGetValue ( "DiscoverableApplications", out AomObject )) {
-                    return (ElteTro.DiscoverableApplicationDictionary)AomObject;
+                if (m_objects.TryGetValue ( "DiscoverableApplications", out stored )) {
+                    return (ElteTro.DiscoverableApplicationDictionary)stored;
                 }
                 // The child comes from its own factory, so any subclass set up for
                 // DiscoverableApplicationDictionary is used here as well.
@@ -143,9 +143,9 @@ namespace ElteTro {
         [AomXmlObjectAttribute ()]
         public ElteTro.DiscoverableFolderCollection DiscoverableFolders {
             get {
-                Object AomObject;
-                if (m_objects.TryGetValue ( "DiscoverableFolders", out AomObject )) {
-                    return (ElteTro.DiscoverableFolderCollection)AomObject;
+                Object stored;
+                if (m_objects.TryGetValue ( "DiscoverableFolders", out stored )) {
+                    return (ElteTro.DiscoverableFolderCollection)stored;
                 }
                 // Built by DiscoverableFolderCollection's own factory, so a subclass set up for
                 // that type is used here.
@@ -199,9 +199,9 @@ namespace ElteTro {
         [AomXmlObjectAttribute ()]
         public ElteTro.ServiceDictionary VirtualServices {
             get {
-                Object AomObject;
-                if (m_objects.TryGetValue ( "VirtualServices", out AomObject )) {
-                    return (ElteTro.ServiceDictionary)AomObject;
+                Object stored;
+                if (m_objects.TryGetValue ( "VirtualServices", out stored )) {
+                    return (ElteTro.ServiceDictionary)stored;
                 }
                 // The default ServiceDictionary from this factory compares keys without regard to
                 // case, unless a ServiceDictionary subclass is set up.

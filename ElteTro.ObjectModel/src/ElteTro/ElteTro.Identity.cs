@@ -212,10 +212,10 @@ namespace ElteTro
 		{
 			// For example, value 1 becomes "|1|", which is found in AllowedValues, so the method
 			// returns true; value 2 becomes "|2|", which is not found, so it returns false.
-			string theValue2 = @"|" + Convert.ToString((int)theValue) + @"|";
-			theValue2.ToUpper();
+			string candidateValue = @"|" + Convert.ToString((int)theValue) + @"|";
+			candidateValue.ToUpper();
 
-			if ( AllowedValues.IndexOf( theValue2 ) == -1 )
+			if ( AllowedValues.IndexOf( candidateValue ) == -1 )
 			{
 				return false;
 			}

@@ -137,8 +137,8 @@ namespace ElteTro {
                 }
                 object oldValue;
                 this.m_objects.TryGetValue("Identity", out oldValue);
-                PropertyArgs obj = new PropertyArgs(this, "Identity", true, value, oldValue);
-                this.OnChanging(this, obj);
+                PropertyArgs args = new PropertyArgs(this, "Identity", true, value, oldValue);
+                this.OnChanging(this, args);
                 // The previous child is unsubscribed so its later changes no longer propagate
                 // through this object.
                 if (oldValue != null) {
@@ -163,8 +163,8 @@ namespace ElteTro {
                     }
                     // The same args object is reused, so changed handlers receive the old and new
                     // values captured before the store.
-                    obj.Type = ValroTro.Aom.Events.Action.Update;
-                    this.OnChanged(this, obj);
+                    args.Type = ValroTro.Aom.Events.Action.Update;
+                    this.OnChanged(this, args);
                     this.OnPropertyChanged("Identity");
                     if ((manager != null)) {
                         manager.Commit();

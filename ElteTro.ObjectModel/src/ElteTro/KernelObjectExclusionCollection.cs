@@ -47,7 +47,7 @@ namespace ElteTro
 				// Even this parameterless factory passes one bool argument, false, to the
 				// subclass, so the subclass is reached through its bool overload and never through
 				// a parameterless one.
-				instanceToCreate = (typeToCreate.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, new object[]{(bool) (false)})) as KernelObjectExclusionCollection;
+				instanceToCreate = (typeToCreate.InvokeMember("ManufactureInstance", BindingFlags.InvokeMethod, null, null, new object[]{false})) as KernelObjectExclusionCollection;
 			}
 			else
 			{

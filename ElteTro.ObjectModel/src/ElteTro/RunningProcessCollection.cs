@@ -52,7 +52,7 @@ namespace ElteTro
 		/// </returns>
 		public static RunningProcessCollection ManufactureInstance()
 		{
-			RunningProcessCollection newType = null;
+			RunningProcessCollection newObject = null;
 			// Same sub-type rule as the task factories: both statics must be set and the name must
 			// be non-empty.
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
@@ -61,8 +61,8 @@ namespace ElteTro
 				// The sub type is called with the single argument false, so it must offer
 				// ManufactureInstance(bool); this parameterless overload therefore always asks for
 				// a non-view array, on both paths.
-				newType = classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,new object[1] {false}) as RunningProcessCollection;
-				if (newType == null)
+				newObject = classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,new object[1] {false}) as RunningProcessCollection;
+				if (newObject == null)
 				{
 					// ERROR: Unable to create an instance your sub class!
 					throw new InvalidOperationException("Unable to create an instance of the sub class '" + SubClassName + "'.");
@@ -70,10 +70,10 @@ namespace ElteTro
 			}
 			else
 			{
-				newType = new RunningProcessCollection(false);
+				newObject = new RunningProcessCollection(false);
 			}
-			newType.Reset();
-			return newType;
+			newObject.Reset();
+			return newObject;
 		}
 		/// <summary>
 		///	You can use this function on the AOM schema as a factory to provide you with an instance of this Aom Container Node.
@@ -84,14 +84,14 @@ namespace ElteTro
 		/// </returns>
 		public static RunningProcessCollection ManufactureInstance(bool isViewArray)
 		{
-			RunningProcessCollection newType = null;
+			RunningProcessCollection newObject = null;
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
 				System.Type classType = SubClassAssembly.GetType(SubClassName, true);
 				// The flag is passed through unchanged, so the sub type's factory decides the view
 				// mode from it.
-				newType = classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,new object[1] { isViewArray }) as RunningProcessCollection;
-				if (newType == null)
+				newObject = classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,new object[1] { isViewArray }) as RunningProcessCollection;
+				if (newObject == null)
 				{
 					// ERROR: Unable to create an instance your sub class!
 					throw new InvalidOperationException("Unable to create an instance of the sub class '" + SubClassName + "'.");
@@ -101,10 +101,10 @@ namespace ElteTro
 			{
 				// Passing true builds a view array, since the flag goes straight to the AomArray
 				// base constructor.
-				newType = new RunningProcessCollection(isViewArray);
+				newObject = new RunningProcessCollection(isViewArray);
 			}
-			newType.Reset();
-			return newType;
+			newObject.Reset();
+			return newObject;
 		}
 		#endregion
 

@@ -115,7 +115,7 @@ namespace ElteTro
 			    AomAttribute aomattrib = null;
 			    if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.Runtime.VirtualizationEnabledStatus", out aomattrib))
 			    {
-                	        return (Boolean)Convert.ToBoolean(aomattrib.Default);
+                	        return Convert.ToBoolean(aomattrib.Default);
 	        	    }
 	        	    else
 	        	    {
@@ -124,7 +124,7 @@ namespace ElteTro
 			        throw new System.ApplicationException("ERROR: The attribute 'ElteTro.Runtime.VirtualizationEnabledStatus' is not defined in the static schema ElteTro.Schema.ElteTroSchema.Definition.Static. This can only happen if there is a problem with the code generator or you have manually modified the code. ");
 	        	    }
         	        }
-        	        return (Boolean)Convert.ToBoolean (_rval);
+        	        return Convert.ToBoolean (_rval);
             	    }
 
             	    set 
@@ -137,7 +137,7 @@ namespace ElteTro
 			    AomAttribute aomattrib = null;
 			    if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("ElteTro.Runtime.VirtualizationEnabledStatus", out aomattrib))
 			    {
-                	        _oldvalue = (Boolean)Convert.ToBoolean(aomattrib.Default);
+                	        _oldvalue = Convert.ToBoolean(aomattrib.Default);
 	        	    }
 	        	
         	        }
@@ -230,7 +230,7 @@ namespace ElteTro
 			}
 			if (value != null)
 			{
-			     SubscribeToChildObject("RunningProcesses", value as AomObjectBase);
+			     SubscribeToChildObject("RunningProcesses", value);
 			}
 			Manager _transaction = TransactionManager;
 	        	try
@@ -299,7 +299,7 @@ namespace ElteTro
 			}
 			if (value != null)
 			{
-			     SubscribeToChildObject("Stats", value as AomObjectBase);
+			     SubscribeToChildObject("Stats", value);
 			}
 			Manager _transaction = TransactionManager;
 	        	try

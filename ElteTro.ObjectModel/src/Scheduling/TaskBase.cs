@@ -54,7 +54,7 @@ namespace Scheduling
 		/// </returns>
 		public static TaskBase ManufactureInstance()
 		{
-			TaskBase newType = null;
+			TaskBase newObject = null;
 			// The sub type path is taken only when both statics are set and the name is non-empty;
 			// setting just one of them, or giving an empty name, falls through to a plain
 			// TaskBase.
@@ -66,8 +66,8 @@ namespace Scheduling
 				// Calls the sub type's own static, parameterless ManufactureInstance through
 				// reflection (null target, no arguments) and casts the result with 'as', so that
 				// factory must return something derived from TaskBase.
-				newType = (classType == null) ? null : classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,null) as TaskBase;
-				if (newType == null)
+				newObject = (classType == null) ? null : classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,null) as TaskBase;
+				if (newObject == null)
 				{
 					// ERROR: Unable to create an instance your sub class!
 					throw new System.ApplicationException("ERROR: Unable to create an instance of the sub class '"+SubClassName+"' of 'Scheduling.TaskBase'. "+
@@ -77,12 +77,12 @@ namespace Scheduling
 			else
 			{
 				// Without a configured sub type the protected constructor is used directly.
-				newType = new TaskBase();
+				newObject = new TaskBase();
 			}
 			// Reset runs on whichever instance came back, including one already built by a sub
 			// type's factory, before it reaches the caller.
-			newType.Reset();
-			return newType;
+			newObject.Reset();
+			return newObject;
 		}
 		#endregion
 
@@ -144,7 +144,7 @@ namespace Scheduling
 				// cached entry instead of repeating the lookup.
 				if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("Scheduling.TaskBase.Identifier", out attrib))
 				{
-					ValroTro.Aom.Schema.GUID.CreateGUIDStringFromString((string)attrib.Default,out def);
+					ValroTro.Aom.Schema.GUID.CreateGUIDStringFromString(attrib.Default,out def);
 					this.m_attributes["Identifier"] = def;
 				}
 				else
@@ -373,7 +373,7 @@ namespace Scheduling
 				{
 					// The schema default is text parsed by AomDateTime.ReadTime and then cached,
 					// so it is parsed once per instance.
-					DateTime def = AomDateTime.ReadTime((string)attrib.Default);
+					DateTime def = AomDateTime.ReadTime(attrib.Default);
 					this.m_attributes["SchedulingTime"] = def;
 					return def;
 				}
@@ -397,7 +397,7 @@ namespace Scheduling
 				{
 					AomAttribute attrib;
 					if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("Scheduling.TaskBase.SchedulingTime", out attrib))
-						originalValue = AomDateTime.ReadTime((string)attrib.Default);
+						originalValue = AomDateTime.ReadTime(attrib.Default);
 				}
 				PropertyArgs e = new PropertyArgs(this,"SchedulingTime",true,value,originalValue);
 				OnChanging(this,e);
@@ -437,8 +437,7 @@ namespace Scheduling
 				// Parsed text is handed to the SchedulingTime setter, so the UTC check, the events
 				// and the transaction all apply, and text that ReadTime turns into a non-UTC value
 				// is rejected there.
-				DateTime v = AomDateTime.ReadTime(value);
-				this.SchedulingTime = v;
+				this.SchedulingTime = AomDateTime.ReadTime(value);
 			}
 		}
 		/// <summary>
@@ -471,7 +470,7 @@ namespace Scheduling
 					// Cached like SchedulingTime, except the default text is parsed with
 					// ReadDateTime, the reader paired with WriteDateTime in
 					// SchedulingDateTimeAsString.
-					DateTime def = AomDateTime.ReadDateTime((string)attrib.Default);
+					DateTime def = AomDateTime.ReadDateTime(attrib.Default);
 					this.m_attributes["SchedulingDateTime"] = def;
 					return def;
 				}
@@ -494,7 +493,7 @@ namespace Scheduling
 				{
 					AomAttribute attrib;
 					if (ElteTro.Schema.ElteTroSchema.Definition.Static.Attributes.TryGetValue("Scheduling.TaskBase.SchedulingDateTime", out attrib))
-						originalValue = AomDateTime.ReadDateTime((string)attrib.Default);
+						originalValue = AomDateTime.ReadDateTime(attrib.Default);
 				}
 				PropertyArgs e = new PropertyArgs(this,"SchedulingDateTime",true,value,originalValue);
 				OnChanging(this,e);
@@ -532,8 +531,7 @@ namespace Scheduling
 			{
 				// Text goes through ReadDateTime and then the SchedulingDateTime setter, so the
 				// UTC check applies to the parsed result.
-				DateTime v = AomDateTime.ReadDateTime(value);
-				this.SchedulingDateTime = v;
+				this.SchedulingDateTime = AomDateTime.ReadDateTime(value);
 			}
 		}
 		#endregion

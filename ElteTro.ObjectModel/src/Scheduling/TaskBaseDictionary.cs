@@ -73,8 +73,7 @@ namespace Scheduling
 			instance.Reset();
 			// The view array is attached after Reset and on both paths, so a subclass instance
 			// gets one too.
-			AomArray<TaskBase> arrayView = AomArray<TaskBase>.ManufactureInstance(true);
-			instance.ArrayView = arrayView;
+			instance.ArrayView = AomArray<TaskBase>.ManufactureInstance(true);
 			return instance;
 		}
 

@@ -124,7 +124,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 			// value.
 			if (Sc.Definition.Static.Attributes.TryGetValue("Scheduling.TaskExecutionContextBase.TaskGuid", out item)) {
 				String val = null;
-				GUID.CreateGUIDStringFromString(item.Default as String, out val);
+				GUID.CreateGUIDStringFromString(item.Default, out val);
 				m_attributes["TaskGuid"] = val;
 				return (val);
 			} 
@@ -347,7 +347,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 			if (Sc.Definition.Static.Attributes.TryGetValue("Scheduling.TaskExecutionContextBase.StartedDateTime", out item)) {
 				// The default string is parsed once and cached, so later reads and the setter's
 				// old value use the stored DateTime.
-				DateTime val = AomDateTime.ReadDateTime((string) item.Default);
+				DateTime val = AomDateTime.ReadDateTime(item.Default);
 
 				m_attributes["StartedDateTime"] = val;
 
@@ -380,7 +380,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 				// the value isn't set so use the defaults from the schema
 				AomAttribute item;
 				if (Sc.Definition.Static.Attributes.TryGetValue("Scheduling.TaskExecutionContextBase.StartedDateTime", out item)) {
-					oldVal = AomDateTime.ReadDateTime((string) item.Default);
+					oldVal = AomDateTime.ReadDateTime(item.Default);
 				}
 			}
 			args = new PropertyArgs(this, "StartedDateTime", true, value, oldVal);
@@ -419,8 +419,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 			// The parsed value goes through the UTC check of the StartedDateTime setter, so the
 			// text must parse to a DateTimeKind.Utc value or the assignment throws
 			// ArgumentException.
-			DateTime val = AomDateTime.ReadDateTime(value);
-			this.StartedDateTime = val;
+			this.StartedDateTime = AomDateTime.ReadDateTime(value);
 		}
 	}
 
@@ -446,7 +445,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 			//
 			AomAttribute item;
 			if (Sc.Definition.Static.Attributes.TryGetValue("Scheduling.TaskExecutionContextBase.CompletedDateTime", out item)) {
-				DateTime val = AomDateTime.ReadDateTime((string) item.Default);
+				DateTime val = AomDateTime.ReadDateTime(item.Default);
 
 				m_attributes["CompletedDateTime"] = val;
 
@@ -477,7 +476,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 				// the value isn't set so use the defaults from the schema
 				AomAttribute item;
 				if (Sc.Definition.Static.Attributes.TryGetValue("Scheduling.TaskExecutionContextBase.CompletedDateTime", out item)) {
-					oldVal = AomDateTime.ReadDateTime((string) item.Default);
+					oldVal = AomDateTime.ReadDateTime(item.Default);
 				}
 			}
 			args = new PropertyArgs(this, "CompletedDateTime", true, value, oldVal);
@@ -515,8 +514,7 @@ public class TaskExecutionContextBase : ValroTro.Aom.Generic.AomObject {
 		set { 
 			// As with StartedDateTimeAsString, the parsed value must carry DateTimeKind.Utc or the
 			// CompletedDateTime setter rejects it.
-			DateTime val = AomDateTime.ReadDateTime(value);
-			this.CompletedDateTime = val;
+			this.CompletedDateTime = AomDateTime.ReadDateTime(value);
 		}
 	}
 

@@ -52,15 +52,15 @@ namespace ElteTro.Tasks
 		/// </returns>
 		public static new SetUIProcessTask ManufactureInstance()
 		{
-			SetUIProcessTask newType = null;
+			SetUIProcessTask newObject = null;
 			// Only this class's own statics are tested, so values assigned to
 			// TaskBase.SubClassAssembly or TaskBase.SubClassName have no effect here. A configured
 			// sub type must derive from SetUIProcessTask for the cast below to succeed.
 			if ((SubClassAssembly != null) && (SubClassName != null) && (SubClassName.Length > 0))
 			{
 				System.Type classType = SubClassAssembly.GetType(SubClassName, true);
-				newType = classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,null) as SetUIProcessTask;
-				if (newType == null)
+				newObject = classType.InvokeMember("ManufactureInstance",System.Reflection.BindingFlags.InvokeMethod,null,null,null) as SetUIProcessTask;
+				if (newObject == null)
 				{
 					// ERROR: Unable to create an instance your sub class!
 				}
@@ -69,10 +69,10 @@ namespace ElteTro.Tasks
 			{
 				// The protected constructor chains to TaskBase's, and Reset below then runs on the
 				// new object just as in the base factory.
-				newType = new SetUIProcessTask();
+				newObject = new SetUIProcessTask();
 			}
-			newType.Reset();
-			return newType;
+			newObject.Reset();
+			return newObject;
 		}
 		#endregion
 
