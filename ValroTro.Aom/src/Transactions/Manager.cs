@@ -292,9 +292,6 @@ namespace ValroTro.Aom.Transactions
 			NestedTransactionStack.Clear();
 
             BusinessLogicFunctions.Clear();
-
-            // * dispose/unset reference resolver collections
-            ReferenceResolvers.Clear();
 		}
 
 		/// <summary>
