@@ -27,6 +27,7 @@ namespace ValroTro.Aom.Events
 			Path			= thePath;
 			NewData			= newData;
 			OldData			= oldData;
+			Propagate		= propagate;
 
 			// Every new instance is typed as OnBeforePropertyChanged, whatever the caller passes.
 			Type = Action.OnBeforePropertyChanged;
