@@ -4,6 +4,7 @@
  * transaction manager.
  */
 using System;
+using System.ComponentModel;
 using System.IO;
 using ElteTro;
 using ElteTro.DataStructureManagers;
@@ -105,6 +106,34 @@ public class LibraryTests
 
         config.PrivateFolders.ArrayView.Remove(0);
         Assert.False(config.PrivateFolders.Exists(@"c:\added"));
+    }
+
+    [Fact]
+    public void AnArrayRefusesAnOwnedItemWithoutKeepingIt()
+    {
+        Configuration config = NewConfiguration();
+        FileIdentityCollection files = config.ApplicationSettings.New("Notepad").Identity.KnownFiles;
+        FileIdentity owned = config.ApplicationSettings.New("Paint").Identity.KnownFiles.New(-1);
+
+        Assert.Throws<AomObjectAlreadyOwnedException>(() => files.AppendCollection(new[] { owned }));
+        Assert.Equal(0, files.Count);
+
+        Assert.Throws<AomObjectAlreadyOwnedException>(() => files.InsertMultiple("0", new[] { owned }));
+        Assert.Equal(0, files.Count);
+    }
+
+    [Fact]
+    public void CancellingAnEditDropsOnlyTheRowAddNewAppended()
+    {
+        FileIdentityCollection files = NewConfiguration().ApplicationSettings.New("Notepad").Identity.KnownFiles;
+        files.New(-1);
+
+        ((ICancelAddNew)files).CancelNew(0);
+        Assert.Equal(1, files.Count);
+
+        ((IBindingList)files).AddNew();
+        ((ICancelAddNew)files).CancelNew(1);
+        Assert.Equal(1, files.Count);
     }
 
     [Fact]

@@ -54,6 +54,10 @@ namespace ValroTro.Aom.Generic
 		/// so internal calls with fireEvents off leave bound controls unaware.
 		/// </summary>
 		private ListChangedEventHandler m_bindingListHandler;
+		/// <summary>
+		/// The row that IBindingList.AddNew appended last, until EndNew or CancelNew settles it.
+		/// </summary>
+		private T m_pendingNew;
 
 		/// <summary>
 		/// Yields straight from the backing List, so adding, removing or reordering elements while
@@ -1615,13 +1619,14 @@ namespace ValroTro.Aom.Generic
 				range = insertingIndices[i];
 				for (j=range.First; j <= range.Last; j++)
 				{
-					// Inserting in ascending order makes each index final. [A,B,C] with X and Y at
-					// '1,3' gives [A,X,B,C] and then [A,X,B,Y,C]. Items that are not a T become
-					// null through the cast.
-					this.m_collection.Insert( j, (newItems[newPosition] as T) );
 					// The ownership check for this path happens inside SubscribeToElement, which
-					// throws AomObjectAlreadyOwnedException for an owned item on a non-view array.
+					// throws AomObjectAlreadyOwnedException for an owned item on a non-view array,
+					// and ArgumentNullException for an item that the cast below turns into null.
+					// It runs first, so a refused item never enters the list.
 					this.SubscribeToElement( newItems[newPosition] as T );
+					// Inserting in ascending order makes each index final. [A,B,C] with X and Y at
+					// '1,3' gives [A,X,B,C] and then [A,X,B,Y,C].
+					this.m_collection.Insert( j, (newItems[newPosition] as T) );
 
 					if (fireEvents && this.m_bindingListHandler != null)
 					{
@@ -1765,10 +1770,10 @@ namespace ValroTro.Aom.Generic
 				T newItem = (T) loopVar.Current;
 				// index advances after each insert, so the items keep their order. Inserting [X,Y]
 				// at 1 into [A,B] puts X at 1 and Y at 2, giving [A,X,Y,B].
-				this.m_collection.Insert( index, newItem );
 				// No ownership check runs before this loop. SubscribeToElement makes it per item
-				// on non-view arrays.
+				// on non-view arrays, before the item enters the list.
 				this.SubscribeToElement( newItem );
+				this.m_collection.Insert( index, newItem );
 
 				if (fireEvents && m_bindingListHandler != null)
 				{
@@ -2019,8 +2024,8 @@ namespace ValroTro.Aom.Generic
 			// Takes ownership of an element for an owning array. It rejects null or an
 			// already-owned object, hooks the element's Changing and InternalValidating events to
 			// the handlers below so its changes bubble through this array, sets Owner and passes
-			// on this array's transaction manager. Every insert path calls it right after putting
-			// the element in the list.
+			// on this array's transaction manager. The single inserts call it right after putting
+			// the element in the list, InsertMultiple and InsertCollectionBefore just before.
 			if (this.IsViewArray == true)
 			{
 				// View collections can only be populated.
@@ -2482,7 +2487,7 @@ namespace ValroTro.Aom.Generic
                 // null and is rejected with ArgumentNullException.
                 T newObject = OnAddNew(this, new AddNewArgs()) as T;
                 Add(newObject);
-                return newObject;
+                return m_pendingNew = newObject;
             }
 
 			if (this.BoundMap != null)
@@ -2495,12 +2500,12 @@ namespace ValroTro.Aom.Generic
 					// New(false) on the map supplies the object, and inserting at -1 appends it
 					// with the usual events and ownership.
 					this.InsertBefore(newObject, -1);
-					return newObject;
+					return m_pendingNew = newObject;
 				}
 			}
 
 			// Falls back to T's ManufactureInstance through New, again appending at -1.
-			return this.New( -1, out actualIndex );
+			return m_pendingNew = this.New( -1, out actualIndex );
 		}
 
 		//read / write (call base functions)
@@ -2629,19 +2634,21 @@ namespace ValroTro.Aom.Generic
 
 		void ICancelAddNew.CancelNew( int itemIndex )
 		{
-			// remove last item (should be fine since we aren't notified of which item is being cancelled)
-			if (this.m_collection.Count > 0)
+			// remove last item if it is the row AddNew appended; a cancelled edit of an existing row leaves the array alone
+			if (this.m_collection.Count > 0 && this.m_collection[m_collection.Count-1] == m_pendingNew)
 			{
-				// The last element is taken to be the one to drop, since every AddNew route
-				// appends; itemIndex is not consulted. Removal goes through Remove, so the events
-				// and the release of ownership run as usual. An empty array is left alone.
+				// Every AddNew route appends, so the pending row is the last element; itemIndex is
+				// not consulted. Removal goes through Remove, so the events and the release of
+				// ownership run as usual.
 				this.Remove(m_collection.Count-1);
 			}
+			m_pendingNew = null;
 		}
 
 		void ICancelAddNew.EndNew( int itemIndex )
 		{
-			// nothing to do since we never really "add" the item returned from AddNew except for "current" position in UI
+			// the row returned from AddNew is kept from now on
+			m_pendingNew = null;
 		}
 
 		#endregion ICancelAddNew
