@@ -207,19 +207,20 @@ namespace ElteTro.SysTray
             {
                 // Example: GetIcon(a) starts the worker and returns null; two GetIcon(b) calls
                 // while it runs queue b once; the dispatcher later pops b and calls GetIcon(b) to
-                // load it.
-                if (_backgroundLoader.IsBusy)
+                // load it. The lock keeps the caller and the dispatcher from both starting the
+                // idle worker.
+                lock (_pendingRequests)
                 {
-                    lock (_pendingRequests)
+                    if (_backgroundLoader.IsBusy)
                     {
                         if (!_pendingRequests.Contains(imageFile))
                         {
                             _pendingRequests.Add(imageFile);
                         }
                     }
+                    else
+                        _backgroundLoader.RunWorkerAsync(imageFile);
                 }
-                else
-                    _backgroundLoader.RunWorkerAsync(imageFile);
             }
             return retIcon;
         }
