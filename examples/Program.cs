@@ -31,6 +31,11 @@ static class Program
             generator.OnCompleted += delegate { completed.Set(); };
             generator.Start();
             completed.WaitOne();
+            if (generator.State == GeneratorState.Failed)
+            {
+                Console.Error.WriteLine("generate: the run failed");
+                return 1;
+            }
             Console.WriteLine(generator.ConfigurationXml);
         }
         else if (job == "vbscript")

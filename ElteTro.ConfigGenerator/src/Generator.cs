@@ -131,8 +131,8 @@ namespace ElteTro.ConfigGenerator
         /// </summary>
         public void Start()
         {
-            // Does nothing unless the generator is Idle, Completed or Cancelled, so calling Start
-            // while a run is active or cancelling is ignored rather than raising an error.
+            // Does nothing unless the generator is Idle, Completed, Cancelled or Failed, so calling
+            // Start while a run is active or cancelling is ignored rather than raising an error.
             InternalStart();
         }
 
@@ -143,7 +143,7 @@ namespace ElteTro.ConfigGenerator
         {
             // Only a running scan can be cancelled. The request is cooperative: the worker stops
             // at its next CancellationPending check, and the completion handler then sets
-            // Cancelled or Completed.
+            // Cancelled, Completed or Failed.
             if (State == GeneratorState.Running)
             {
                 _backgroundWorker.CancelAsync();
@@ -172,7 +172,7 @@ namespace ElteTro.ConfigGenerator
             // Handle process if the process is considered idle, or the last operation was
             // complete
             if (State == GeneratorState.Idle || State == GeneratorState.Completed
-                || State == GeneratorState.Cancelled)
+                || State == GeneratorState.Cancelled || State == GeneratorState.Failed)
             {
                 // A fresh configuration per run keeps earlier results out, while the discovery
                 // data, roots and associations are the same objects for every run.
@@ -436,7 +436,7 @@ namespace ElteTro.ConfigGenerator
 
             // An exception thrown here ends DoWork. BackgroundWorker hands it to
             // RunWorkerCompleted as e.Error, and the completion handler below records that run as
-            // Completed.
+            // Failed.
             if (discoveryInfo == null)
             {
                 throw new ArgumentException("The background worker did not receive an argument of type "
@@ -730,18 +730,22 @@ namespace ElteTro.ConfigGenerator
         private void _backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // e.Cancelled is true only when DoWork set e.Cancel. A run that threw leaves its
-            // exception in e.Error and still becomes Completed.
+            // exception in e.Error and becomes Failed.
             if (e.Cancelled)
             {
                 _state = GeneratorState.Cancelled;
+            }
+            else if (e.Error != null)
+            {
+                _state = GeneratorState.Failed;
             }
             else
             {
                 _state = GeneratorState.Completed;
             }
 
-            // Subscribers see State already set to Cancelled or Completed, so Start called from
-            // the handler begins a new run.
+            // Subscribers see State already set to Cancelled, Completed or Failed, so Start called
+            // from the handler begins a new run.
             if (OnCompleted != null)
             {
                 OnCompleted(this, EventArgs.Empty);

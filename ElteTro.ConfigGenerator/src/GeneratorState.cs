@@ -1,5 +1,6 @@
 /*
- * Generator lifecycle: Idle, Running, Cancelling after Stop, then Cancelled or Completed.
+ * Generator lifecycle: Idle, Running, Cancelling after Stop, then Cancelled, Completed, or Failed
+ * when the run threw.
  */
 namespace ElteTro.ConfigGenerator
 {
@@ -12,6 +13,7 @@ namespace ElteTro.ConfigGenerator
         Running,
         Cancelling,
         Cancelled,
-        Completed
+        Completed,
+        Failed
     }
 }
